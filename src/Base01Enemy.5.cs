@@ -1,0 +1,8 @@
+using UnityEngine;
+using SecuredPrefs;
+
+public partial class Base01Enemy : MonoBehaviour {
+
+	/* ANIMATION */
+	public int getAnimeFr () { return animeFrPr; }
+}

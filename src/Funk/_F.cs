@@ -1,0 +1,69 @@
+using UnityEngine;
+
+namespace Funk {
+	public struct _F {
+
+		public	static	int	BoolToInt(bool bool_f){
+			int result = 0;
+			if(bool_f){result = 1;}
+			return result;
+		}
+
+		public	static	int	BoolTo1(bool bool_f){
+			return BoolTo1(bool_f, false);
+		}
+
+		public	static	int	BoolTo1(bool bool_f, bool rev_f){
+			int result = 1;
+			if(rev_f == false && bool_f == false){
+				result = -1;
+			}
+			if(rev_f == true && bool_f == true){
+				result = -1;
+			}
+			return result;
+		}
+
+		//符号判定スする。例：int型のvalに-400が入ったの場合、-1を返す。0だったら0を返す。
+		public static int GetSign_I(int val){
+			int result = 0;
+			if (val != 0) {
+				result = val / Mathf.Abs(val);
+			}
+			return result;
+		}
+		//符号判定スする。例：float型のvalに-400が入ったの場合、-1を返す。0だったら0を返す。
+		public static float GetSign_F(float val){
+			float result = 0;
+			if (val != 0) {
+				result = val / Mathf.Abs(val);
+			}
+			return result;
+		}
+
+		//ベクター3を初期化する。コードが約３行短くなります。
+		public	static	Vector3 SetVecZero(){
+			return new Vector3(0f,0f,0f);
+		}
+
+		//ベクター3を通常設定する。コードが約３行短くなります。
+		public	static	Vector3 SetVecNormal(){
+			return new Vector3(1f,1f,1f);
+		}
+
+		//ベクター3をX反転設定する。コードが約３行短くなります。
+		public	static	Vector3 SetVecXNega(){
+			return new Vector3(-1f,1f,1f);
+		}
+
+		//既に初期化されているベクター3をX反転設定する。コードが約３行短くなります。
+		public	static	Vector3 SetVecXRev(Vector3 vec){
+			var work = vec;
+			work.x = work.x * -1;
+			return vec = work;
+		}
+
+
+	}
+
+}

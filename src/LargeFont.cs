@@ -1,0 +1,23 @@
+using UnityEngine;
+using Konst;
+using Funk;
+
+public class LargeFont : MonoBehaviour {
+
+	public	Sprite[]	selectLanguage;
+	keepingDt kDt;
+	SpriteRenderer srTitleLargeFont;
+	// Use this for initialization
+	void Start () {
+		if (Application.loadedLevelName == "Scene00-Title") {
+			kDt = Resources.Load ("keepingDt") as keepingDt;
+			srTitleLargeFont = GameObject.Find ("LanguageFont").GetComponent<SpriteRenderer>();
+		}
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		srTitleLargeFont.sprite = selectLanguage [(int)kDt.usingLang];
+	}
+}
