@@ -36,12 +36,6 @@ public partial class Base00Player : MonoBehaviour {
     private int ladderAddArr;   //乗ってるはしごが足元とのブロック差がいくつか
 	private SpriteColorFX.SpriteColorRampMask spriteColor;
     private InputKey inputK;    //入力管轄クラスのインスタンス
-    private enum enPlayerType {
-	     pRyu = 0 //リュウ
-		,pKen     //ケン
-		,pNow     //ナウ
-		,pJimmy   //ジミー
-	};
 	enPlayerType playerType;		//プレイヤー操作キャラクター種類
 	enPlayerType playerTypePast;
 

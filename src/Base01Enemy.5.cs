@@ -1,5 +1,4 @@
 using UnityEngine;
-using SecuredPrefs;
 
 public partial class Base01Enemy : MonoBehaviour {
 

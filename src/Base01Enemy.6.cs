@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Base01Enemy : MonoBehaviour
+public partial class Base01Enemy : MonoBehaviour
 {
 	public void ManualUpdate()
 	{

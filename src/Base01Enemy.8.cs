@@ -1,23 +1,19 @@
 using UnityEngine;
 using SpriteColorFX;
 
-public class Base01Enemy : MonoBehaviour {
+public partial class Base01Enemy : MonoBehaviour {
 
     /*****************************************************************
 	 * Inspector上から設定する Begin
 	*****************************************************************/
-    public Konst._K.enEnemyTypeNo enemyTypeNo;
 
     /*****************************************************************
 	 * Inspector上から設定する End
 	*****************************************************************/
 
     //  デバッグ
-    private bool enmCharDebugFor2P_f = false;
 
     //  パレット判定用
-    private Konst._K.enEnmLv enmLv;
-    private InitSurvivalDt svInitDt;
 
     //  アニメをキャンセルし、グラブ状態から離れる座標づらし
     private void SetGraspedReleasePos(Konst._K.enGraspedRelease graspedMode, ref float addX, ref float addY) {
@@ -205,14 +201,8 @@ public class Base01Enemy : MonoBehaviour {
 
         return debugStop_f;
     }
-    private float pastGraspedX; //	最後にグラブを離した座標のメモ
 
-    public Konst._K.enStageSeq stgNo;
-    public RefereeObj refObj;
-    private keepingDt kDt;
-    public int personNo;
 
-    public Konst._K.enActDm stateEnmActDm; //    関数内で使いたいが、行動遷移条件がポイントになりそうなのでパブリック。
 
     //  汎用データ
     enum enActPr {
@@ -228,5 +218,4 @@ public class Base01Enemy : MonoBehaviour {
 		public float y;
 		public float z;
 	}
-	public pos posDisp;
 }

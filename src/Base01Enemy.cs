@@ -10,7 +10,6 @@
 //--------------------------------------
 using UnityEngine;
 using Konst;
-using CnsFuncs;
 using enEnemyTypeNo = Konst._K.enEnemyTypeNo;
 using enFarPosType = Konst._K.enFarPosType;
 using enBossAtkPow = Konst._K.enBossAtkPow;

@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using Konst;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
-using FSA;
 
 public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 

@@ -2,8 +2,6 @@
 
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using SpriteAnime;
-using SecuredPlayerPrefs;
 
 public partial class RefereeObj : MonoBehaviour
 {

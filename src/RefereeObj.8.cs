@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SecuredPlayerPrefs;
 
 public partial class RefereeObj : MonoBehaviour {
 	//----------------------------------------------------------------------

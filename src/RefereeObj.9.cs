@@ -1,5 +1,4 @@
 using Konst;
-using SDt;
 using UnityEngine;
 
 public partial class RefereeObj : MonoBehaviour

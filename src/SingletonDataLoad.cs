@@ -1,5 +1,4 @@
 using UnityEngine;
-using SecuredPlayerPrefs;
 using Konst;
 using Funk;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public partial class StageMng : MonoBehaviour {
-	private bool onlineVersusFade_f;
 
 	//オンラインポーズ画面用--------------------------------------------------------------------
 	private void GetOnlinePausingInput(){

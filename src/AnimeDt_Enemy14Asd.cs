@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class AnimeDt_Enemy14Asd : MonoBehaviour {
+}

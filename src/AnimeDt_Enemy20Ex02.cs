@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class AnimeDt_Enemy20Ex02 : MonoBehaviour {
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class AnimeDt_Enemy21Ex03 : MonoBehaviour {
+}

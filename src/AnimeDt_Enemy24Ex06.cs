@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class AnimeDt_Enemy24Ex06 : MonoBehaviour {
+}

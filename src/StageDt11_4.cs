@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class StageDt11_4 : MonoBehaviour {
+}
