@@ -1196,4 +1196,10 @@ public partial class RefereeObj : MonoBehaviour
 
 		return updateTime;
 	}
+
+	// 生存しているプレイヤーを参照（ターゲット可能）
+	public bool IsPlayerAlive(int personNo)
+	{
+		return personRefDt[personNo].use_f && personRefDt[personNo].charDamage != Konst._K.enActDm.ead_death;
+	}
 }

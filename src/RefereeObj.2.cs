@@ -1283,4 +1283,19 @@ public partial class RefereeObj : MonoBehaviour
 		return ret;
 	}
 
+	/////////////////////////////////////////////////////////////////////
+	/// <summary>
+	/// グロッギー中のプレイヤーがいるかどうか（掴みキャラの接近用）.
+	/// </summary>
+	public bool IsGroggyPlayers()
+	{
+		for( int i = 0 ; i < PLAYER_MAX_NO ; ++i )
+		{
+			int id = playerRefDt[ i ].id;
+			if( id >= 0 && personRefDt[ id ].charDamage == Konst._K.enActDm.ead_groggy ) { return true; }
+		}
+
+		return false;
+	}
+
 }

@@ -778,4 +778,176 @@ public partial class RefereeObj : MonoBehaviour {
             }
         }
     }
+
+    //アイテムの参照データを初期化する
+    public void SetItemInitData(int itemSNo) {
+        itemRefDt[itemSNo] = new ItemRefDt();
+        itemRefDt[itemSNo].possessorNo = -1;
+        itemRefDt[itemSNo].reservedPossessorNo = -1;
+        itemRefDt[itemSNo].throwerNo = -1;
+    }
+
+    //アイテムの種類 c_door_fは該当なし
+    public bool IsEnemyPossessableItemKind(enItemName itemTypeNo, bool c_carry_f, bool c_weapon_f, bool c_grenade_f, bool c_eatable_f, bool c_door_f, bool c_armor_f) {
+        switch (itemTypeNo) {
+        case enItemName.ein_S_Knife:
+        case enItemName.ein_S_Boomerang:
+        case enItemName.ein_M_Chain:
+        case enItemName.ein_M_Bat:
+        case enItemName.ein_M_MetalStick:
+            return c_weapon_f;
+        case enItemName.ein_E_FireBottle:
+        case enItemName.ein_E_Dynamite:
+        case enItemName.ein_E_Grenade:
+            return c_grenade_f;
+        case enItemName.ein_H_MetalPillar:
+            return c_carry_f;
+        case enItemName.ein_L_Box:
+        case enItemName.ein_L_Drum:
+        case enItemName.ein_L_Rock:
+            return c_armor_f;	//持ち上げて運ぶ大きいもの
+        case enItemName.ein_X_Container:
+        case enItemName.ein_X_Box:
+        case enItemName.ein_X_Drum:
+        case enItemName.ein_X_Rock:
+        case enItemName.ein_X_Wood:
+        case enItemName.ein_X_Tire:
+            return c_eatable_f;	//置いてある大きいもの
+        }
+        return false;	//隠しアイテム
+    }
+
+    //その敵が拾えるアイテムか 掴みキャラは持ち上げるものだけ、他は手に持つもの
+    public bool IsEnemyPossessableItems(enEnemyTypeNo enemyTypeNo, enItemName itemTypeNo) {
+        bool big_f = IsGraspingFrontEnemy(enemyTypeNo);
+        return IsEnemyPossessableItemKind(itemTypeNo, !big_f, !big_f, !big_f, false, big_f, big_f);
+    }
+
+    //範囲内にある拾えるアイテムのうち一番近いもの（無ければ-1）
+    public int IsPossessableItem(int personNo, float posX, float areaX, float areaZ, float areaWidth, float areaDepth) {
+        int itemNo = -1;
+        float nearDist = 0;
+        for (int i = 0; i < 99; i++) {
+            ItemRefDt t = itemRefDt[i];
+            if (t.use_f && t.possessorNo < 0 && t.inBoxNo <= 0 && t.fl_Height == personRefDt[personNo].fl_Height &&
+                (t.itemState == enItemState.eis_Stay || t.itemState == enItemState.eis_StayCount)) {
+                float caughtW = t.itemSize * t.itemCaughtWRatio * 5f;
+                float dist = Mathf.Abs(t.posX - posX);
+                if (CheckRect(areaX, areaWidth, t.posX - caughtW / 2f, caughtW) && CheckRect(areaZ, areaDepth, t.posZ - 10f, 20f) &&
+                    (itemNo < 0 || dist < nearDist)) {
+                    itemNo = i;
+                    nearDist = dist;
+                }
+            }
+        }
+        return itemNo;
+    }
+
+    //アイテムの種類ごとの投げデータ
+    public void SetItemTypeExternalDt(enItemName itemTypeNo, int boundTs, int posInitY, float spdX, float spdY, float grvY, float decelX) {
+        ItemTypeExtDt e = itemTypeExtDt[(int)itemTypeNo];
+        e.throwDt_f = true;
+        e.throwBoundTs = boundTs;
+        e.throwPosInitY = posInitY;
+        e.throwSpdX = spdX;
+        e.throwSpdY = spdY;
+        e.throwGrvY = grvY;
+        e.throwDecelX = decelX;
+    }
+
+    public void GetItemTypeExternalDt(enItemName itemTypeNo, ref int boundTs, ref int posInitY, ref float spdX, ref float spdY, ref float grvY, ref float decelX) {
+        ItemTypeExtDt e = itemTypeExtDt[(int)itemTypeNo];
+        if (e.throwDt_f) {
+            boundTs = e.throwBoundTs;
+            posInitY = e.throwPosInitY;
+            spdX = e.throwSpdX;
+            spdY = e.throwSpdY;
+            grvY = e.throwGrvY;
+            decelX = e.throwDecelX;
+        }
+    }
+
+    //投げたアイテムの挙動と投げた人
+    public void SetThrowingItemDt(int itemSNo, int boundTs, int posInitY, float spdX, float spdY, float grvY, float decelX, int throwerNo) {
+        ItemRefDt t = itemRefDt[itemSNo];
+        t.throwingBoundTs = boundTs;
+        t.throwingPosInitY = posInitY;
+        t.throwingSpdX = spdX;
+        t.throwingSpdY = spdY;
+        t.throwingGrvY = grvY;
+        t.throwingDclX = decelX;
+        t.throwerNo = throwerNo;
+    }
+
+    //着地で壊れるもの
+    public bool IsBreakableItem(enItemName itemTypeNo) {
+        return itemTypeNo == enItemName.ein_X_Container || itemTypeNo == enItemName.ein_X_Box || itemTypeNo == enItemName.ein_X_Rock;
+    }
+
+    //着地してから時間で爆発するもの
+    public bool IsExplosiveItem(enItemName itemTypeNo) {
+        return itemTypeNo == enItemName.ein_E_FireBottle || itemTypeNo == enItemName.ein_E_Dynamite || itemTypeNo == enItemName.ein_E_Grenade;
+    }
+
+    //爆発までの時間と点滅開始の時間
+    public void SetItemBombTimeDt(int itemSNo, int expTimeAdd, int twkTimeAdd) {
+        ItemBombProp pr = itemBombGrenadePr;
+        if (itemRefDt[itemSNo].itemTypeNo == enItemName.ein_E_FireBottle) {
+            pr = itemBombFireBottlePr;
+        } else if (itemRefDt[itemSNo].itemTypeNo == enItemName.ein_E_Dynamite) {
+            pr = itemBombDynamitePr;
+        }
+        itemRefDt[itemSNo].bombExplosionTime_dc = pr.bombExpTmAdd + expTimeAdd;
+        itemRefDt[itemSNo].bombTwinkleTime = pr.bombTwkTmAdd + twkTimeAdd;
+    }
+
+    //投げられて飛んでいるもの、爆発しているものが食らい矩形(2つ)に当たったか 相手側の投げたものだけ当たる
+    public bool IsHitThrowingItems(int personNo, float posX, float posY, float posZ,
+                                   float dm1X, float dm1Y, float dm1W, float dm1H, float dm2X, float dm2Y, float dm2W, float dm2H,
+                                   ref bool smoke_f, ref int itemNo, ref int throwerNo) {
+        bool enemy_f = personRefDt[personNo].personTypeNo == enPersonTypeNo.ept_Enm;
+        for (int i = 0; i < 99; i++) {
+            ItemRefDt t = itemRefDt[i];
+            if (!t.use_f || t.throwerNo < 0 || t.throwerNo == personNo ||
+                (t.itemState != enItemState.eis_Move && t.itemState != enItemState.eis_Explosion)) {
+                continue;
+            }
+            bool foe_f = (personRefDt[t.throwerNo].personTypeNo == enPersonTypeNo.ept_Enm) != enemy_f;
+            if (kDt.GetGameMode() == enGameMode.egm_2PHit && !enemy_f && personRefDt[t.throwerNo].personTypeNo != enPersonTypeNo.ept_Enm) {
+                foe_f = true;
+            }
+            float atX = t.posX + t.rectAtX * 5f;
+            if (t.possDirX < 0) {
+                atX = t.posX - (t.rectAtW + t.rectAtX) * 5f;
+            }
+            float atY = t.posY + t.rectAtY * 5f;
+            float atW = t.rectAtW * 5f;
+            float atH = t.rectAtH * 5f;
+            bool smk_f = t.itemTypeNo == enItemName.ein_C_Smoke;
+            if (foe_f && atW != 0 && atH != 0 &&
+                ((dm1W != 0 && dm1H != 0 && CheckRects(atX, atY, t.posZ, atW, atH, dm1X, dm1Y, posZ, dm1W, dm1H, smk_f)) ||
+                 (dm2W != 0 && dm2H != 0 && CheckRects(atX, atY, t.posZ, atW, atH, dm2X, dm2Y, posZ, dm2W, dm2H, smk_f)))) {
+                if (t.itemState == enItemState.eis_Move) {
+                    t.throwHitting_f = true;
+                }
+                smoke_f = smk_f;
+                itemNo = i;
+                throwerNo = t.throwerNo;
+                return true;
+            }
+        }
+        return false;
+    }
+
+    //箱の中身　乱数(0-9)からグループ番号
+    public int GetBoxGroupNo(enIncludeBoxNo boxTypeNo, int rndNo) {
+        return soEnmBoxDt.boxGroupNo[(int)boxTypeNo, rndNo];
+    }
+
+    //箱の中身　グループのslotNo(0-7)番目 敵(種類と強さ)かアイテム番号
+    public void GetBoxDt(enIncludeBoxNo boxTypeNo, int groupNo, int slotNo, ref enEnemyTypeNo enemyTypeNo, ref enEnmLv enemyLv, ref int itemNo) {
+        enemyTypeNo = (enEnemyTypeNo)soEnmBoxDt.boxIncludeDt[(int)boxTypeNo, groupNo, slotNo, 0];
+        enemyLv = (enEnmLv)soEnmBoxDt.boxIncludeDt[(int)boxTypeNo, groupNo, slotNo, 1];
+        itemNo = soEnmBoxDt.boxIncludeDt[(int)boxTypeNo, groupNo, slotNo, 2];
+    }
 }

@@ -240,4 +240,91 @@ public partial class RefereeObj : MonoBehaviour
             ref animIndex, personNo, animePr, input, dirX, dirZ, posNowX, posRealY, posNowZ, scaleX, false, false, 0f, ref tmp_f);
     }
 
+    /// <summary>
+    /// 敵の種類からその敵オブジェクトを取得
+    /// </summary>
+    private Base01Enemy GetBsEnemy(Konst._K.enEnemyTypeNo _enemyType)
+    {
+        Base01Enemy[] bse = {
+            null, bse01Wil, bse02Row, bse03Ldn, bse04Ldm, bse05Abo, bse06Jff, bse07Brn, bse08Chn, bse09Msn, bse10Cdy,
+            bse11Jak, bse12Csy, bse13Snn, bse14Asd, bse15Ymz, bse16Sen, bse17Aym, bse18Kdn, bse19Ex01, bse20Ex02,
+            bse21Ex03, bse22Ex04, bse23Ex05, bse24Ex06, bse25Ex07, bse26Ex08, bse27Ex09, bse28Ex10, bse29Ex11, bse30Ex12 };
+        return bse[(int)_enemyType];
+    }
+
+    /// <summary>
+    /// 敵キャラの行動スプライトとコマ数を取得（敵の絵を使うプレイヤー、アイテム投げ）
+    /// </summary>
+    public Sprite SetSpriteEnemys(Konst._K.enEnemyTypeNo _enemyType, Konst._K.enActMv stateActMv, int animIndex, ref int animMax)
+    {
+        Base01Enemy bse = GetBsEnemy(_enemyType);
+        Sprite[] sp = bse.idle;
+        switch (stateActMv)
+        {
+            case Konst._K.enActMv.eam_walk: sp = bse.run; break;
+            case Konst._K.enActMv.eam_jump: sp = bse.jump; break;
+            case Konst._K.enActMv.eam_crouch: sp = bse.crouch; break;
+            case Konst._K.enActMv.eam_punchA: sp = bse.punchA; break;
+            case Konst._K.enActMv.eam_punchB: sp = bse.punchB; break;
+            case Konst._K.enActMv.eam_kick: sp = bse.kick; break;
+            case Konst._K.enActMv.eam_ladder: sp = bse.ladder; break;
+            case Konst._K.enActMv.eam_jkick: sp = bse.jkick; break;
+            case Konst._K.enActMv.eam_headbutt: sp = bse.headbutt; break;
+            case Konst._K.enActMv.eam_elbow: sp = bse.elbow; break;
+            case Konst._K.enActMv.eam_sobut: sp = bse.sobut; break;
+            case Konst._K.enActMv.eam_grpAtkA: sp = bse.grpAtkA; break;
+            case Konst._K.enActMv.eam_grpThrow: sp = bse.grpThrow; break;
+            case Konst._K.enActMv.eam_grpAtkB: sp = bse.grpAtkB; break;
+            case Konst._K.enActMv.eam_grpUKick: sp = bse.grpUKick; break;
+            case Konst._K.enActMv.eam_grasp: sp = bse.grasp; break;
+            case Konst._K.enActMv.eam_itmDefV: sp = bse.itmDefV; break;
+            case Konst._K.enActMv.eam_itmDefH: sp = bse.itmDefH; break;
+            case Konst._K.enActMv.eam_itmDefL: sp = bse.itmDefL; break;
+            case Konst._K.enActMv.eam_carryNormal: sp = bse.carryNormal; break;
+            case Konst._K.enActMv.eam_carryWalk: sp = bse.carryWalk; break;
+            case Konst._K.enActMv.eam_tensatu: sp = bse.tensatu; break;
+            case Konst._K.enActMv.eam_ryubi: sp = bse.ryubi; break;
+            case Konst._K.enActMv.eam_bakuma: sp = bse.bakuma; break;
+            case Konst._K.enActMv.eam_finA: sp = bse.finA; break;
+            case Konst._K.enActMv.eam_finB: sp = bse.finB; break;
+        }
+        animMax = sp.Length;
+        return sp[animIndex];
+    }
+
+    /// <summary>
+    /// 敵キャラのダメージスプライトとコマ数を取得
+    /// </summary>
+    public Sprite SetSpriteDmEnemys(Konst._K.enEnemyTypeNo _enemyType, Konst._K.enActDm stateActDm, int animIndex, ref int animMax)
+    {
+        Base01Enemy bse = GetBsEnemy(_enemyType);
+        Sprite[] sp = bse.idle;
+        switch (stateActDm)
+        {
+            case Konst._K.enActDm.ead_dam1_f: sp = bse.hitBackA; break;
+            case Konst._K.enActDm.ead_dam2_f: sp = bse.hitBackB; break;
+            case Konst._K.enActDm.ead_groggy: sp = bse.groggy; break;
+            case Konst._K.enActDm.ead_fly1_f: sp = bse.flyF; break;
+            case Konst._K.enActDm.ead_fly1_b: sp = bse.flyB; break;
+            case Konst._K.enActDm.ead_down: sp = bse.down; break;
+            case Konst._K.enActDm.ead_awake: sp = bse.awake; break;
+            case Konst._K.enActDm.ead_death: sp = bse.dead; break;
+            case Konst._K.enActDm.ead_off: sp = bse.off; break;
+            case Konst._K.enActDm.ead_downB: sp = bse.downB; break;
+            case Konst._K.enActDm.ead_grasp: sp = bse.grasp; break;
+            case Konst._K.enActDm.ead_grpDmA: sp = bse.grpedDmA; break;
+            case Konst._K.enActDm.ead_grpDmB: sp = bse.grpedDmB; break;
+            case Konst._K.enActDm.ead_grpUKick: sp = bse.grpedUKick; break;
+            case Konst._K.enActDm.ead_grpThrow: sp = bse.grpedThrow; break;
+            case Konst._K.enActDm.ead_grpFlyA: sp = bse.grpedFlyA; break;
+            case Konst._K.enActDm.ead_grpFlyB: sp = bse.grpedFlyB; break;
+            case Konst._K.enActDm.ead_graspPr: sp = bse.graspedPr; break;
+            case Konst._K.enActDm.ead_grpDmC: sp = bse.grpedDmC; break;
+            case Konst._K.enActDm.ead_grpDmD: sp = bse.grpedDmD; break;
+            case Konst._K.enActDm.ead_grpDmE: sp = bse.grpedDmE; break;
+            case Konst._K.enActDm.ead_grpDmF: sp = bse.grpedDmF; break;
+        }
+        animMax = sp.Length;
+        return sp[animIndex];
+    }
 }

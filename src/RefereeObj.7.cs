@@ -610,7 +610,7 @@ public partial class RefereeObj : MonoBehaviour
 			break;
 		case Konst._K.enEnemyTypeNo.eet_Ex04:
 			if (animeIndex == 4) {
-				InitAtkHitFlags(personNo);
+				SetInitAtkHitFlags(personNo);
 				if (this.personRefDt[personNo].personTypeNo != Konst._K.enPersonTypeNo.ept_Enm) {
 					this.personRefDt[personNo].plyObj.newTec_f = true;
 				}

@@ -898,4 +898,79 @@ public partial class RefereeObj : MonoBehaviour
 			}
 		}
 	}
+
+	//---------------------------------------------
+	// 同じ攻撃は相手プレイヤーごとに１回だけ当たる（新規アクションで解除）
+	public void SetInitAtkHitFlags(int personNo){
+		personRefDt[personNo].myAtkHit_f[0] = false;
+		personRefDt[personNo].myAtkHit_f[1] = false;
+	}
+	public void SetAtkHitFlag(int atkPersonNo, int dmPersonNo){
+		if(atkPersonNo >= 0 && dmPersonNo < PLAYER_MAX_NO){
+			personRefDt[atkPersonNo].myAtkHit_f[dmPersonNo] = true;
+		}
+	}
+	public bool IsDamagingSameAtk(int atkPersonNo, int dmPersonNo){
+		return personRefDt[atkPersonNo].myAtkHit_f[dmPersonNo];
+	}
+
+	// -------------------------------------------
+	// プレイヤーキャラ情報初期化
+	public void InitPlayerDt(){
+		playerRefDt = new PlayerRefDt[PLAYER_MAX_NO];
+		for(int i = 0; i < PLAYER_MAX_NO; i++){
+			playerRefDt[i] = new PlayerRefDt();
+			playerRefDt[i].id = -1;
+		}
+	}
+
+	// -------------------------------------------
+	// 参照データを用意する（プレイヤー、敵、アイテムのAwakeより先）
+	void Awake(){
+		kDt = Resources.Load<keepingDt>("keepingDt");
+		svDt = Resources.Load<SurvivalDt>("SurvivalDt");
+		soThrowedDt = Resources.Load<ThrowPosDt>("ThrowPosDt");
+		bltObj = GameObject.Find("BlackBelt").GetComponent<BlackBelt>();
+		sndObj = GameObject.Find("SoundObjects").GetComponent<SoundPlayer>();
+		inputK = GameObject.Find("Char").GetComponent<InputKey>();
+		cmnDt = new CommonDt();
+		bakuma2PDt = new Bakuma2P { mvVx = 100, mvVy = 100, dmVx = 100, dmVy = 100 };	// ジミーのばくま（ビリー比％）
+
+		personRefDt = new PersonRefDt[50];
+		for(int i = 0; i < 50; i++){
+			PersonRefDt p = personRefDt[i] = new PersonRefDt();
+			for(int j = 0; j < PLAYER_MAX_NO; j++){
+				p.tgDist[j] = new Vector2Dist();
+				p.tg3rdDt[j] = new Tg3rdDt();
+			}
+			p.possessingItemSNo = -1;
+			p.predatorNo = -1;
+			p.preyNo = -1;
+			p.graspingOppNo = -1;
+			p.ai_PickUpItemNo = -1;
+		}
+		InitPlayerDt();
+
+		itemRefDt = new ItemRefDt[99];
+		for(int i = 0; i < 99; i++){
+			SetItemInitData(i);
+		}
+		itemTypeExtDt = new ItemTypeExtDt[(int)Konst._K.enItemName.ein_MAX];
+		for(int i = 0; i < itemTypeExtDt.Length; i++){
+			itemTypeExtDt[i] = new ItemTypeExtDt();
+		}
+		grgDt = new GroggyDt[GROGGY_TOTAL_NO];
+		for(int i = 0; i < GROGGY_TOTAL_NO; i++){
+			grgDt[i] = new GroggyDt();
+			grgDt[i].personNo = -1;
+		}
+		InitGimmickJudgeDt();
+	}
+
+	// -------------------------------------------
+	// 時間制御：ポーズ中以外は毎フレーム更新（プレイヤー、敵のUpdateより先）
+	void Update(){
+		updateTime_f = !stgMng.pauseDt.pausing_f;
+		updateTimeDelta = Time.deltaTime;
+	}
 }
