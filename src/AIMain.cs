@@ -1285,7 +1285,7 @@ public class AIMain : MonoBehaviour
 			{
 				if ( tgEID[ j ] >= 0 )
 				{
-					if ( refObj.personRefDt[ tgEID[ j ] ].charState == Konst._K.enActMv.eam_non ||
+					if ( refObj.personRefDt[ tgEID[ j ] ].charState == Konst._K.enActMv.eam_init ||
 							refObj.personRefDt[ tgEID[ j ] ].charDamage == Konst._K.enActDm.ead_death )
 					{
 						tgPriorEID[i, j].enemyID = -1;
@@ -1358,7 +1358,7 @@ public class AIMain : MonoBehaviour
 								nextToTgPlayer_f = false;
 							}
 						}
-						if ( enemyPerson.charState == Konst._K.enActMv.eam_non )
+						if ( enemyPerson.charState == Konst._K.enActMv.eam_init )
 						{
 							plZCheck_f = true;
 							nowDistFactor = 10000f;
@@ -3286,13 +3286,13 @@ public class AIMain : MonoBehaviour
 			bool defType_f = false;
 			bool subType_f = false;
 			// ☆キャラ1が死亡/気絶中
-			if ( refObj.personRefDt[ 0 ].charState == Konst._K.enActMv.eam_non ||
+			if ( refObj.personRefDt[ 0 ].charState == Konst._K.enActMv.eam_init ||
 					refObj.personRefDt[ 0 ].charDamage == Konst._K.enActDm.ead_death )
 			{
 				defType_f = true;
 			}
 			// ☆キャラ2が死亡/気絶中
-			if ( refObj.personRefDt[ 1 ].charState == Konst._K.enActMv.eam_non ||
+			if ( refObj.personRefDt[ 1 ].charState == Konst._K.enActMv.eam_init ||
 					refObj.personRefDt[ 1 ].charDamage == Konst._K.enActDm.ead_death )
 			{
 				subType_f = true;
@@ -3375,7 +3375,7 @@ public class AIMain : MonoBehaviour
 	{
 		bool nearEnemy_f = false;
 		if ( refObj.personRefDt[ personNo ].personTypeNo == Konst._K.enPersonTypeNo.ept_Enm
-				&& refObj.personRefDt[ personNo ].charState != Konst._K.enActMv.eam_non )
+				&& refObj.personRefDt[ personNo ].charState != Konst._K.enActMv.eam_init )
 			switch ( refObj.personRefDt[ personNo ].charDamage )
 			{
 				case Konst._K.enActDm.ead_normal:
@@ -3395,7 +3395,7 @@ public class AIMain : MonoBehaviour
 	{
 		bool moveEnemy_f = false;
 		if ( refObj.personRefDt[ personNo ].personTypeNo == Konst._K.enPersonTypeNo.ept_Enm &&
-				refObj.personRefDt[ personNo ].charState != Konst._K.enActMv.eam_non &&
+				refObj.personRefDt[ personNo ].charState != Konst._K.enActMv.eam_init &&
 				refObj.personRefDt[ personNo ].charDamage != Konst._K.enActDm.ead_death )
 		{
 			moveEnemy_f = true;

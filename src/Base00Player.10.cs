@@ -87,14 +87,14 @@ void SetRectDispData(float posX,float posY,float width,float height, bool stamin
 	{
 		Konst._K.enActMv retMv = Konst._K.enActMv.eam_itmDefV;		// 初期値（投擲武器用）
 		int wk1 = (int)itemTypeNo;
-		if(wk1>=(int)Konst._K.enItemName.tachi)
+		if(wk1>=(int)Konst._K.enItemName.ein_X_Box)
 		{	//日本刀
 			retMv = Konst._K.enActMv.eam_itmDefL;		
 		}
-		else if(wk1>=(int)Konst._K.enItemName.excalibur){	// エクスカリバー
+		else if(wk1>=(int)Konst._K.enItemName.ein_L_Box){	// エクスカリバー
 			retMv = Konst._K.enActMv.eam_itmDefL;		
 		}
-		else if(wk1>=(int)Konst._K.enItemName.naginata){	// なぎなた
+		else if(wk1>=(int)Konst._K.enItemName.ein_M_Bat){	// なぎなた
 			retMv = Konst._K.enActMv.eam_itmDefH;		
 		}
 		return retMv;

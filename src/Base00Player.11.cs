@@ -300,23 +300,23 @@ public partial class Base00Player : MonoBehaviour {
 		
 		//マスクママ用マスク
 		int maskNo = 0;
-		if (checkLv == Konst._K.enEnmLv.eel_Lv1_Pro && colorChangeTarget_f) {
+		if (checkLv == Konst._K.enEnmLv.eel_Lv00 && colorChangeTarget_f) {
 			maskNo = 1;
 		}
 		string maskNm = soEPlayBaseDt.useMaskDt[(int)charDebugType, maskNo];
 		GetComponent<SpriteColorRampMask> ().textureMask = (Texture2D)Resources.Load(maskNm);
 		
 		//色違いに変えるか？
-		if (colorChangeTarget_f || checkLv != Konst._K.enEnmLv.eel_Lv1_Pro) {
+		if (colorChangeTarget_f || checkLv != Konst._K.enEnmLv.eel_Lv00) {
 			int lvNo = (int)checkLv;
 			if (colorChangeTarget_f) {
 				lvNo=lvNo+6;
 			}
 
 			int charNo=(int)charDebugType;
-			if ((int)charDebugType >= (int)Konst._K.enEnemyTypeNo.eet_ZZZMAX) {
-				lvNo = (int)charDebugType - (int)Konst._K.enEnemyTypeNo.eet_ZZZMAX;
-				charNo = (int)Konst._K.enEnemyTypeNo.eet_ZZZMAX;
+			if ((int)charDebugType >= (int)Konst._K.enEnemyTypeNo.eet_Ex01) {
+				lvNo = (int)charDebugType - (int)Konst._K.enEnemyTypeNo.eet_Ex01;
+				charNo = (int)Konst._K.enEnemyTypeNo.eet_Ex01;
 				if (lvNo > FALL_DEAD_MAX) {
 					lvNo = charNo;
 				}
@@ -454,7 +454,7 @@ public partial class Base00Player : MonoBehaviour {
 	bool IsAwakeMutekiAtk() {
 		bool retData_f = false;
 		if (refObj.personRefDt[personNo].atkFromAwakeState == stateActMv &&
-			mtFr_c <= 45 && stateActDm == Konst._K.enActDm.ead_no
+			mtFr_c <= 45 && stateActDm == Konst._K.enActDm.ead_normal
 		) {
 			retData_f = true;
 		}
@@ -523,7 +523,7 @@ public partial class Base00Player : MonoBehaviour {
 					}
 					
 					bool rescue_f = false;
-					if (posNow.y > tempHGnuri && (refObj.personRefDt[predetorNo].charDamage != Konst._K.enCharDm.ecd_normal)) {
+					if (posNow.y > tempHGnuri && (refObj.personRefDt[predetorNo].charDamage != Konst._K.enActDm.ead_normal)) {
 						rescue_f = true;
 					}
 
@@ -571,14 +571,14 @@ public partial class Base00Player : MonoBehaviour {
 						case Konst._K.enEnemyTypeNo.eet_Ex02:
 						case Konst._K.enEnemyTypeNo.eet_non:
 						case Konst._K.enEnemyTypeNo.eet_ply:
-							if (stateActDm == Konst._K.enActDm.ead_no) {
+							if (stateActDm == Konst._K.enActDm.ead_normal) {
 								GetComponent<AnimeDt_Player>().NewAnimeMvDt(stateActMv, ref animePr, ref animeLp, ref animMax);
 							} else {
 								GetComponent<AnimeDt_Player>().NewAnimeDmDt(stateActDm, ref animePr, ref animeLp, ref animMax);
 							}
 							break;
 						default:
-							if (stateActDm == Konst._K.enActDm.ead_no) {
+							if (stateActDm == Konst._K.enActDm.ead_normal) {
 								NewAnimeMvDt(stateActMv, ref animePr, ref animeLp, ref animMax);
 							} else {
 								NewAnimeDmDt(stateActDm, ref animePr, ref animeLp, ref animMax);

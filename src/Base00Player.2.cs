@@ -820,7 +820,7 @@ public partial class Base00Player : MonoBehaviour
 		{
 		case Konst._K.enEnemyTypeNo.eet_non:
 		case Konst._K.enEnemyTypeNo.eet_ply:
-			if( playerType == enPlayerType.ply_Abo ) { slimeSp_f = true; }
+			if( playerType == enPlayerType.pBilly ) { slimeSp_f = true; }
 			break;
 
 		case Konst._K.enEnemyTypeNo.eet_Ex01:

@@ -42,7 +42,7 @@ public partial class Base00Player : MonoBehaviour
 				int test2 = 0; 
 				if (refObj.personRefDt [personNo].charTypeNo == Konst._K.enEnemyTypeNo.eet_Bru) {
 						if (stateActMv == Konst._K.enActMv.eam_grpAtkA) {
-								refObj.GetBrunoffThrowDt (refObj.personRefDt [personNo].enemyLv, out brunoffGrpA, out test2, out test2, out brunoffGrpC);
+								refObj.GetBrunoffThrowDt (refObj.personRefDt [personNo].enemyLv, ref brunoffGrpA, ref test2, ref test2, ref brunoffGrpC);
 						} else if (stateActDm == Konst._K.enActDm.ead_death) {
 								if (animIndex == 2 && animeFr_c == 1) {
 										sndObj.SetAndPlayEtcSE ("SE34");
@@ -62,7 +62,7 @@ public partial class Base00Player : MonoBehaviour
 				int freezeDuration = 0;
 				float mvX_dmy = 0.0f;
 				if (possNo >= 0) {
-						refObj.GetItemPossAtDt (charDebug_f, (int)charDebugType, possNoID, animIndex, out freezeDuration, out mvX_dmy, out mvX_dmy, out freezeDuration, out atk_c, out freezeDuration, out freezeDuration, out freezeDuration, out freezeDuration, out freezeDuration);
+						refObj.GetItemPossAtDt (charDebug_f, (int)charDebugType, possNoID, animIndex, ref freezeDuration, ref mvX_dmy, ref mvX_dmy, ref freezeDuration, ref atk_c, ref freezeDuration, ref freezeDuration, ref freezeDuration, ref freezeDuration, ref freezeDuration);
 				}
 				//攻撃タイプごとの重い武器補正のフレーム数を取得		
 				int strength_c = GetWalkHeavyWeaponFr ();
@@ -430,16 +430,16 @@ public partial class Base00Player : MonoBehaviour
 				int conerNo = 0;		
 				if (charDebug_f) {
 						if (stateActDm != Konst._K.enActDm.ead_normal) {
-								sp = refObj.SetSpriteDmEnemys (charDebugType, stateActDm, animIndex, out conerNo);	
+								sp = refObj.SetSpriteDmEnemys (charDebugType, stateActDm, animIndex, ref conerNo);	
 						} else {
 								if (charDebugType == Konst._K.enEnemyTypeNo.eet_Ash && kDt.same2PColor_f && thisObj2P_f) {
 										if (stateActMv == Konst._K.enActMv.eam_sobut || stateActMv == Konst._K.enActMv.eam_tensatu) {
-												sp = refObj.SetSpriteEnemys (Konst._K.enEnemyTypeNo.eet_Ash, Konst._K.enActMv.eam_itmDefV, animIndex, out conerNo);	
+												sp = refObj.SetSpriteEnemys (Konst._K.enEnemyTypeNo.eet_Ash, Konst._K.enActMv.eam_itmDefV, animIndex, ref conerNo);	
 										} else {
-												sp = refObj.SetSpriteEnemys (charDebugType, stateActMv, animIndex, out conerNo);	
+												sp = refObj.SetSpriteEnemys (charDebugType, stateActMv, animIndex, ref conerNo);	
 										}
 								} else {
-										sp = refObj.SetSpriteEnemys (charDebugType, stateActMv, animIndex, out conerNo);	
+										sp = refObj.SetSpriteEnemys (charDebugType, stateActMv, animIndex, ref conerNo);	
 								}
 						}
 						GetComponent<SpriteRenderer> ().sprite = sp;

@@ -650,7 +650,7 @@ public partial class Base00Player:MonoBehaviour
 		
 		//2Pがいないmodのときはガベコレ
 		this.cut2P_f = false;
-		if ( this.kDt.GetGameMode() == enGameMode.gmd_normal ) {
+		if ( this.kDt.GetGameMode() == Konst._K.enGameMode.egm_1P ) {
 			if ( this.thisObj2P_f == true ) {
 				this.cut2P_f = true;
 			}
@@ -783,8 +783,8 @@ public partial class Base00Player:MonoBehaviour
 		if ( this.playerNo == 0 ) {
 			if ( this.kDt.dead1P_f == true ) {
 				this.personNo = refObj.SetNewPersonNoForPlayers (	posNow.x, posNow.y, posNow.z,
-															0.0f, 0.0f, 0.0f,
-															0.0f, Funk._F.GetSign_F( this.transform.localScale.x ),
+															0, 0, 0,
+															0, Funk._F.GetSign_F( this.transform.localScale.x ),
 															Konst._K.enPersonTypeNo.ept_1P,
 															Konst._K.enEnemyTypeNo.eet_ply,
 															Konst._K.enActMv.eam_init,
@@ -802,8 +802,8 @@ public partial class Base00Player:MonoBehaviour
 			//生
 			else {
 				this.personNo = refObj.SetNewPersonNoForPlayers (	posNow.x, posNow.y, posNow.z,
-															0.0f, 0.0f, 0.0f,
-															0.0f, Funk._F.GetSign_F( this.transform.localScale.x ),
+															0, 0, 0,
+															0, Funk._F.GetSign_F( this.transform.localScale.x ),
 															Konst._K.enPersonTypeNo.ept_1P,
 															Konst._K.enEnemyTypeNo.eet_ply,
 															Konst._K.enActMv.eam_normal,
@@ -818,8 +818,8 @@ public partial class Base00Player:MonoBehaviour
 					Konst._K.enEnmLv enmLv = kDt.GetPlayerLv( false );
 					this.refObj.SetUpdatePersonDt	( this.personNo,
 													posNow.x,  this.posNow.y, this.posNow.z,
-													0.0f, 0.0f, 0.0f,
-													0.0f, Funk._F.GetSign_F( this.transform.localScale.x ),
+													0, 0, 0,
+													0, Funk._F.GetSign_F( this.transform.localScale.x ),
 													Konst._K.enPersonTypeNo.ept_1P,
 													this.charDebugType,
 													Konst._K.enActMv.eam_normal,
@@ -834,8 +834,8 @@ public partial class Base00Player:MonoBehaviour
 		else {
 			if ( this.kDt.dead2P_f == true ) {
 				this.personNo = refObj.SetNewPersonNoForPlayers (	posNow.x, posNow.y, posNow.z,
-															0.0f, 0.0f, 0.0f,
-															0.0f, Funk._F.GetSign_F( this.transform.localScale.x ),
+															0, 0, 0,
+															0, Funk._F.GetSign_F( this.transform.localScale.x ),
 															Konst._K.enPersonTypeNo.ept_2P,
 															Konst._K.enEnemyTypeNo.eet_ply,
 															Konst._K.enActMv.eam_init,
@@ -851,8 +851,8 @@ public partial class Base00Player:MonoBehaviour
 			//生
 			else {
 				this.personNo = refObj.SetNewPersonNoForPlayers (	posNow.x, posNow.y, posNow.z,
-															0.0f, 0.0f, 0.0f,
-															0.0f, Funk._F.GetSign_F( this.transform.localScale.x ),
+															0, 0, 0,
+															0, Funk._F.GetSign_F( this.transform.localScale.x ),
 															Konst._K.enPersonTypeNo.ept_2P,
 															Konst._K.enEnemyTypeNo.eet_ply,
 															Konst._K.enActMv.eam_normal,
@@ -868,8 +868,8 @@ public partial class Base00Player:MonoBehaviour
 				Konst._K.enEnmLv enmLv = kDt.GetPlayerLv( true );
 				this.refObj.SetUpdatePersonDt	( this.personNo,
 												posNow.x,  this.posNow.y, this.posNow.z,
-												0.0f, 0.0f, 0.0f,
-												0.0f, Funk._F.GetSign_F( this.transform.localScale.x ),
+												0, 0, 0,
+												0, Funk._F.GetSign_F( this.transform.localScale.x ),
 												Konst._K.enPersonTypeNo.ept_2P,
 												this.charDebugType,
 												Konst._K.enActMv.eam_normal,

@@ -495,7 +495,7 @@ Update()
 		if (stgNo == Konst._K.enStageSeq.ess_Duel) {
 			refObj.playerRefDt [personNo].duelKOJudged_f = true;
 			if (refObj.playerRefDt [0].duelKOJudged_f == true && refObj.playerRefDt [1].duelKOJudged_f == true) {
-				if (refObj.duelResult == Konst._K.enDuelResult.edr_Waiting) {
+				if (refObj.duelResult == Konst._K.enDuelResult.edr_non) {
 					bool[] isKO = { refObj.playerRefDt [0].duelKOFinished_f, refObj.playerRefDt [1].duelKOFinished_f };
 					if (refObj.playerRefDt [0].duelKOFinished_f == true || refObj.playerRefDt [1].duelKOFinished_f == true) {
 						if (isKO [0] == true && isKO [1] == true) {
@@ -511,9 +511,9 @@ Update()
 			}
 		} else if (stgNo == Konst._K.enStageSeq.ess_Survival) {
 			//サバイバル終了
-			if (refObj.survivalResultState == Konst._K.enSurvivalResultState.ess_Waiting) {
+			if (refObj.survivalResultState == Konst._K.enSurvivalResultState.ess_non) {
 				if (kDt.dead1P_f == true) {
-					if(kDt.GetGameMode() == Konst._K.enGameMode.eMd_Single || kDt.GetGameMode() != Konst._K.enGameMode.eMd_Single && kDt.dead2P_f == true) {
+					if(kDt.GetGameMode() == Konst._K.enGameMode.egm_1P || kDt.GetGameMode() != Konst._K.enGameMode.egm_1P && kDt.dead2P_f == true) {
 						refObj.survivalResultState = Konst._K.enSurvivalResultState.ess_VanishWait;
 					}
 				}
@@ -568,7 +568,7 @@ Update()
 		if (goCam.transform.position.y - 540f > this.posDisp.y && this.stateActDm != Konst._K.enActDm.ead_death && this.stateActDm != Konst._K.enActDm.ead_awake &&
 			this.stateActMv != Konst._K.enActMv.eam_walk && this.stateActMv != Konst._K.enActMv.eam_ladder) {
 			this.fallDead_f = true;
-			this.fallDead_dc = this.FALL_DEAD_MAX;
+			this.fallDead_dc = FALL_DEAD_MAX;
 
 			this.SetForceRecoverPointOnLadder ();
 

@@ -704,7 +704,7 @@ public partial class Base00Player : MonoBehaviour {
 			refObj.playerRefDt[personNo].duelKOJudged_f = true;
 			if(refObj.playerRefDt[0].duelKOJudged_f 				//対決KO判定更新
 			   && refObj.playerRefDt[1].duelKOJudged_f
-			   && refObj.duelResult == Konst._K.enDuelResult.edr_None) {
+			   && refObj.duelResult == Konst._K.enDuelResult.edr_non) {
 				bool[] duelKOFinishedFlg = new bool[2] {
 					refObj.playerRefDt[0].duelKOFinished_f,
 					refObj.playerRefDt[1].duelKOFinished_f
@@ -721,10 +721,10 @@ public partial class Base00Player : MonoBehaviour {
 				}
 			}
 		} else if (stgNo == Konst._K.enStageSeq.ess_Survival) {
-			if (refObj.survivalResultState == Konst._K.enSurvivalResultState.ess_None) {
+			if (refObj.survivalResultState == Konst._K.enSurvivalResultState.ess_non) {
 				if (kDt.dead1P_f) {
-					if (kDt.GetGameMode() == Konst._K.enGameMode.egm_Single
-						|| (kDt.GetGameMode() != Konst._K.enGameMode.egm_Single
+					if (kDt.GetGameMode() == Konst._K.enGameMode.egm_1P
+						|| (kDt.GetGameMode() != Konst._K.enGameMode.egm_1P
 							&& kDt.dead2P_f)) {
 						refObj.survivalResultState = Konst._K.enSurvivalResultState.ess_VanishWait;
 					}

@@ -426,14 +426,14 @@ public partial class Base00Player : MonoBehaviour {
 				posCam.y = subHeight;		//カメラはキャラクターの中間位置へ	
 
 			} else {
-				if(stateActDm == Konst._K.enActDm.ead_none && !ladderBefore_f ) {
+				if(stateActDm == Konst._K.enActDm.ead_normal && !ladderBefore_f ) {
 					posCam.y = subHeight;		//カメラはキャラクターの中間位置へ	ぴょんぴょん耐性みたいなもん
 
 				} else {
 					if(subHeight < posCam.y ) {
                           //どちらかのキャラが殴られたとき
-						if(refObj.personRefDt[0].plyObj.stateActDm != Konst._K.enActDm.ead_none
-						|| refObj.personRefDt[1].plyObj.stateActDm != Konst._K.enActDm.ead_none ){
+						if(refObj.personRefDt[0].plyObj.stateActDm != Konst._K.enActDm.ead_normal
+						|| refObj.personRefDt[1].plyObj.stateActDm != Konst._K.enActDm.ead_normal ){
 							posCam.y = subHeight;		//カメラはキャラクターの中間位置へ	ぴょんぴょん耐性みたいなもん
                         }
 					}
@@ -450,7 +450,7 @@ public partial class Base00Player : MonoBehaviour {
 			posCam.x = posNow.x;		//カメラはあるプレイヤーの座標を追ってくる
 
 			float subHeight = ChangeDotScale( posNow.y + posNow.z );
-			if( stateActDm == Konst._K.enActDm.ead_none ) {
+			if( stateActDm == Konst._K.enActDm.ead_normal ) {
 				posCam.y = subHeight;		//カメラはキャラクターの中間位置へ
 			} else {
 				if(subHeight < posCam.y ) {
@@ -526,7 +526,7 @@ public partial class Base00Player : MonoBehaviour {
 		bool camF = false;
 		midCam_f = false;
 		if( playerNo == 0 ) {	//１プレイヤー
-			if( kDt.GetGameMode() == Konst._K.enGameMode.ega_Fight ) {	//エンドレスマッチ（画面枠いっぱいネットに近い挙動
+			if( kDt.GetGameMode() == Konst._K.enGameMode.egm_1P ) {	//エンドレスマッチ（画面枠いっぱいネットに近い挙動
 				camF = true;
 			}
 			else{						//ストーリーモード
@@ -831,7 +831,7 @@ public partial class Base00Player : MonoBehaviour {
 
 
 	void SetNewAnimeMvDt( Konst._K.enActMv enActMv ) {
-		if( stateActMvPast != enActMv && stateActDm == Konst._K.enActDm.ead_none ) {
+		if( stateActMvPast != enActMv && stateActDm == Konst._K.enActDm.ead_normal ) {
 
 			if(stateActMvPast == Konst._K.enActMv.eam_punchA) {
 				refObj.personRefDt[personNo].afterPunchA_dc = 5;

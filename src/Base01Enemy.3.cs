@@ -174,7 +174,7 @@ public partial class Base01Enemy : MonoBehaviour
 
         if (!enmCharDebug_f && enmInItem <= 0)
         {
-            if (refObj.GetGameMode() == Konst._K.enGameMode.egm_2p && enm2POnly_f)
+            if (refObj.GetGameMode() == Konst._K.enGameMode.egm_1P && enm2POnly_f)
             {
                 //do not add total area enemy num if 1p in vs mode
             }
@@ -201,7 +201,7 @@ public partial class Base01Enemy : MonoBehaviour
     void SetInitToNorm(ref float height)
     {
         bool initToNorm_f = true;
-        if ((enm2POnly_f && refObj.GetGameMode() == Konst._K.enGameMode.egm_2p) || 
+        if ((enm2POnly_f && refObj.GetGameMode() == Konst._K.enGameMode.egm_1P) || 
             (enmLocalOnly_f && 
              (SingletonMonoBehaviour <InputReceiver>.Instance.isNetworking 
                 || SingletonMonoBehaviour <NetworkManager>.Instance.disconnectMatch ) )) {
@@ -284,7 +284,7 @@ public partial class Base01Enemy : MonoBehaviour
                             refObj.SetItemState(enmBringItem, Konst._K.enItemState.eis_Possessed);
                             refObj.SetLiftDtLItems(enmBringItem, true);
                         }
-                        if (enmFarPos != Konst._K.enFarPosType.efp_Normal && enmFarPos != Konst._K.enFarPosType.efp_Max&&!enmAppearInit)
+                        if (enmFarPos != Konst._K.enFarPosType.efp_None && enmFarPos != Konst._K.enFarPosType.efp_Max&&!enmAppearInit)
                         {
                             stgMng.GetFarPosDt(enmFarPos, ref work_x, ref work_z, plposZ, stgNo, personNo, "RND+"+this.transform.parent.name);
                             posNow.x = (work_x) * 40.0f;

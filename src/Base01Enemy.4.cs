@@ -13,7 +13,7 @@ public partial class Base01Enemy : MonoBehaviour {
       return;
     if(enmCharDebug_f)
       return;
-    if(refObj.survivalResultState >= Konst._K.enSvRslSt.eer_gameOver)
+    if(refObj.survivalResultState >= Konst._K.enSurvivalResultState.ess_GameOver)
       return;
     if(stgMng.IsDebugStopping())
       return;
@@ -98,7 +98,7 @@ public partial class Base01Enemy : MonoBehaviour {
       posAddMove.z = posAddMove.z * 0.7072136f;
     }
 
-    if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_appear) {
+    if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_init) {
       posAddMove.x = 0f;
       posAddMove.z = 0f;
       posAddJump.z = 0f;
@@ -128,7 +128,7 @@ public partial class Base01Enemy : MonoBehaviour {
        || (targetHeightDir < posNow.x && scale.x > 0f)) { 
       if(stateEnmActMv == Konst._K.enActMv.eam_normal		|| stateEnmActMv == Konst._K.enActMv.eam_walk
           || stateEnmActMv == Konst._K.enActMv.eam_carryNormal	|| stateEnmActMv == Konst._K.enActMv.eam_carryWalk) {
-        if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_stay)
+        if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_normal)
           scale.x *= -1f;
       }
     }
@@ -141,7 +141,7 @@ public partial class Base01Enemy : MonoBehaviour {
       dirFloat = -1f;
     playerDir = dirFloat;
 
-    if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_stay)
+    if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_normal)
       SetNewAnimeMvDt(stateEnmActMv);
 
     SetAnimeDt(inputDir_zF);
@@ -154,14 +154,14 @@ public partial class Base01Enemy : MonoBehaviour {
         posNow.z = plObj[myPredatoNo].transform.position.z;
       }else{
         refObj.SetClearGraspedStateDt(personNo);
-        if((int)refObj.personRefDt[personNo].charDamage == (int)Konst._K.enActDm.ead_stay){
+        if((int)refObj.personRefDt[personNo].charDamage == (int)Konst._K.enActDm.ead_normal){
           stateEnmActDm = refObj.personRefDt[personNo].charDamage;
           stateEnmActMv = refObj.personRefDt[personNo].charState;
         }
       }
     }
 
-    if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_appear)
+    if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_init)
       leftToCenter = 32f;
 
     posDisp.x = posNow.x - ( leftToCenter * 5f ) * dirFloat;
@@ -196,7 +196,7 @@ public partial class Base01Enemy : MonoBehaviour {
 
     stateEnmDmTec = plyRef.stateActMv;
 
-    if(stateEnmActMv != Konst._K.enActMv.eam_stay)
+    if(stateEnmActMv != Konst._K.enActMv.eam_init)
       SetNewAnimeMvDmDt( enemyTypeNo, stateEnmActMv, stateEnmActDm, ref animePr, ref animeLp );
 
     float hitX  = (animePr[animIndex, 11] * 5f) + posNow.x,
@@ -282,7 +282,7 @@ public partial class Base01Enemy : MonoBehaviour {
       playerDir  = playerDir / Mathf.Abs(playerDir);
 
       bool footSpr_f = false;
-      if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_stay) {
+      if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_normal) {
         switch(stateEnmActMv) {
         case Konst._K.enActMv.eam_jump:
         case Konst._K.enActMv.eam_jkick:
@@ -755,7 +755,7 @@ public partial class Base01Enemy : MonoBehaviour {
           SetNewAnimeDmDt(stateEnmActDm);
           SetAnimeDt(0f);
           posNow.x = plyRef.glbPos.x + (relGraPnt_z - plyRef.leftToCenter) * 5f * dirFloat;
-        }else if((int)refObj.personRefDt[myPredatoNo].charDamage != (int)Konst._K.enActDm.ead_stay) {
+        }else if((int)refObj.personRefDt[myPredatoNo].charDamage != (int)Konst._K.enActDm.ead_normal) {
           gra_f = false;
           refObj.personRefDt[myPredatoNo].graspingAtkTimes = 0;
           SetGraspedReleasePos(Konst._K.enGraspedRelease.egr_cnlF, ref relGraPnt_z, ref relGraPnt_y);
@@ -887,7 +887,7 @@ public partial class Base01Enemy : MonoBehaviour {
       }
 
 
-    }else if((int)stateEnmActDm != (int)Konst._K.enActDm.ead_stay) {
+    }else if((int)stateEnmActDm != (int)Konst._K.enActDm.ead_normal) {
       posAddJump.x = 0f;
       SetNewAnimeDmDt(stateEnmActDm);
     }
@@ -905,24 +905,24 @@ public partial class Base01Enemy : MonoBehaviour {
       //掴んでた人の位置が落下点の位置より高ければ戻る
       bool overPxP = false;
       if(hitPersonNo >= 0) {
-        if(posNow.y > heightBuffer && (int)refObj.personRefDt[hitPersonNo].charDamage != (int)Konst._K.enActDm.ead_stay) {
+        if(posNow.y > heightBuffer && (int)refObj.personRefDt[hitPersonNo].charDamage != (int)Konst._K.enActDm.ead_normal) {
           overPxP = true;
         }
       }
       if(posNow.y < heightBuffer || overPxP) {
 
         if(hitPersonNo < 0) {
-          hitPersonNo = (int)Konst._K.enPlayerNo.ep1P;
+          hitPersonNo = (int)Konst._K.enPlayerNo.epn_1P;
 
-          if(kDt.GetGameMode() != Konst._K.enGameMode.egm_Single) {
+          if(kDt.GetGameMode() != Konst._K.enGameMode.egm_1P) {
             if(kDt.dead1P_f)
-              hitPersonNo = (int)Konst._K.enPlayerNo.ep2P;
+              hitPersonNo = (int)Konst._K.enPlayerNo.epn_2P;
 
             if(!kDt.dead1P_f && !kDt.dead2P_f) {
-              float per1Xdis = Mathf.Abs( refObj.personRefDt[(int)Konst._K.enPlayerNo.ep1P].posX - posNow.x );
-              float per2Xdis = Mathf.Abs( refObj.personRefDt[(int)Konst._K.enPlayerNo.ep2P].posX - posNow.x );
+              float per1Xdis = Mathf.Abs( refObj.personRefDt[(int)Konst._K.enPlayerNo.epn_1P].posX - posNow.x );
+              float per2Xdis = Mathf.Abs( refObj.personRefDt[(int)Konst._K.enPlayerNo.epn_2P].posX - posNow.x );
               if(per1Xdis > per2Xdis)
-                hitPersonNo = (int)Konst._K.enPlayerNo.ep2P;
+                hitPersonNo = (int)Konst._K.enPlayerNo.epn_2P;
             }
           }
         }
@@ -946,7 +946,7 @@ public partial class Base01Enemy : MonoBehaviour {
         }
 
         SetPosDataNowToReal();
-        if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_stay) {
+        if((int)stateEnmActDm == (int)Konst._K.enActDm.ead_normal) {
           animMax = 0;
           NewAnimeMvDt(stateEnmActMv, ref animePr, ref animeLp, ref animMax);
         }else{
@@ -968,13 +968,13 @@ public partial class Base01Enemy : MonoBehaviour {
 
     bool enfallVanish_f = false;
 
-    int keepRefPerNo1 = refObj.playerRefDt[(int)Konst._K.enPlayerNo.ep1P].id;
-    int keepRefPerNo2 = refObj.playerRefDt[(int)Konst._K.enPlayerNo.ep2P].id;
+    int keepRefPerNo1 = refObj.playerRefDt[(int)Konst._K.enPlayerNo.epn_1P].id;
+    int keepRefPerNo2 = refObj.playerRefDt[(int)Konst._K.enPlayerNo.epn_2P].id;
     float strongHeight;
     int mpChX_max = stgMng.mapChipMax_X - 1, mpChZ_max = stgMng.mapChipMax_Z - 1;
 
     int plyAliveNo = keepRefPerNo1;
-    if(kDt.GetGameMode() != Konst._K.enGameMode.egm_Single 
+    if(kDt.GetGameMode() != Konst._K.enGameMode.egm_1P 
        && kDt.dead1P_f && !kDt.dead2P_f)
       plyAliveNo = keepRefPerNo2;
 
@@ -995,7 +995,7 @@ public partial class Base01Enemy : MonoBehaviour {
       enfallVanish_f = true;
     }
 
-    if((int)refObj.personRefDt[personNo].charState != (int)Konst._K.enActMv.eam_stay
+    if((int)refObj.personRefDt[personNo].charState != (int)Konst._K.enActMv.eam_init
        && oldDeadFloor_f && enfallVanish_f) {
       stateEnmActDm = Konst._K.enActDm.ead_death;
       stgMng.SetDeadFlag(personNo);
@@ -1011,9 +1011,9 @@ public partial class Base01Enemy : MonoBehaviour {
 
     SetPosDataFromDisp();
 
-    if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_appear && enmAppearInit) {
+    if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_init && enmAppearInit) {
       scale.y = 1f;
-    }else if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_appear) {
+    }else if((int)stateEnmActMv == (int)Konst._K.enActMv.eam_init) {
       scale.y = 0f;
     }else if(refObj.personRefDt[personNo].splash_f) {
       scale.y = 0f;

@@ -16,7 +16,7 @@ public partial class Base01Enemy : MonoBehaviour
 			return;
 		}
 
-		if (refObj.survivalResultState >= Konst._K.enSrvResState.esr_Result_Standby) {
+		if (refObj.survivalResultState >= Konst._K.enSurvivalResultState.ess_GameOver) {
 			Debug.Log (name + "RESULTBREAK");
 			return;
 		}
@@ -118,7 +118,7 @@ public partial class Base01Enemy : MonoBehaviour
 				}
 			}
 		}
-		if (System.Enum.Equals( stateEnmActMv, Konst._K.enActMv.eam_result_victory_A )) {
+		if (System.Enum.Equals( stateEnmActMv, Konst._K.enActMv.eam_init )) {
 			posAddMove.x = 0;
 			posAddMove.z = 0;
 			posAddJump.z = 0;
@@ -182,7 +182,7 @@ public partial class Base01Enemy : MonoBehaviour
 
 	
 
-		if (System.Enum.Equals(stateEnmActMv, Konst._K.enActMv.eam_result_victory_A) == true) {
+		if (System.Enum.Equals(stateEnmActMv, Konst._K.enActMv.eam_init) == true) {
 			leftToCenter = 32f;
 		}
 
@@ -218,7 +218,7 @@ public partial class Base01Enemy : MonoBehaviour
 		Base00Player ply1 = GameObject.Find("PlayerSprite").GetComponent<Base00Player>();
 		stateEnmDmTec = ply1.stateActMv;
 
-		if (stateEnmActMv != Konst._K.enActMv.eam_result_victory_A) {
+		if (stateEnmActMv != Konst._K.enActMv.eam_init) {
 
 			SetNewAnimeMvDmDt( enemyTypeNo,  stateEnmActMv, stateEnmActDm,  ref animePr ,  ref animeLp );
 		}
@@ -948,7 +948,7 @@ public partial class Base01Enemy : MonoBehaviour
 			
 			if (predatorID1 < 0 ) {
 				predatorID1 = 0;
-				if (kDt.GetGameMode() != Konst._K.enGameMode.egm_Manual) {
+				if (kDt.GetGameMode() != Konst._K.enGameMode.egm_1P) {
 					if (kDt.dead1P_f == true) {
 						predatorID1 = 1;
 					} 
@@ -1006,7 +1006,7 @@ public partial class Base01Enemy : MonoBehaviour
 		int mapMaxZ = stgMng.mapChipMax_Z - 1;
 
 		int p3r = p1r;
-		if (kDt.GetGameMode() != Konst._K.enGameMode.egm_Manual &&
+		if (kDt.GetGameMode() != Konst._K.enGameMode.egm_1P &&
 			kDt.dead1P_f == true && kDt.dead2P_f == false ) {
 			p3r = p2r;
 		}
@@ -1031,7 +1031,7 @@ public partial class Base01Enemy : MonoBehaviour
 		}
 
 
-		if (refObj.personRefDt[personNo].charState != Konst._K.enActMv.eam_result_victory_A && alreadyHitStop_f && outOfCamera_f ) { 
+		if (refObj.personRefDt[personNo].charState != Konst._K.enActMv.eam_init && alreadyHitStop_f && outOfCamera_f ) { 
 			stateEnmActDm = Konst._K.enActDm.ead_death;
 			stgMng.SetDeadFlag(personNo);
 			scale = new Vector3(0, 0, 0);
@@ -1043,9 +1043,9 @@ public partial class Base01Enemy : MonoBehaviour
 		}
 		SetPosDataFromDisp();
 
-		if (stateEnmActMv == Konst._K.enActMv.eam_result_victory_A && enmAppearInit == true) {
+		if (stateEnmActMv == Konst._K.enActMv.eam_init && enmAppearInit == true) {
 			scale.y = 1;
-		} else if (stateEnmActMv == Konst._K.enActMv.eam_result_victory_A) {
+		} else if (stateEnmActMv == Konst._K.enActMv.eam_init) {
 			scale.y = 0;
 		} else if (refObj.personRefDt[personNo].splash_f == true) {
 			scale.y = 0;

@@ -70,7 +70,7 @@ public partial class Base01Enemy : MonoBehaviour
         bool bolRet = false;
         if (floorHeight < posNow.y
             && stateEnmActMv != Konst._K.enActMv.eam_ladder
-            && stateEnmActDm == Konst._K.enActDm.ead_Non
+            && stateEnmActDm == Konst._K.enActDm.ead_normal
             ){
             //アレアル動作フラグオン
             bolRet = true;
@@ -153,7 +153,7 @@ public partial class Base01Enemy : MonoBehaviour
         Konst._K.enActMv enActMv, Konst._K.enActDm enActDm,
         ref int[,] animePr, ref int animeLp
     ){
-        if (enActDm == Konst._K.enActDm.ead_Non) {
+        if (enActDm == Konst._K.enActDm.ead_normal) {
             SetNewAnmMvDtForEnemy(_enemyTypeNo, enActMv, ref animePr, ref animeLp);
         } else {
             SetNewAnmDmDtForEnemy(_enemyTypeNo, enActDm, ref animePr, ref animeLp);

@@ -82,9 +82,9 @@ public class InputKey : MonoBehaviour
 
 		bool[] usedConfedPad = new bool[2];
 
-		if((Konst._K.ctrlMode1p <= kDt.keyConfigSt1P && kDt.keyConfigSt1P <= Konst._K.ctrlMode2p))
+		if((Konst._K.enKeyConfig.ekc_ButtonZero <= kDt.keyConfigSt1P && kDt.keyConfigSt1P <= Konst._K.enKeyConfig.ekc_ButtonEL))
 		{
-			if(kDt.GetSelectKeyConfigMode()==Konst._K.enSelectingKeyConfigMode.esk_Self){ usedConfedPad[0] = true; }
+			if(kDt.GetSelectKeyConfigMode()==Konst._K.enSelectingKeyConfigMode.esk_Pad1P){ usedConfedPad[0] = true; }
 			if(kDt.GetSelectKeyConfigMode()==Konst._K.enSelectingKeyConfigMode.esk_Pad2P){ usedConfedPad[1] = true; }
 		}
 		int changedKeyNameNum = 0;

@@ -517,52 +517,52 @@ public class InputReceiver : SingletonMonoBehaviour<InputReceiver> {
         //(1)AボタンのInput
         if (stgMng.IsSceneScreen(false)) {
             if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_A, false), false, Konst._K.enInputButton.eib_A
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_A, false))) {
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_A, false))) {
                 data.inputA = true;
             }
             if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_B, false), false, Konst._K.enInputButton.eib_B
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_B, false))) {
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_B, false))) {
                 data.inputB = true;
             }
         }else {
             //(1)AボタンのInput
             if (inputK.GetConfedButton((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_A, false), false, Konst._K.enInputButton.eib_A
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_A, false))) {
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_A, false))) {
                 data.inputA = true;
             }
             if (inputK.GetConfedButton((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_B, false), false, Konst._K.enInputButton.eib_B
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_B, false))) {
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_B, false))) {
                 data.inputB = true;
             }
         }
 
         //(3)Cボタンが押されたかどうかInput
         if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_C, false), false, Konst._K.enInputButton.eib_C
-            , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_C, false))) {
+            , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_C, false))) {
             data.inputC = true;
         }
 
         //(4)HBボタンが押されたかどうかInput
         if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_HB, false), false, Konst._K.enInputButton.eib_HB
-            , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_HB, false))) {
+            , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_HB, false))) {
             data.inputHB = true;
         }
 
         //(5)SVボタンが押されたかどうかInput
         if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_SV, false), false, Konst._K.enInputButton.eib_SV
-            , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_SB, false))) {
+            , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_SB, false))) {
             data.inputSV = true;
         }
 
         //(6)ELボタンが押されたかどうかInput
         if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_EL, false), false, Konst._K.enInputButton.eib_EL
-            , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_EL, false))) {
+            , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_EL, false))) {
             data.inputEL = true;
         }
 
         //(7)ポーズが押されたかのInput
         if (inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_D, false), false, Konst._K.enInputButton.eib_D
-            , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_S, false))) {
+            , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_S, false))) {
             data.inputPause = true;
         }
 
@@ -736,22 +736,22 @@ public class InputReceiver : SingletonMonoBehaviour<InputReceiver> {
             }
             //(1)AボタンのInput
             inputA = inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_A, is2P_f), is2P_f, Konst._K.enInputButton.eib_A
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_A, is2P_f));
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_A, is2P_f));
             //(2)BボタンのInput
             inputB = inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_B, is2P_f), is2P_f, Konst._K.enInputButton.eib_B
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_B, is2P_f));
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_B, is2P_f));
             //(3)CボタンのInput
             inputC = inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_C, is2P_f), is2P_f, Konst._K.enInputButton.eib_C
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_C, is2P_f));
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_C, is2P_f));
             //(4)HBボタンのInput
             inputHB = inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_HB, is2P_f), is2P_f, Konst._K.enInputButton.eib_HB
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_HB, is2P_f));
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_HB, is2P_f));
             //(5)SVボタンのInput
             inputSV = inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_SV, is2P_f), is2P_f, Konst._K.enInputButton.eib_SV
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_SB, is2P_f));
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_SB, is2P_f));
             //(6)ELボタンのInput
             inputEL = inputK.GetConfedButtonDown((int)stgMng.GetInputConfigedButton(Konst._K.enInputButton.eib_EL, is2P_f), is2P_f, Konst._K.enInputButton.eib_EL
-                , kc: inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_EL, is2P_f));
+                , inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_EL, is2P_f));
         }
         if (inputA && inputB && inputC || inputHB) {
             inputBtn = 21;

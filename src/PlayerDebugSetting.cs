@@ -5,9 +5,9 @@ using Funk;
 public class PlayerDebugSetting : MonoBehaviour {
 
 	//デバック用
-	public _K.enEnemyTypeNo	debugEnemy = _K.enEnemyTypeNo.ett_enm00;
-	public _K.enEnmLv debugEnemyLv = _K.enEnmLv.txLv_00;
-	public _K.enEnemyTypeNo	debugEnemy2P = _K.enEnemyTypeNo.ett_enm00;
-	public _K.enEnmLv debugEnemyLv2P = _K.enEnmLv.txLv_00;
+	public _K.enEnemyTypeNo	debugEnemy = _K.enEnemyTypeNo.eet_non;
+	public _K.enEnmLv debugEnemyLv = _K.enEnmLv.eel_Lv00;
+	public _K.enEnemyTypeNo	debugEnemy2P = _K.enEnemyTypeNo.eet_non;
+	public _K.enEnmLv debugEnemyLv2P = _K.enEnmLv.eel_Lv00;
 
 }

@@ -304,7 +304,7 @@ public partial class RefereeObj : MonoBehaviour
 		public bool atkRectNow_f;
 
 		// 再起後の予約ステイト
-		public Konst._K.enActMv atkFromAwakeState = Konst._K.enActMv.eam_non;
+		public Konst._K.enActMv atkFromAwakeState = Konst._K.enActMv.eam_init;
 		
 		// ターゲットのID
 		public int tgID;
@@ -696,7 +696,7 @@ public partial class RefereeObj : MonoBehaviour
 		bool f = false;
 		
 		if (personRefDt[personNo].personTypeNo == Konst._K.enPersonTypeNo.ept_Enm
-			&& personRefDt[personNo].charState != Konst._K.enActMv.eam_non
+			&& personRefDt[personNo].charState != Konst._K.enActMv.eam_init
 			&& personRefDt[personNo].charDamage != Konst._K.enActDm.ead_death)
 		{
 			f = true;
@@ -752,7 +752,7 @@ public partial class RefereeObj : MonoBehaviour
 		if (atkEnemyType == Konst._K.enEnemyTypeNo.eet_ply)
 		{
 			bool twoP_f = false;
-			if (enemyNo == 1 && kDt.GetGameMode()!=Konst._K.enGameMode.egm_Solo)
+			if (enemyNo == 1 && kDt.GetGameMode()!=Konst._K.enGameMode.egm_1P)
 			{
 				twoP_f = true;
 			}

@@ -12,7 +12,7 @@ public partial class RefereeObj : MonoBehaviour
 	{
 		////// キャラのダメージ状態による禁止
 		if ( updateTime_f != true ) { return true; }
-		if ( actDmState != Konst._K.enActDm.ead_non ) { return true; }
+		if ( actDmState != Konst._K.enActDm.ead_normal ) { return true; }
 
 		////// キャラのアクション状態行動による禁止
 		switch ( actState )

@@ -132,7 +132,7 @@ public partial class RefereeObj : MonoBehaviour {
 
         int pNo = 1 - personNo;
 
-        if (personRefDt[pNo].charDamage == enActDm.edm_null) {
+        if (personRefDt[pNo].charDamage == enActDm.ead_normal) {
             if (!IsDamagingSameAtk(pNo, personNo)) {
                 if (IsHitFromEnemyAttacks(personNo, pNo, rect, posZ)) {
                     hit_enm_f = true;
@@ -221,7 +221,7 @@ public partial class RefereeObj : MonoBehaviour {
                 }
                 if (personNo != i && ( enemy_f == true ) )
                 {
-                    if (personRefDt[i].charDamage == enActDm.edm_null) {
+                    if (personRefDt[i].charDamage == enActDm.ead_normal) {
                         if (hit_enm_f == false)
                         {
                             if (IsDamagingSameAtk(i, personNo) == false)//同じオブジェクトに２回以上当たらない設定
@@ -322,7 +322,7 @@ public partial class RefereeObj : MonoBehaviour {
 		bool		hit_gmk_f = false;
 
 
-		if (personRefDt[personNo].charDamage != enActDm.edm_null){
+		if (personRefDt[personNo].charDamage != enActDm.ead_normal){
 			return hit_gmk_f;
 		}
 
@@ -660,10 +660,10 @@ public partial class RefereeObj : MonoBehaviour {
 
                 if((stgMng.GetStgAreaNo() + 1) == t.areaNo &&
                    t.inBoxNo <= 0 &&
-                   t.itemState != enItemState.eis_Non &&
+                   t.itemState != enItemState.eis_Init &&
                    t.itemState != enItemState.eis_Vanish &&
                    t.itemState != enItemState.eis_Death &&
-                   t.itemIsoState != enItemIsolateState.eii_Death
+                   t.itemIsoState != enItemIsolateState.eii_Vanish
                   ) {
 					itemTotalAreaNo++;
                 }
@@ -691,8 +691,8 @@ public partial class RefereeObj : MonoBehaviour {
                 (t.areaNo != flAreaNo) ||
                 (t.itemState != enItemState.eis_Stay) ||
                 (t.itemIsoState != enItemIsolateState.eii_Stay) || 
-                (p.charState == enActMv.eam_non) ||
-                (p.charDamage != enActDm.edm_null)
+                (p.charState == enActMv.eam_init) ||
+                (p.charDamage != enActDm.ead_normal)
                 ) {
                 itemRefDt[_itemNo].reservedPossessorNo = -1;
                 personRefDt[personNo].ai_PickUpItemNo = -1;
@@ -710,10 +710,10 @@ public partial class RefereeObj : MonoBehaviour {
                 ItemRefDt t = itemRefDt[i];
                 if (t.areaNo == flAreaNo) {//プレイヤーと同じエリア番号ならカウント対象
                     if(t.inBoxNo <= 0 &&
-                       t.itemState != enItemState.eis_Non &&
+                       t.itemState != enItemState.eis_Init &&
                        t.itemState != enItemState.eis_Vanish &&
                        t.itemState != enItemState.eis_Death &&
-                       t.itemIsoState != enItemIsolateState.eii_Death
+                       t.itemIsoState != enItemIsolateState.eii_Vanish
                       ) {
                         if (IsEnemyPossessableItems(p.charTypeNo, t.itemTypeNo) && //取得可能なアイテムなら
                             t.reservedPossessorNo < 0 && //他に予約されていない
@@ -753,10 +753,10 @@ public partial class RefereeObj : MonoBehaviour {
                 ItemRefDt t = itemRefDt[i];
                 if (t.areaNo == flAreaNo) {//プレイヤーと同じエリア番号ならカウント対象
                     if(t.inBoxNo <= 0 &&
-                       t.itemState != enItemState.eis_Non &&
+                       t.itemState != enItemState.eis_Init &&
                        t.itemState != enItemState.eis_Vanish &&
                        t.itemState != enItemState.eis_Death &&
-                       t.itemIsoState != enItemIsolateState.eii_Death
+                       t.itemIsoState != enItemIsolateState.eii_Vanish
                       ) {
                         if ( 
                             (Mathf.Abs(p.posZ - t.posZ) < 20) &&

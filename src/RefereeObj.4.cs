@@ -35,7 +35,7 @@ public partial class RefereeObj : MonoBehaviour
 									ref bool splash_f)
 	{
 		// 通常状態で地上にいる人物はX方向の移動値をリセット
-		if(stateActDm == Konst._K.enActDm.ead_non &&
+		if(stateActDm == Konst._K.enActDm.ead_normal &&
 			stateActMv != Konst._K.enActMv.eam_jump && stateActMv != Konst._K.enActMv.eam_jkick)
 			posAddJumpX = 0.0f;
 
@@ -119,7 +119,7 @@ public partial class RefereeObj : MonoBehaviour
 				// リトライ用の死亡フラグON
 				if(personNo >= 1)
 				{
-					if(kDt.GetGameMode() != keepingDt.enGameMode.egm_story && personNo == 1)
+					if(kDt.GetGameMode() != Konst._K.enGameMode.egm_1P && personNo == 1)
 					{}
 					else
 						stgMng.SetDeadFlag(personNo);
@@ -198,7 +198,7 @@ public partial class RefereeObj : MonoBehaviour
 				jumpVy = 0.0f;
 
 				// Xボタン(X Button)
-				if(input == true && stateActDm == Konst._K.enActDm.ead_non)
+				if(input == true && stateActDm == Konst._K.enActDm.ead_normal)
 				{
 					// ジャンプ開始
 					beforehand_f2 = false;
@@ -217,7 +217,7 @@ public partial class RefereeObj : MonoBehaviour
 				jumpVy = 0.0f;
 
 				// Xボタン(X Button)
-				if(input == true && stateActDm == Konst._K.enActDm.ead_non)
+				if(input == true && stateActDm == Konst._K.enActDm.ead_normal)
 				{
 					// ジャンプ開始
 					beforehand_f2 = false;
@@ -320,7 +320,7 @@ public partial class RefereeObj : MonoBehaviour
 			case Konst._K.enActMv.eam_jump:
 
 			// 飛ばされ気味
-			if(stateActDm != Konst._K.enActDm.ead_non)
+			if(stateActDm != Konst._K.enActDm.ead_normal)
 			{
 				SetMvDataEnmInputJump(charDebugType, stateActMvPast, floorHeight, animeFr_c, ref stateActMv, ref height, ref jumpVy, ref posAddJumpX, ref playerDir, personNo, ref posX, ref posZ, ref stateActDm);
 			}
@@ -693,7 +693,7 @@ public partial class RefereeObj : MonoBehaviour
 					// リフト上に着地した(強制しゃがみ)
 					height = floorHeight;
 					jumpVy = 0.0f;
-					if(input == true && stateActDm == Konst._K.enActDm.ead_non)
+					if(input == true && stateActDm == Konst._K.enActDm.ead_normal)
 					{
 						// ジャンプ開始
 						jumpVy = GetJpDt(charDebugType, personNo, Konst._K.enEnmJumpType.ejt_JmpN, Konst._K.enEnmJumpConst.ejc_JmpVy) * 5.0f;
@@ -718,7 +718,7 @@ public partial class RefereeObj : MonoBehaviour
 			stateActMv != stateActMvPast && height > floorHeight)
 		{
 			// ジャンプ開始
-			if(input == true && stateActDm == Konst._K.enActDm.ead_non)
+			if(input == true && stateActDm == Konst._K.enActDm.ead_normal)
 			{
 				// ジャンプ開始
 				beforehand_f2 = false;
@@ -760,7 +760,7 @@ public partial class RefereeObj : MonoBehaviour
 					height = floorHeight;
 
 					// 通常状態からきた場合はしゃがみへ
-					if(stateActDm == Konst._K.enActDm.ead_non)
+					if(stateActDm == Konst._K.enActDm.ead_normal)
 						stateActMv = Konst._K.enActMv.eam_crouch;
 
 					// ダウン状態から強制着地の場合は待機状態へ(しゃがみになると起き上がれないように見えるので)

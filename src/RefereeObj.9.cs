@@ -269,7 +269,7 @@ public partial class RefereeObj : MonoBehaviour
     {
         bool rt_f = false;
 
-        if (this.kDt.GetGameMode() == _K.enGameModeType.typeGood)
+        if (this.kDt.GetGameMode() == _K.enGameMode.egm_1P)
         {
             return rt_f;
         }

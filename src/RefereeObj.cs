@@ -681,7 +681,7 @@ public partial class RefereeObj : MonoBehaviour
 		// キャラクタ1人
 		if( kDt.dead1P_f && playerRefDt[0].gameOverTimeFin_f ){
 			bool continueEnd = true;
-			if ( kDt.GetGameMode() != Konst._K.enGameMode.egme_Onepuri ) {
+			if ( kDt.GetGameMode() != Konst._K.enGameMode.egm_1P ) {
 				// まだキル状態じゃない
 				continueEnd = false;
 				// 2Pも死んでいる場合　１：離脱キー　２：コンテニュー後時間γ　で外に出る

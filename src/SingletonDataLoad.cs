@@ -24,18 +24,18 @@ public	bool	saveDeny_f;
 			return;
 		}
 		DontDestroyOnLoad(gameObject);
-		playableChar_f = new bool[(int)_K.enEnemyTypeNo.ett_max,(int)_K.enPlayerableCharMode.epm_max,(int)_K.enEnmLv.txLv_max];
+		playableChar_f = new bool[(int)_K.enEnemyTypeNo.eet_MAX,(int)_K.enPlayerableCharMode.epm_MAX,(int)_K.enEnmLv.eel_MAX];
 		soEPlayBaseDt = Resources.Load ("ePlayBaseDt") as ePlayBaseDt;
 		InitSetPlayableCharDtAll (playableCharAll_f);
 		enemyPlayable_f = IsEnemyPlayable (true);
 	}
 
 	public	void	InitSetPlayableCharDtAll(bool setFlag = false){
-		for(int enmTy = 0; enmTy < (int)_K.enEnemyTypeNo.ett_max; enmTy++){
+		for(int enmTy = 0; enmTy < (int)_K.enEnemyTypeNo.eet_MAX; enmTy++){
 			//実装中・未実装キャラクター以外は処理番号を抜ける
 			if(enmTy < 1 || enmTy > 30)continue;
 
-			for(int lv = 0; lv < (int)_K.enEnmLv.txLv_max; lv++){
+			for(int lv = 0; lv < (int)_K.enEnmLv.eel_MAX; lv++){
 				bool sltFlg = setFlag;
 				SetPlayableCharDt((_K.enEnemyTypeNo)enmTy,_K.enPlayerableCharMode.epm_Story,(_K.enEnmLv)lv,sltFlg);
 				if(enmTy == 19 || enmTy == 20){sltFlg = true;}
@@ -64,10 +64,10 @@ public	bool	saveDeny_f;
 	//true → 出す　false → 出さない
 	public	bool	IsEnemyPlayable(bool onSavalival_f = false){
 		bool isPlayable = false;
-		for(int enmTy = 0; enmTy < (int)_K.enEnemyTypeNo.ett_max; enmTy++){
+		for(int enmTy = 0; enmTy < (int)_K.enEnemyTypeNo.eet_MAX; enmTy++){
 			//実装中・未実装キャラクター以外は処理番号を抜ける
 			if(enmTy < 1 || enmTy > 30)continue;
-			for(int lv = 0; lv < (int)_K.enEnmLv.txLv_max; lv++){
+			for(int lv = 0; lv < (int)_K.enEnmLv.eel_MAX; lv++){
 				if(enmTy == 19 || enmTy == 20)break;
 				if(onSavalival_f){
 					if(IsPlayableCharDt((_K.enEnemyTypeNo)enmTy,_K.enPlayerableCharMode.epm_Story,(_K.enEnmLv)lv)){

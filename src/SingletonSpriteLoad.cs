@@ -139,7 +139,7 @@ sprtGameExit = Resources.LoadAll<Sprite>("GameExit");
 	}
 	public Sprite GetResultSprite(_K.enDuelResult result, _K.enLanguageMode usingLang){
 		int paterNum = SPRT_NAME_NO_BLANK;
-		if(result != _K.enDuelResult.edr_NoResult){
+		if(result != _K.enDuelResult.edr_non){
 			paterNum = ((int)result - 1) * 7 + 1 + SPRT_RESULT_NO_START;
 		}
 		Sprite spResult = sprtCharName [paterNum];	

@@ -396,7 +396,7 @@ public partial class StageMng : MonoBehaviour {
 
     public void SetPosPlayerStageInit(int playerNo, ref int initPosX, ref int initPosZ, ref bool rev_f ) {
 
-        if (kDt.GetGameMode() == Konst._K.enGameMode.egm_Story) {
+        if (kDt.GetGameMode() == Konst._K.enGameMode.egm_1P) {
             return;
         }
 
@@ -524,7 +524,7 @@ public partial class StageMng : MonoBehaviour {
             soEnemyTypeDt = (enemyTypeDt)Resources.Load("enemyTypeDt");
         }
 
-        return (Konst._K.enEnmBrainType)soEnemyTypeDt.enmTypeDt[(int)enemyType - 1, (int)enemyLv, (int)Konst._K.enEnmDt.ebt];
+        return (Konst._K.enEnmBrainType)soEnemyTypeDt.enmTypeDt[(int)enemyType - 1, (int)enemyLv, (int)Konst._K.enEnmTypeDt.eetd_brain];
     }
     
     void SetPlayableCharFlagForDuel() {
@@ -712,7 +712,7 @@ case Konst._K.enInputButton.eib_EL:
             getKeyCode = (KeyCode)getKeyCodeInt;
         }
 
-        if (IsAllow2PControl() == false && kDt.GetGameMode() == Konst._K.enGameMode.egm_Story && set2P_f) {
+        if (IsAllow2PControl() == false && kDt.GetGameMode() == Konst._K.enGameMode.egm_1P && set2P_f) {
             getKeyCode = (KeyCode)0;//停止
         }
 

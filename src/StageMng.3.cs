@@ -400,7 +400,7 @@ public partial class StageMng : MonoBehaviour
 				}
 			}
 		}
-		if (!this.IsForceAddAreaNo() && ((!SingletonMonoBehaviour<InputReceiver>.Instance.isNetworking && !SingletonMonoBehaviour<NetworkManager>.Instance.disconnectMatch && this.refObj.GetGameMode() != Konst._K.enGameMode.egm_Duel && num3 <= num6) || (!SingletonMonoBehaviour<InputReceiver>.Instance.isNetworking && !SingletonMonoBehaviour<NetworkManager>.Instance.disconnectMatch && this.refObj.GetGameMode() == Konst._K.enGameMode.egm_Duel && num3 - num4 <= num6) || ((SingletonMonoBehaviour<InputReceiver>.Instance.isNetworking || SingletonMonoBehaviour<NetworkManager>.Instance.disconnectMatch) && num3 - num5 <= num6)))
+		if (!this.IsForceAddAreaNo() && ((!SingletonMonoBehaviour<InputReceiver>.Instance.isNetworking && !SingletonMonoBehaviour<NetworkManager>.Instance.disconnectMatch && this.refObj.GetGameMode() != Konst._K.enGameMode.egm_1P && num3 <= num6) || (!SingletonMonoBehaviour<InputReceiver>.Instance.isNetworking && !SingletonMonoBehaviour<NetworkManager>.Instance.disconnectMatch && this.refObj.GetGameMode() == Konst._K.enGameMode.egm_1P && num3 - num4 <= num6) || ((SingletonMonoBehaviour<InputReceiver>.Instance.isNetworking || SingletonMonoBehaviour<NetworkManager>.Instance.disconnectMatch) && num3 - num5 <= num6)))
 		{
 			if (this.allDeadWait_dc == 0)
 			{
@@ -486,11 +486,11 @@ public partial class StageMng : MonoBehaviour
 
 	public void SetFarPosDt(Konst._K.enFarPosType _farPosNo, int _limLAr, int _posLDArX, int _posLDArZ, int _posLCArX, int _posLCArZ, int _posLSArX, int _posLSArZ, int _limRAr, int _posRDArX, int _posRDArZ, int _posRCArX, int _posRCArZ, int _posRSArX, int _posRSArZ)
 	{
-		if (_farPosNo == Konst._K.enFarPosType.efp_Non || _farPosNo == Konst._K.enFarPosType.efp_Max)
+		if (_farPosNo == Konst._K.enFarPosType.efp_None || _farPosNo == Konst._K.enFarPosType.efp_Max)
 		{
 			return;
 		}
-		int num = (int)(_farPosNo - Konst._K.enFarPosType.efp_LeftUp);
+		int num = (int)(_farPosNo - Konst._K.enFarPosType.efp_Type1);
 		this.stageFarPosDt[num].limitLArr = _limLAr;
 		this.stageFarPosDt[num].posLDArrX = _posLDArX;
 		this.stageFarPosDt[num].posLDArrZ = _posLDArZ;
@@ -509,11 +509,11 @@ public partial class StageMng : MonoBehaviour
 
 	public void GetFarPosDt(Konst._K.enFarPosType _farPosNo, ref int _posArX, ref int _posArZ, int posPX, Konst._K.enStageSeq stgNo, int personNo, string name)
 	{
-		if (_farPosNo == Konst._K.enFarPosType.efp_Non || _farPosNo == Konst._K.enFarPosType.efp_Max)
+		if (_farPosNo == Konst._K.enFarPosType.efp_None || _farPosNo == Konst._K.enFarPosType.efp_Max)
 		{
 			return;
 		}
-		int num = (int)(_farPosNo - Konst._K.enFarPosType.efp_LeftUp);
+		int num = (int)(_farPosNo - Konst._K.enFarPosType.efp_Type1);
 		int num2 = UnityEngine.Random.Range(0, 3);
 		num2 = SingletonMonoBehaviour<RandomSeedManager>.Instance.getIntValue(0, 3, base.gameObject.transform.name + "GETFAR");
 		bool flag = false;
@@ -629,7 +629,7 @@ public partial class StageMng : MonoBehaviour
 			}
 			if (this.stgAreaNo == 4)
 			{
-				if (this.kDt.GetGameMode() == Konst._K.enGameMode.egm_Duel)
+				if (this.kDt.GetGameMode() == Konst._K.enGameMode.egm_1P)
 				{
 					this.SetXYZDirDt(ref _pX, ref _pY, ref _pZ, ref _dir, 197, 19, 19, 1f);
 					_pY = 9000f;
@@ -904,7 +904,7 @@ public partial class StageMng : MonoBehaviour
 		this.stageMatGmDt[gmNo].liftPosX = posX;
 	}
 
-	public void GetLiftSpeedDt(int gmNo, out float liftSpeed, out bool liftDown_f, out float liftLowest)
+	public void GetLiftSpeedDt(int gmNo, ref float liftSpeed, ref bool liftDown_f, ref float liftLowest)
 	{
 		liftSpeed = this.stageMatGmDt[gmNo].liftSpeed;
 		liftDown_f = this.stageMatGmDt[gmNo].liftDown_f;

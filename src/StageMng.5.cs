@@ -455,8 +455,8 @@ public partial class StageMng : MonoBehaviour
 
         Konst._K.enEnemyTypeNo enmName = Konst._K.enEnemyTypeNo.eet_non;
 
-        if ((sltCharNo[pljNo] >= Konst._K.enEnemyTypeNo.eet_Shi &&
-            sltCharNo[pljNo] <= Konst._K.enEnemyTypeNo.eet_Schly) ||
+        if ((sltCharNo[pljNo] >= Konst._K.enEnemyTypeNo.eet_Wil &&
+            sltCharNo[pljNo] <= Konst._K.enEnemyTypeNo.eet_Kod) ||
             (sltCharNo[pljNo] >= Konst._K.enEnemyTypeNo.eet_Ex01 &&
             sltCharNo[pljNo] <= Konst._K.enEnemyTypeNo.eet_Ex08))
         {

@@ -285,7 +285,7 @@ public partial class StageMng : MonoBehaviour {
     
 	//選択しているゲームモードに変更する関数
 	private void SetGameModeAtTitle(float inputY) {
-	    if (selectTitleMode == enSelectingTitleMode.est_Normal) {
+	    if (selectTitleMode == enSelectingTitleMode.est_TitleMenu) {
 			switch (kDt.GetGameMenu()) {
 				case Konst._K.enGameMenu.egm_Story:
 					if (inputY < 0)			kDt.SetGameMenu(Konst._K.enGameMenu.egm_Duel);
@@ -466,7 +466,7 @@ public partial class StageMng : MonoBehaviour {
                     prologuePhase_dc--;
 				} 
                 
-				if (prologuePhase_dc <= 0 && selectTitleMode == enSelectingTitleMode.est_Normal) {
+				if (prologuePhase_dc <= 0 && selectTitleMode == enSelectingTitleMode.est_TitleMenu) {
 					kDt.SetSaveUsingLanguage();
 					kDt.cutScene_f = false;
                     SetFadeOutAndStageChange(0, -1, 0, "Scene01-Prologue", false, false);
@@ -526,7 +526,7 @@ public partial class StageMng : MonoBehaviour {
 					}
 					
 					//言語データの言語が英語かスペイン語
-					if (kDt.usingLang > Konst._K.enLanguageSetting.els_Japanese && kDt.usingLang < Konst._K.enLanguageSetting.els_Max && snatchAnime) {
+					if (kDt.usingLang > Konst._K.enLanguageMode.elm_jpn && kDt.usingLang < Konst._K.enLanguageMode.elm_ll1 && snatchAnime) {
 						;	//特に処理はなし、カットイン中
 					} else {
 						SetSceneScreenLargeDt();
@@ -534,15 +534,15 @@ public partial class StageMng : MonoBehaviour {
 					}
 				} else {
 		            srSceneSc.sprite = scSc.GetSceneScreen(sceneScPageNo + 13);
-					if (kDt.usingLang > Konst._K.enLanguageSetting.els_Japanese && kDt.usingLang < Konst._K.enLanguageSetting.els_Max) {
+					if (kDt.usingLang > Konst._K.enLanguageMode.elm_jpn && kDt.usingLang < Konst._K.enLanguageMode.elm_ll1) {
 						srSceneScLanguageSmall.sprite = plyCharSp.GetSceneSprite(sceneScPageNo + 12, kDt.usingLang);
 					} else {
 						SetSceneScreenLargeDt();
 					}
 				}
 				
-				if (kDt.usingLang > Konst._K.enLanguageSetting.els_Japanese && kDt.usingLang < Konst._K.enLanguageSetting.els_Max) {
-					if (kDt.usingLang < Konst._K.enLanguageSetting.els_Max) {
+				if (kDt.usingLang > Konst._K.enLanguageMode.elm_jpn && kDt.usingLang < Konst._K.enLanguageMode.elm_ll1) {
+					if (kDt.usingLang < Konst._K.enLanguageMode.elm_ll1) {
 						srSceneMission.sprite = plyCharSp.GetSceneSprite(38, kDt.usingLang);
 					}
 				} else {
@@ -588,7 +588,7 @@ public partial class StageMng : MonoBehaviour {
                     SetFadeOutAndStageChange(0, -1, 0, "Scene00-Title", false, false);
                 } else {
                     srSceneSc.sprite = scSc.GetSceneScreen(sceneScPageNo + 30);
-					if (kDt.usingLang > Konst._K.enLanguageSetting.els_Japanese && kDt.usingLang < Konst._K.enLanguageSetting.els_Max) {
+					if (kDt.usingLang > Konst._K.enLanguageMode.elm_jpn && kDt.usingLang < Konst._K.enLanguageMode.elm_ll1) {
 						srSceneScLanguageSmall.sprite = plyCharSp.GetSceneSprite(sceneScPageNo + 29, kDt.usingLang);
 					} else {
 						tfSceneLanguageSmall.localScale = scaleZero;

@@ -307,7 +307,7 @@ public partial class StageMng : MonoBehaviour
 						tempType1p,
 						kDt.GetPlayerLv( false ) );
 					srTitleSoloPlayer.sprite =
-						plyCharSp.GetSpriteSelCharStand( tempType1p, tempLv );
+						plyCharSp.GetSpriteSelCharStand( tempType1p, tempLv, false );
 				} else {
 					//マルチ選択の場合
 					tfTitleSoloPlayer.localScale = scaleZero;
@@ -618,7 +618,7 @@ public partial class StageMng : MonoBehaviour
 
 						if ( kDt.usingLang == Konst._K.enLanguageMode.elm_lm1 ) {
 							bltObj.OptionDt.srHowToPlay.sprite = bltObj.howToHelp[2];
-						} else if ( kDt.usingLang == Konst._K.enLanguageMode.elm_lm0 ) {
+						} else if ( kDt.usingLang == Konst._K.enLanguageMode.elm_jpn ) {
 							bltObj.OptionDt.srHowToPlay.sprite = bltObj.howToHelp[0];
 						} else {
 							bltObj.OptionDt.srHowToPlay.sprite = bltObj.howToHelp[1];

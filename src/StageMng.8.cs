@@ -34,7 +34,7 @@ public partial class StageMng : MonoBehaviour
 					}
 					break;
 				case Konst._K.enOptionState.eos_ClearData:
-					if( kDt.clearDtState == Konst._K.enClearDtState.ecs_hasData )
+					if( kDt.clearDtState == Konst._K.enDataClearState.edc_ClearDataPre )
 					{
 						if( inputY < 0f )
 						{
@@ -507,7 +507,7 @@ public partial class StageMng : MonoBehaviour
 	{
 		if( bltObj.fadeTime_dc <= 1 )
 		{
-			if( selectDuelMode == enDuelCharMode.edm_Fade )
+			if( selectDuelMode == enDuelCharMode.edm_Init )
 			{
 				GameObject.Find( "Stage/Cursors" ).GetComponent<Transform>().localScale = scaleNormal;
 				tfKeepingSprite.transform.localScale = scaleNormal;

@@ -303,10 +303,10 @@ public partial class StageMng : MonoBehaviour {
 	}
 	//シーンシート　大画面
 	private void SetSceneScreenLargeDt(){
-		if(kDt.usingLang < Konst._K.enLanguageMode.elm_mtmax){
+		if(kDt.usingLang < Konst._K.enLanguageMode.elm_ll1){
 			bltObj.lgScFontDt.tfAllDt.localScale = scaleZero;
 		}else{
-			int langNo = (int)kDt.usingLang - (int)Konst._K.enLanguageMode.elm_mtmax;
+			int langNo = (int)kDt.usingLang - (int)Konst._K.enLanguageMode.elm_ll1;
 			int fontAspNo = -1;
 			int fontBspNo = -1;
 			int fontAposX = 0;
@@ -587,8 +587,8 @@ public partial class StageMng : MonoBehaviour {
 			srSceneSc.sprite = scSc.GetSceneScreen(sceneScPageNo + initSceneNo);
 		}
 
-		if(kDt.usingLang > Konst._K.enLanguageMode.elm_jpn && kDt.usingLang < Konst._K.enLanguageMode.elm_mtmax){
-			if(kDt.usingLang < Konst._K.enLanguageMode.elm_mtmax){
+		if(kDt.usingLang > Konst._K.enLanguageMode.elm_jpn && kDt.usingLang < Konst._K.enLanguageMode.elm_ll1){
+			if(kDt.usingLang < Konst._K.enLanguageMode.elm_ll1){
 				switch(initSceneNo){
 				case 0:
 					srSceneScLanguageSmall.sprite = plyCharSp.GetSceneSprite(sceneScPageNo - 1,

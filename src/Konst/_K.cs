@@ -9,6 +9,14 @@ namespace Konst {
 /// </summary>
 public static class _K {
 	// enum class
+	public enum enActBtn {	// ボタン入力 → inputBtn
+		ebn_normal,
+		ebn_jet,	// A
+		ebn_jetE,	// B
+		ebn_jump,	// A+B, C
+		ebn_su,		// A+C
+		ebn_atk		// B+C
+	}
 	public enum enActDm {
 		ead_normal,
 		ead_dam1_f,
@@ -76,6 +84,9 @@ public static class _K {
 		eam_carryWalk,
 		eam_MAX
 	};
+	public enum enAnD {	// アニメ番号
+		ady_Bak = 7	// 竜尾の落下コマ
+	}
 	public enum enApproachMode {
 		eam_Near,
 		eam_Mid,
@@ -428,6 +439,11 @@ public static class _K {
 		eel_Lv15,
 		eel_MAX
 	}
+	public enum enEnmNormalAtkMv {	// enemyAtkDt 通常攻撃の番号
+		ena_PA,
+		ena_PB,
+		ena_KA
+	}
 	public enum enEnmSpdLv {
 		ees_Lv1,
 		ees_Lv2,
@@ -532,6 +548,9 @@ public static class _K {
 		egr_atE,
 		egr_atF,
 		egr_MAX
+	}
+	public enum enHitModeTitlePosDiff {	// タイトル 2PHit時 1Pキャラ位置ずらし
+		_160 = 160
 	}
 
 	// add - start - 2014/12/01
@@ -895,6 +914,14 @@ public static class _K {
 		elof_Max
 	}
 	//- end - add 2015/07/24
+	public enum enLgEngFontSmall {	// 小フォント番号（英）
+		_292_PLAYER_SELECT = 292,
+		_293_PLAYER_SELECT = 293
+	}
+	public enum enLgJapFontSmall {	// 小フォント番号（日）
+		_298_PLAYER_SELECT = 298,
+		_299_PLAYER_SELECT = 299
+	}
 	public enum enLimitArrowType {
 		ela_None,
 		ela_U1,
@@ -941,6 +968,12 @@ public static class _K {
 		emp_splash,
 		emp_ladderNo,
 		emp_MAX
+	}
+	public enum enMissionSelect {	// ミッションセレクト番号
+		_1 = 1, _2, _3, _4, _5, _6, _7, _8, _9, _10, _11, _12
+	}
+	public enum enNetworkStandByLimit {	// 待ち受け時間（秒）
+		_30SEC = 30
 	}
 	public enum enOnlineState {
 		eOnlineState_Story,
@@ -990,6 +1023,17 @@ public static class _K {
 		epm_Battle,
 		epm_MAX
 	}
+	public enum enPosXOtherMenu {	// タイトル サブメニュー位置X
+		_1140 = 1140
+	}
+	public enum enPosYKeyboardConfig {	// キーボードコンフィグ カーソル位置Y
+		_535 = 535,
+		_580 = 580
+	}
+	public enum enPosYOtherMenu {	// タイトル サブメニュー位置Y
+		_410 = 410,
+		_530 = 530
+	}
 	public enum enQdrNo {
 		eqn_1st,
 		eqn_2nd,
@@ -1003,6 +1047,28 @@ public static class _K {
 		ert_rectDm1,
 		ert_rectDm2,
 		ert_Max
+	}
+	public enum enSceneScreenStory {	// シーンスクリーン番号
+		_2 = 2,
+		_4 = 4,
+		_101 = 101,
+		_107 = 107,
+		_111 = 111
+	}
+	public enum enSelectTitleMenuPosX {	// タイトルメニュー カーソル位置X
+		_720 = 720
+	}
+	public enum enSelectTitleMenuPosY {	// タイトルメニュー カーソル位置Y
+		_200 = 200,
+		_255 = 255,
+		_310 = 310,
+		_360 = 360,
+		_410 = 410,
+		_465 = 465,
+		_520 = 520
+	}
+	public enum enSelectingCharMax {	// キャラ切替 探索回数
+		_32 = 32
 	}
 	public enum enSelectingKeyConfigMode {
 		esk_Pad1P,
@@ -1156,6 +1222,7 @@ public static class _K {
 		ewt_170,
 		ewt_175,
 		ewt_180,
+		ewtt_Fast,	// 1フレーム
 		ewt_Max
 	}
 
