@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy12Csy : MonoBehaviour {
+public class AnimeDt_Enemy12Csy : AnimeDt_Base {
 }

@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy13Snn : MonoBehaviour {
+public class AnimeDt_Enemy13Snn : AnimeDt_Base {
 }

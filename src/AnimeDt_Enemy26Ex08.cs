@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy26Ex08 : MonoBehaviour {
+public class AnimeDt_Enemy26Ex08 : AnimeDt_Base {
 }

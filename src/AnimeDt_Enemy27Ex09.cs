@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy27Ex09 : MonoBehaviour {
+public class AnimeDt_Enemy27Ex09 : AnimeDt_Base {
 }

@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy28Ex10 : MonoBehaviour {
+public class AnimeDt_Enemy28Ex10 : AnimeDt_Base {
 }

@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy29Ex11 : MonoBehaviour {
+public class AnimeDt_Enemy29Ex11 : AnimeDt_Base {
 }

@@ -1,4 +1,4 @@
 using UnityEngine;
 
-public class AnimeDt_Enemy30Ex12 : MonoBehaviour {
+public class AnimeDt_Enemy30Ex12 : AnimeDt_Base {
 }
