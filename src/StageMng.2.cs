@@ -1008,4 +1008,31 @@ public partial class StageMng : MonoBehaviour {
 
 		stageMapDt[(int)_arrZ, (int)_arrX].ladderNo = ladderFloorNo + 1;
 	}
+
+	// フェードアウトしてからシーンを切り替える（行き先の決まったフェード中の呼び出しは、_force_fでなければ最初の行き先のまま）
+	// _waitTime：フェード前の待ち　_fadeTime：フェードの長さ（負で標準）　_sortingOrder：フェーダーの表示順（0でそのまま）
+	// _resetSt_f：今のシーンをやり直す
+	public void SetFadeOutAndStageChange (int _waitTime, int _fadeTime, int _sortingOrder, string _stageName, bool _resetSt_f, bool _force_f = false)
+	{
+		if (_sortingOrder > 0)
+		{
+			bltObj.SetFaderSortingOrder (_sortingOrder);
+		}
+		if (_resetSt_f == true)
+		{
+			_stageName = Application.loadedLevelName;
+		}
+		bltObj.SetFadeOutStageChange (_stageName, _waitTime, _fadeTime, _force_f);
+	}
+
+	// ミッションクリアの無いステージ（続きのあるステージ・サバイバルの階）の終わり：プレイヤーが毎フレーム呼ぶ（_gmNo：足元のギミック）
+	// 最終エリアに入って待ちが明けたら、フェードして ChangeSceneDtFromButtom へ
+	public void ChangeSceneDt (int _gmNo)
+	{
+		if (stgAreaNo > 0 && stgAreaNo >= stageAreaMax - 1 && fadeOutWaitTime_dc == 0 &&
+			GetMissionNoFromStatgeNo () == 0 && refObj.cmnDt.missionClear_f == false)
+		{
+			bltObj.SetFadeOutNextStage (false);
+		}
+	}
 }
