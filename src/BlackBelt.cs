@@ -86,6 +86,7 @@ public class BlackBelt : MonoBehaviour
 
 	void Awake ()
 	{
+		kDt = Resources.Load<keepingDt>( "keepingDt" );
 		Transform tf = transform;
 		srFader = NewSr( tf, "Fader", 1000 );
 		srFader.color = new Color( 0f, 0f, 0f, 0f );
@@ -187,7 +188,6 @@ public class BlackBelt : MonoBehaviour
 	{
 		stgMng = GameObject.Find( "Stage" ).GetComponent<StageMng>();
 		refObj = GameObject.Find( "RefereeObject" ).GetComponent<RefereeObj>();
-		kDt = Resources.Load<keepingDt>( "keepingDt" );
 		inputK = GameObject.Find( "Char" ).GetComponent<InputKey>();
 	}
 
@@ -385,9 +385,8 @@ public class BlackBelt : MonoBehaviour
 	// オプションを開いた時の表示
 	public void SetOptionFig ()
 	{
-		bool retro_f = ( kDt != null && kDt.bgmRetro_f );
-		OptionDt.tfBGMRetro.localScale = retro_f ? Vector3.one : Vector3.zero;
-		OptionDt.tfBGMNromal.localScale = retro_f ? Vector3.zero : Vector3.one;
+		OptionDt.tfBGMRetro.localScale = kDt.bgmRetro_f ? Vector3.one : Vector3.zero;
+		OptionDt.tfBGMNromal.localScale = kDt.bgmRetro_f ? Vector3.zero : Vector3.one;
 		OptionDt.tfHowToPlay.localScale = Vector3.zero;
 		OptionDt.tfClearData.localScale = Vector3.zero;
 	}
