@@ -936,4 +936,181 @@ case Konst._K.enInputButton.eib_EL:
 
         return ret_f;
     }
+
+    //タイトルのモード選択（PLAYER SELECT）の赤文字を使用言語に合わせる
+    void SetTitleModeFont() {
+        if (kDt.usingLang == Konst._K.enLanguageMode.elm_lm1) {
+            srTitleRedTextStory.sprite = plyCharSp.GetLgFontSmall((int)Konst._K.enLgJapFontSmall._298_PLAYER_SELECT);
+            srTitleRedTextSurvival.sprite = plyCharSp.GetLgFontSmall((int)Konst._K.enLgJapFontSmall._299_PLAYER_SELECT);
+        } else {
+            srTitleRedTextStory.sprite = plyCharSp.GetLgFontSmall((int)Konst._K.enLgEngFontSmall._292_PLAYER_SELECT);
+            srTitleRedTextSurvival.sprite = plyCharSp.GetLgFontSmall((int)Konst._K.enLgEngFontSmall._293_PLAYER_SELECT);
+        }
+    }
+
+    //ミッションセレクト：スタートボタンでクリア済みの次のミッションまで順に選ぶ（デバッグ時は全部）
+    void SetMissionNo(bool input_f) {
+        if (!input_f) {
+            return;
+        }
+        int missionMax = SecuredPlayerPrefs.GetInt("saveDtKeyStgClear", 0) + 1;
+        if (missionMax > 12 || bltObj.debugMissionSelect_f) {
+            missionMax = 12;
+        }
+        kDt.missionSelect++;
+        if (kDt.missionSelect > missionMax) {
+            kDt.missionSelect = 1;
+        }
+    }
+
+    //キーコンフィグ（パッド）のOK・コンフィグのカーソル
+    void SetKeyConfigCursorPos(float inputY, float inputYPast, ref Konst._K.enKeyConfig keyConfig, ref float posY) {
+        if (inputY != 0 && inputYPast == 0) {
+            if (keyConfig == Konst._K.enKeyConfig.ekc_OK) {
+                keyConfig = Konst._K.enKeyConfig.ekc_Config;
+            } else if (keyConfig == Konst._K.enKeyConfig.ekc_Config) {
+                keyConfig = Konst._K.enKeyConfig.ekc_OK;
+            }
+        }
+        posY = (float)Konst._K.enPosYKeyboardConfig._535;
+        if (keyConfig == Konst._K.enKeyConfig.ekc_OK) {
+            posY = (float)Konst._K.enPosYKeyboardConfig._580;
+        }
+    }
+
+    //ボタン待ち中か
+    bool IsKeyConfig(Konst._K.enKeyConfig keyConfig) {
+        return keyConfig > Konst._K.enKeyConfig.ekc_Config && keyConfig < Konst._K.enKeyConfig.ekc_Max;
+    }
+    bool IsKeyboardConfig(Konst._K.enKeyboardConfig keyConfig) {
+        return keyConfig > Konst._K.enKeyboardConfig.ekb_Config && keyConfig < Konst._K.enKeyboardConfig.ekb_Max;
+    }
+
+    bool keyConfigAxisFree_f;   //方向を離した（次の方向を受け付ける）
+    readonly string[] CONFIG_AXIS = new string[] { "L_XAxis_", "L_YAxis_", "DPad_XAxis_", "DPad_YAxis_" };    //スティックと十字キー
+
+    //パッドのキーコンフィグ：押された方向（軸と向き）・ボタンを今の項目に入れて次へ、最後まで来たらOKへ
+    void SetKeyConfig(ref Konst._K.enKeyConfig keyConfig, bool set2P_f) {
+        if (keyConfig == Konst._K.enKeyConfig.ekc_ButtonZero) {
+            keyConfig++;
+            return;
+        }
+        if (keyConfig <= Konst._K.enKeyConfig.ekc_ButtonR) {
+            string axis = null;
+            float sign = 0;
+            for (int i = 0; i < 16 && axis == null; i++) {  //パッド1～4
+                float value = Input.GetAxis(CONFIG_AXIS[i / 4] + (i % 4 + 1));
+                if (Mathf.Abs(value) > 0.5f) {
+                    axis = CONFIG_AXIS[i / 4] + (i % 4 + 1);
+                    sign = Mathf.Sign(value);
+                }
+            }
+            if (axis == null || !keyConfigAxisFree_f) {
+                keyConfigAxisFree_f = (axis == null);
+                return;
+            }
+            keyConfigAxisFree_f = false;
+            switch (keyConfig) {
+            case Konst._K.enKeyConfig.ekc_ButtonU:
+                if (set2P_f) { kDt.keyButtonU2P.keyName = axis; kDt.keyButtonU2P.keySign = sign; }
+                else { kDt.keyButtonU1P.keyName = axis; kDt.keyButtonU1P.keySign = sign; }
+                break;
+            case Konst._K.enKeyConfig.ekc_ButtonD:
+                if (set2P_f) { kDt.keyButtonD2P.keyName = axis; kDt.keyButtonD2P.keySign = sign; }
+                else { kDt.keyButtonD1P.keyName = axis; kDt.keyButtonD1P.keySign = sign; }
+                break;
+            case Konst._K.enKeyConfig.ekc_ButtonL:
+                if (set2P_f) { kDt.keyButtonL2P.keyName = axis; kDt.keyButtonL2P.keySign = sign; }
+                else { kDt.keyButtonL1P.keyName = axis; kDt.keyButtonL1P.keySign = sign; }
+                break;
+            default:
+                if (set2P_f) { kDt.keyButtonR2P.keyName = axis; kDt.keyButtonR2P.keySign = sign; }
+                else { kDt.keyButtonR1P.keyName = axis; kDt.keyButtonR1P.keySign = sign; }
+                break;
+            }
+        } else {
+            int code = -1;
+            for (int i = 350; i < 430 && code < 0; i++) {   //Joystick1Button0～Joystick4Button19
+                if (Input.GetKeyDown((KeyCode)i)) {
+                    code = i;
+                }
+            }
+            if (code < 0) {
+                return;
+            }
+            switch (keyConfig) {
+            case Konst._K.enKeyConfig.ekc_ButtonS:  SetConfigButton(ref kDt.keyButtonS1P, ref kDt.keyButtonS2P, set2P_f, code);   break;
+            case Konst._K.enKeyConfig.ekc_ButtonA:  SetConfigButton(ref kDt.keyButtonA1P, ref kDt.keyButtonA2P, set2P_f, code);   break;
+            case Konst._K.enKeyConfig.ekc_ButtonB:  SetConfigButton(ref kDt.keyButtonB1P, ref kDt.keyButtonB2P, set2P_f, code);   break;
+            case Konst._K.enKeyConfig.ekc_ButtonC:  SetConfigButton(ref kDt.keyButtonC1P, ref kDt.keyButtonC2P, set2P_f, code);   break;
+            case Konst._K.enKeyConfig.ekc_ButtonHB: SetConfigButton(ref kDt.keyButtonHB1P, ref kDt.keyButtonHB2P, set2P_f, code); break;
+            case Konst._K.enKeyConfig.ekc_ButtonSV: SetConfigButton(ref kDt.keyButtonSV1P, ref kDt.keyButtonSV2P, set2P_f, code); break;
+            default:                                SetConfigButton(ref kDt.keyButtonEL1P, ref kDt.keyButtonEL2P, set2P_f, code); break;
+            }
+            SecuredPlayerPrefs.SetInt("keyButton" + keyConfig.ToString().Substring(10) + (set2P_f ? "2P" : "1P"), code);
+        }
+        keyConfig++;
+        if (keyConfig == Konst._K.enKeyConfig.ekc_Max) {
+            keyConfig = Konst._K.enKeyConfig.ekc_OK;
+            if (set2P_f) {
+                kDt.padNotConfiged2P_f = false;
+            } else {
+                kDt.padNotConfiged1P_f = false;
+            }
+            SecuredPlayerPrefs.Save();
+        }
+    }
+
+    void SetConfigButton(ref int button1P, ref int button2P, bool set2P_f, int code) {
+        if (set2P_f) {
+            button2P = code;
+        } else {
+            button1P = code;
+        }
+    }
+
+    //キーボードのキーコンフィグ：押されたキーを今の項目に入れて次へ、最後まで来たらOKへ
+    void SetKeyboardConfig(ref Konst._K.enKeyboardConfig keyConfig, bool set2P_f) {
+        if (keyConfig != Konst._K.enKeyboardConfig.ekb_ButtonZero) {
+            int code = -1;
+            for (int i = 0; i < 320 && code < 0; i++) {
+                if (IsExistKB(i) && Input.GetKeyDown((KeyCode)i)) {
+                    code = i;
+                }
+            }
+            if (code < 0) {
+                return;
+            }
+            int p = set2P_f ? 1 : 0;
+            Konst._K.enInputKBButton kb = (Konst._K.enInputKBButton)(keyConfig - Konst._K.enKeyboardConfig.ekb_ButtonU);   //並びは同じ
+            switch (kb) {
+            case Konst._K.enInputKBButton.eik_U:  kDt.inputKB[p].keyboardU = code;  break;
+            case Konst._K.enInputKBButton.eik_D:  kDt.inputKB[p].keyboardD = code;  break;
+            case Konst._K.enInputKBButton.eik_L:  kDt.inputKB[p].keyboardL = code;  break;
+            case Konst._K.enInputKBButton.eik_R:  kDt.inputKB[p].keyboardR = code;  break;
+            case Konst._K.enInputKBButton.eik_UL: kDt.inputKB[p].keyboardUL = code; break;
+            case Konst._K.enInputKBButton.eik_DL: kDt.inputKB[p].keyboardDL = code; break;
+            case Konst._K.enInputKBButton.eik_DR: kDt.inputKB[p].keyboardDR = code; break;
+            case Konst._K.enInputKBButton.eik_UR: kDt.inputKB[p].keyboardUR = code; break;
+            case Konst._K.enInputKBButton.eik_S:  kDt.inputKB[p].keyboardS = code;  break;
+            case Konst._K.enInputKBButton.eik_A:  kDt.inputKB[p].keyboardA = code;  break;
+            case Konst._K.enInputKBButton.eik_B:  kDt.inputKB[p].keyboardB = code;  break;
+            case Konst._K.enInputKBButton.eik_C:  kDt.inputKB[p].keyboardC = code;  break;
+            case Konst._K.enInputKBButton.eik_HB: kDt.inputKB[p].keyboardHB = code; break;
+            case Konst._K.enInputKBButton.eik_SB: kDt.inputKB[p].keyboardSB = code; break;
+            default:                              kDt.inputKB[p].keyboardEL = code; break;
+            }
+            SecuredPlayerPrefs.SetInt("KBInput" + kb.ToString().Substring(4) + (p + 1) + "P", code);
+        }
+        keyConfig++;
+        if (keyConfig == Konst._K.enKeyboardConfig.ekb_Max) {
+            keyConfig = Konst._K.enKeyboardConfig.ekb_OK;
+            SecuredPlayerPrefs.Save();
+        }
+    }
+
+    //キーコンフィグを消して初期状態に戻す
+    void SetDeleteKeyConfig() {
+        inputK.SetDeleteKeyConfig();
+    }
 }

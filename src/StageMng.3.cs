@@ -910,4 +910,66 @@ public partial class StageMng : MonoBehaviour
 		liftDown_f = this.stageMatGmDt[gmNo].liftDown_f;
 		liftLowest = this.stageMatGmDt[gmNo].liftLowest;
 	}
+
+	// Stage data: one plain layout for every stage. A flat floor between a front and a back wall, walls at both ends,
+	// and one area a screen wide per wave that the scene's enemies name (EnemyStatus.areaNo 1..n), plus the last area
+	// after the last wave; the areas lie side by side from left to right.
+	private const int STG_SCREEN_CHIP_X = 48;	// 384 dots / 8
+	private const int STG_MARGIN_CHIP_X = 4;	// off-screen floor left of the first and right of the last area (far positions)
+	private const int STG_CHIP_Z = 10;			// depth 0 and 9 are walls, 1..8 floor
+	private const int STG_WALL_HEIGHT = 100;
+	private const int STG_LOWEST_FLOOR = 24;	// floor height in dots: its front edge lies just above the 32-dot status belt
+	private const int STG_HEIGHT = 216;			// one screen high
+	private const int STG_START_POS_X = 640;
+	private const int STG_START_POS_Z = 200;
+	private const int STG_GIMMICK_NO = 21;		// empty gimmicks up to the highest number the code names (Stage07-2: 20)
+
+	public void InitStageDts(Konst._K.enStageSeq stgNo, ref int posX, ref int posZ)
+	{
+		posX = STG_START_POS_X;
+		posZ = STG_START_POS_Z;
+		if (this.stgChip_f)
+		{
+			return;
+		}
+		this.stgChip_f = true;
+		int waveNo = 0;
+		GameObject goEnemy = GameObject.Find("Char/EnemyPrefabs");
+		if (goEnemy != null)
+		{
+			foreach (EnemyStatus enmSt in goEnemy.GetComponentsInChildren<EnemyStatus>(true))
+			{
+				waveNo = Mathf.Max(waveNo, enmSt.areaNo);
+			}
+		}
+		int areaNo = waveNo + 1;
+		this.mapChipMax_X = STG_SCREEN_CHIP_X * areaNo + STG_MARGIN_CHIP_X * 2;
+		this.mapChipMax_Z = STG_CHIP_Z;
+		this.lowestFloor = STG_LOWEST_FLOOR;
+		this.stageMapDt = new StageMng.mapChipProp[this.mapChipMax_Z, this.mapChipMax_X];
+		for (int z = 0; z < this.mapChipMax_Z; z++)
+		{
+			for (int x = 0; x < this.mapChipMax_X; x++)
+			{
+				this.stageMapDt[z, x] = new StageMng.mapChipProp();
+				if (z == 0 || z == this.mapChipMax_Z - 1 || x == 0 || x == this.mapChipMax_X - 1)
+				{
+					this.stageMapDt[z, x].height = STG_WALL_HEIGHT;
+				}
+			}
+		}
+		this.SetInitMapGimmick(STG_GIMMICK_NO);
+		this.SetInitMapArea(areaNo);
+		for (int i = 0; i < areaNo; i++)
+		{
+			int arrL = STG_MARGIN_CHIP_X + STG_SCREEN_CHIP_X * i;	// the area's screen: chips arrL..arrR
+			int arrR = arrL + STG_SCREEN_CHIP_X - 1;
+			this.SetMapAreaDt(i, arrL * 8, 0, arrL * 8, 0, STG_HEIGHT, Konst._K.enLimitCheckType.elc_L, Konst._K.enLimitArrowType.ela_R1);
+			if (i < FAR_POS_NO)
+			{
+				// wave i+1 comes in with efp_Type(i+1): 3 chips off either side of the screen, front/middle/back
+				this.SetFarPosDt(Konst._K.enFarPosType.efp_Type1 + i, arrL, arrL - 3, 2, arrL - 3, 4, arrL - 3, 6, arrR, arrR + 3, 2, arrR + 3, 4, arrR + 3, 6);
+			}
+		}
+	}
 }

@@ -561,4 +561,7 @@ public partial class StageMng : MonoBehaviour
             prologuePhase_dc = 180;
         }
     }
+
+    const int konst_NO_OF_DUEL_MODE = 2;       //デュエル選択の人数（1P・2P）
+    const int konst_NO_OF_VERSUS_MODE = 1;     //オンライン対戦選択は自分だけ
 }

@@ -101,6 +101,10 @@ public partial class StageMng : MonoBehaviour
     /// </summary>
     public void Update()
     {
+        if (enmStDt == null)
+        {
+            SetStgEnemyDtB();   //全ての敵のStartの後の最初のフレームで出現データを確定
+        }
         if (localDuelCancel == true)
         {
             if (SceneManager.GetActiveScene().name.Equals("Scene00 - Title"))
