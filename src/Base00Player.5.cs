@@ -664,4 +664,34 @@ public partial class Base00Player : MonoBehaviour
 				}
 				return ret;
 		}
+
+		//死亡中：デュエルで最後の残機ならKO確定（結果判定へ）
+		private void SetDeathProcess (Konst._K.enPersonTypeNo personTypeNo) {
+				int pNo = 0;
+				Konst._K.enKeepingDt rstDt = Konst._K.enKeepingDt.ekd_rst1P;
+				if (personTypeNo == Konst._K.enPersonTypeNo.ept_2P) {
+						pNo = 1;
+						rstDt = Konst._K.enKeepingDt.ekd_rst2P;
+				}
+				if (stgNo == Konst._K.enStageSeq.ess_Duel && kDt.GetKeepingDt (rstDt) <= 1) {
+						refObj.playerRefDt [pNo].duelKOFinished_f = true;
+				}
+		}
+
+		//攻撃・食らい矩形をワールド座標で設定（左向きは左右反転）
+		private void SetRectPlayerMv (float flip, float posNowYZ) {
+				rectAt1 = GetRectFromAnimePr (3, flip, posNowYZ);
+				rectAt2 = GetRectFromAnimePr (7, flip, posNowYZ);
+				rectDm1 = GetRectFromAnimePr (11, flip, posNowYZ);
+				rectDm2 = GetRectFromAnimePr (15, flip, posNowYZ);
+		}
+
+		private Rect GetRectFromAnimePr (int col, float flip, float posNowYZ) {
+				float width = animePr [animIndex, col + 2] * 5;
+				float x = animePr [animIndex, col] * 5 + posNow.x;
+				if (flip < 0) {
+						x = posNow.x - (width + animePr [animIndex, col] * 5);
+				}
+				return new Rect (x, animePr [animIndex, col + 1] * 5 + posNowYZ, width, animePr [animIndex, col + 3] * 5);
+		}
 }

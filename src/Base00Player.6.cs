@@ -911,4 +911,105 @@ public partial class Base00Player:MonoBehaviour
 		IsCameraMove( ref this.midCamPos_f );
 
 	}
+
+	/// <summary>
+	/// 被弾の反応：地上の首振り・鏡はのけぞり・ピヨり、煙は地上ならピヨり、他は吹っ飛び
+	/// </summary>
+	private void SetFlyMotion( float height, bool itemHit_f, bool smokeHit_f, bool cSmokeHit_f, int itemNo )
+	{
+		RefereeObj.PersonRefDt myDt = this.refObj.personRefDt[this.personNo];
+		bool flyRight_f = ( myDt.a_dirX > 0.0f );		//攻撃者の向きへ飛ぶ
+		if ( itemHit_f == true ) {
+			flyRight_f = ( this.refObj.itemRefDt[itemNo].posX < this.posNow.x );	//アイテムから離れる方へ
+		}
+
+		Konst._K.enActDm dm = Konst._K.enActDm.ead_fly1_f;
+		if ( height <= this.floorHeight && this.jumpVy <= 0.0f && this.stateActMv != Konst._K.enActMv.eam_jump ) {		//地上
+			if ( smokeHit_f == true || cSmokeHit_f == true ) {
+				dm = Konst._K.enActDm.ead_groggy;
+			}
+			else if ( itemHit_f == false ) {
+				switch ( this.refObj.SetPersonDamageReactionFromEnemy( this.personNo, myDt.a_charState, myDt.a_charTypeNo, itemNo ) ) {
+				case Konst._K.enEnmAtkDmType.eef_Kubifuri:	dm = Konst._K.enActDm.ead_dam1_f;	break;
+				case Konst._K.enEnmAtkDmType.eef_Kagami:	dm = Konst._K.enActDm.ead_groggy;	break;
+				}
+			}
+		}
+
+		if ( dm == Konst._K.enActDm.ead_fly1_f ) {
+			this.stateActMv = Konst._K.enActMv.eam_jump;
+			GetflyData( itemHit_f, flyRight_f, itemNo );
+		}
+		else {
+			this.stateActMv = Konst._K.enActMv.eam_normal;
+		}
+		this.SetNewAnimeDmDt( dm );
+	}
+
+	/// <summary>
+	/// 吹っ飛びの速さと高さ（アイテムは一定、敵の技・投げはデータから）
+	/// </summary>
+	private void GetflyData( bool itemDam_f, bool flyRight_f, int damageItemNo )
+	{
+		float dir = -1.0f;
+		if ( flyRight_f == true ) {
+			dir = 1.0f;
+		}
+		float spd = 30.0f;
+		float hgt = 5.0f;
+
+		if ( itemDam_f == false ) {
+			RefereeObj.PersonRefDt myDt = this.refObj.personRefDt[this.personNo];
+			//掴みから投げ・蹴り上げられたら掴んでいた相手の技
+			if ( myDt.predatorNo >= 0 && ( myDt.a_charState == Konst._K.enActMv.eam_grpThrow || myDt.a_charState == Konst._K.enActMv.eam_grpUKick ) ) {
+				myDt.a_charTypeNo = this.refObj.personRefDt[myDt.predatorNo].charTypeNo;
+			}
+			Konst._K.enEnmAtkDmType dType = this.refObj.SetPersonDamageReactionFromEnemy( this.personNo, myDt.a_charState, myDt.a_charTypeNo, damageItemNo );
+			switch ( dType ) {
+			case Konst._K.enEnmAtkDmType.eef_Kagami:
+			case Konst._K.enEnmAtkDmType.eef_Kubifuri:
+				break;
+			case Konst._K.enEnmAtkDmType.eef_huttobi_Throw:
+				int attackerNo = myDt.predatorNo;
+				if ( attackerNo < 0 ) {
+					attackerNo = myDt.a_charNo;
+				}
+				RefereeObj.PersonRefDt atDt = this.refObj.personRefDt[attackerNo];
+				if ( atDt.charTypeNo == Konst._K.enEnemyTypeNo.eet_Bru ) {
+					dType = this.refObj.SetPersonDamageReactionFromEnemy( this.personNo, Konst._K.enActMv.eam_grpAtkB, atDt.charTypeNo, damageItemNo );
+					this.refObj.SetEnemyAtkToPlayerFly( dType, ref spd, ref hgt );
+				}
+				else {
+					this.refObj.SetEnemyThrowDt( atDt.charTypeNo, atDt.enemyLv, ref spd, ref hgt, ref myDt.reservedThrownDamage );
+				}
+				break;
+			default:
+				this.refObj.SetEnemyAtkToPlayerFly( dType, ref spd, ref hgt );
+				break;
+			}
+		}
+
+		this.posAddJumpBuffer.x = dir * spd;
+		this.posAddJump.x = dir * spd * this.refObj.updateTimeDelta * 5.0f;
+		this.jumpVy = hgt * 5.0f;
+	}
+
+	/// <summary>
+	/// 吹っ飛び中（移動はGetJumpData）：着地でダウン、体力が無ければ死亡
+	/// </summary>
+	private void SetFlyingMotion( float height, ref float joyMz )
+	{
+		if ( height <= this.floorHeight && this.refObj.updateTime_f == true ) {
+			Konst._K.enActDm dm = Konst._K.enActDm.ead_down;
+			if ( this.stateActDm == Konst._K.enActDm.ead_fly1_b ) {
+				dm = Konst._K.enActDm.ead_downB;
+			}
+			if ( this.refObj.personRefDt[this.personNo].stamina <= 0 ) {
+				dm = Konst._K.enActDm.ead_death;
+			}
+			this.jumpVy = 0.0f;
+			this.posAddJump.x = 0.0f;
+			this.SetNewAnimeDmDt( dm );
+		}
+	}
 }

@@ -641,4 +641,314 @@ public partial class Base01Enemy : MonoBehaviour
         }
         return sprite;
     }
+
+    //説明：アニメのコマ送り、終わった時の次の状態、スプライト・矩形・効果音の設定
+    private void SetAnimeDt(float joyMz)
+    {
+        //はしごは上り下りしている時だけコマ送り
+        if (stateEnmActMv != Konst._K.enActMv.eam_ladder || joyMz != 0f) {
+            if (refObj.updateTime_f) {
+                animeFr_c++;
+            }
+        }
+        //読まずに変わったダメージ状態は最初のコマから
+        if (stateEnmActDm != Konst._K.enActDm.ead_normal && stateEnmActDm != insActDm) {
+            animIndex = 0;
+            animeFr_c = 0;
+            NewAnimeDmDt(stateEnmActDm, ref animePr, ref animeLp, ref animMax);
+        }
+
+        //ブルーノの掴みパンチ回数と短縮フレーム
+        int brunoffTimes = 0;
+        int brunoffDecFr = 0;
+        int dummy = 0;
+        if (enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Bru && stateEnmActMv == Konst._K.enActMv.eam_grpAtkA) {
+            refObj.GetBrunoffThrowDt(enmLv, ref brunoffTimes, ref dummy, ref dummy, ref brunoffDecFr);
+        }
+        //のけぞり延長、攻撃矩形が出た後のフレーム（Start時は登録前）
+        RefereeObj.PersonRefDt myDt = null;
+        int flap_c = 0;
+        if (personNo >= 0) {
+            myDt = refObj.personRefDt[personNo];
+            flap_c = refObj.GetHitBackDamageTime(stateEnmActDm, animIndex, myDt.a_charNo, myDt.a_charState);
+            if (!myDt.atkRectAfter_f) {
+                myDt.atkRectAfter_c = 0;
+            } else if (refObj.updateTime_f) {
+                myDt.atkRectAfter_c++;
+            }
+        }
+
+        int komaFr = animePr[animIndex, 0] - brunoffDecFr + flap_c;
+        bool atkRect_f = (animePr[animIndex, 5] > 0 || animePr[animIndex, 9] > 0);
+        bool punch_f = (stateEnmActMv == Konst._K.enActMv.eam_punchA || stateEnmActMv == Konst._K.enActMv.eam_punchB);
+        if (myDt != null && atkRect_f && (animeFr_c >= komaFr || (punch_f && animeFr_c >= animePr[animIndex, 0] / 2 - brunoffDecFr + flap_c))) {
+            myDt.atkRectAfter_f = true;   //パンチはコマの半分から
+        }
+        if (animeFr_c >= komaFr) {
+            if (refObj.updateTime_f) {
+                //リンのジャンプキックは2コマ目で止める
+                bool linJKick_f = (stateEnmActMv == Konst._K.enActMv.eam_jkick
+                    && (enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Lin || enemyTypeNo == Konst._K.enEnemyTypeNo.eet_LinM));
+                if (!linJKick_f || animIndex < 1 || (animIndex >= 2 && animIndex <= 4)) {
+                    animIndex++;
+                }
+                animeFr_c = 0;
+            }
+            if (myDt != null && (stateEnmActMv == Konst._K.enActMv.eam_grpAtkA || stateEnmActMv == Konst._K.enActMv.eam_grpAtkB
+                || stateEnmActMv == Konst._K.enActMv.eam_grpUKick || stateEnmActMv == Konst._K.enActMv.eam_grpThrow)) {
+                refObj.SetGrasperAtkDt(personNo, stateEnmActMv, animIndex);
+            }
+        }
+
+        //アボのひじ・ソバット、Ex05の頭突きは4コマでくり返す
+        if (((enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Abo && (stateEnmActMv == Konst._K.enActMv.eam_elbow || stateEnmActMv == Konst._K.enActMv.eam_sobut))
+            || (enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Ex05 && stateEnmActMv == Konst._K.enActMv.eam_headbutt)) && animIndex <= 4) {
+            if (animIndex == 4) {
+                animIndex = 0;
+            }
+        } else if (animIndex >= animMax) {
+            animIndex = animeLp;
+            if (myDt != null) {
+                SetAnimeEndNextState(brunoffTimes);
+            }
+        }
+
+        //スプライト
+        leftToCenter = animePr[animIndex, 1];
+        Sprite sprite;
+        if (stateEnmActDm != Konst._K.enActDm.ead_normal) {
+            sprite = SetSpriteEnemysDm(stateEnmActDm, animIndex, ref animMax);
+        } else {
+            sprite = SetSpriteEnemysMv(stateEnmActMv, animIndex, ref animMax);
+            if (myDt != null && stateEnmActMv == Konst._K.enActMv.eam_grasp) {
+                refObj.SetGrasperAtkDt(personNo, stateEnmActMv, animIndex);
+            }
+        }
+        GetComponent<SpriteRenderer>().sprite = sprite;
+
+        if (myDt == null) {
+            return;
+        }
+        //攻撃・食らい矩形（アニメパターン 3-6,7-10 攻撃、11-14,15-18 食らい）
+        int a = animIndex;
+        refObj.SetRectDt(personNo, stateEnmActMv, stateEnmActDm,
+            animePr[a, 3], animePr[a, 4], animePr[a, 5], animePr[a, 6],
+            animePr[a, 7], animePr[a, 8], animePr[a, 9], animePr[a, 10],
+            animePr[a, 11], animePr[a, 12], animePr[a, 13], animePr[a, 14],
+            animePr[a, 15], animePr[a, 16], animePr[a, 17], animePr[a, 18]);
+
+        //攻撃音・被弾音
+        if (stateEnmActMv != Konst._K.enActMv.eam_normal && stateEnmActMv != Konst._K.enActMv.eam_jump && stateEnmActDm == Konst._K.enActDm.ead_normal
+            && refObj.IsSETimingPlayerMv(enemyTypeNo, stateEnmActMv, animIndex, animeFr_c)) {
+            sndObj.SetSEEnemyAtk(enemyTypeNo, stateEnmActMv, animIndex, false);
+        } else if (animIndex == 0 && animeFr_c == 1 && stateEnmActDm != Konst._K.enActDm.ead_normal) {
+            sndObj.SetSEPlayerDmg(stateEnmActDm, myDt.a_charTypeNo, myDt.a_charState);
+        }
+    }
+
+    //説明：アニメが一巡した時の次の状態（ダメージからの復帰、攻撃の終わり、掴みの継続）
+    private void SetAnimeEndNextState(int brunoffTimes)
+    {
+        //ブルーノの掴みパンチは回数でアッパーへ
+        if (stateEnmActMv == Konst._K.enActMv.eam_grpAtkA && enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Bru) {
+            brunoffGrpPunch_c++;
+            if (brunoffGrpPunch_c >= brunoffTimes) {
+                stateEnmActMv = Konst._K.enActMv.eam_grpUKick;
+                SetNewAnimeMvDt(stateEnmActMv);
+                return;
+            }
+        } else {
+            brunoffGrpPunch_c = 0;
+        }
+
+        if (stateEnmActDm != Konst._K.enActDm.ead_normal) {
+            switch (stateEnmActDm) {
+                case Konst._K.enActDm.ead_down:
+                case Konst._K.enActDm.ead_downB:
+                    SetNewAnimeDmDt(Konst._K.enActDm.ead_awake);
+                    break;
+                case Konst._K.enActDm.ead_groggy:
+                case Konst._K.enActDm.ead_awake:
+                case Konst._K.enActDm.ead_dam1_f:
+                    if (stateEnmActDm == Konst._K.enActDm.ead_groggy) {
+                        refObj.DestroyGroggyNo(ref groggyNo);
+                    }
+                    stateEnmActDm = Konst._K.enActDm.ead_normal;
+                    stateEnmActMv = Konst._K.enActMv.eam_normal;
+                    stateEnmActMvPast = Konst._K.enActMv.eam_crouch;
+                    SetNewAnimeMvDt(stateEnmActMv);
+                    SetInitSameTecHitFlags();
+                    break;
+                case Konst._K.enActDm.ead_death:
+                    //倒れきったら消える（死亡フラグは倒れた時にStageMngへ）
+                    refObj.SetDestroyPersonNo(personNo);
+                    Destroy(gameObject);
+                    break;
+            }
+            return;
+        }
+
+        int itemNo = refObj.personRefDt[personNo].possessingItemSNo;
+        switch (stateEnmActMv) {
+            //攻撃が一巡したら立ちへ（続きのある技は除く）
+            case Konst._K.enActMv.eam_punchA:
+            case Konst._K.enActMv.eam_punchB:
+            case Konst._K.enActMv.eam_kick:
+            case Konst._K.enActMv.eam_tensatu:
+            case Konst._K.enActMv.eam_headbutt:
+            case Konst._K.enActMv.eam_elbow:
+            case Konst._K.enActMv.eam_finA:
+            case Konst._K.enActMv.eam_finB:
+            case Konst._K.enActMv.eam_finSp1:
+            case Konst._K.enActMv.eam_finSp2:
+            case Konst._K.enActMv.eam_grpThrow:
+            case Konst._K.enActMv.eam_itmDefV:
+            case Konst._K.enActMv.eam_itmDefH:
+                if (!refObj.IsMvRemain(enemyTypeNo, stateEnmActMv)) {
+                    stateEnmActMv = Konst._K.enActMv.eam_normal;
+                }
+                break;
+            case Konst._K.enActMv.eam_itmDefL:
+                stateEnmActMv = Konst._K.enActMv.eam_carryNormal;
+                if (itemNo < 0) {
+                    stateEnmActMv = Konst._K.enActMv.eam_normal;
+                }
+                break;
+            case Konst._K.enActMv.eam_crouch:
+                if (itemNo >= 0 && (int)refObj.itemRefDt[itemNo].itemTypeNo >= 10) {
+                    stateEnmActMv = Konst._K.enActMv.eam_carryNormal;
+                }
+                break;
+            case Konst._K.enActMv.eam_ryubi:
+            case Konst._K.enActMv.eam_bakuma:
+            case Konst._K.enActMv.eam_sobut:
+                if (!refObj.IsMvRemain(enemyTypeNo, stateEnmActMv) && animeLp == 0) {
+                    stateEnmActMv = Konst._K.enActMv.eam_normal;
+                }
+                break;
+            case Konst._K.enActMv.eam_spinhead:
+                switch (enemyTypeNo) {
+                    case Konst._K.enEnemyTypeNo.eet_Wil:
+                    case Konst._K.enEnemyTypeNo.eet_Row:
+                    case Konst._K.enEnemyTypeNo.eet_Lin:
+                    case Konst._K.enEnemyTypeNo.eet_LinM:
+                    case Konst._K.enEnemyTypeNo.eet_Abo:
+                    case Konst._K.enEnemyTypeNo.eet_Jef:
+                    case Konst._K.enEnemyTypeNo.eet_Bru:
+                    case Konst._K.enEnemyTypeNo.eet_Chi:
+                    case Konst._K.enEnemyTypeNo.eet_Cod:
+                    case Konst._K.enEnemyTypeNo.eet_Jak:
+                    case Konst._K.enEnemyTypeNo.eet_Cas:
+                    case Konst._K.enEnemyTypeNo.eet_Sha:
+                    case Konst._K.enEnemyTypeNo.eet_Ash:
+                    case Konst._K.enEnemyTypeNo.eet_Yam:
+                    case Konst._K.enEnemyTypeNo.eet_Soe:
+                    case Konst._K.enEnemyTypeNo.eet_Kod:
+                    case Konst._K.enEnemyTypeNo.eet_Ex03:
+                        stateEnmActMv = Konst._K.enActMv.eam_normal;
+                        break;
+                }
+                break;
+            case Konst._K.enActMv.eam_grpUKick:
+                stateEnmActMv = Konst._K.enActMv.eam_normal;
+                break;
+            //掴み中：相手がまだ掴まれていれば掴みを続ける
+            case Konst._K.enActMv.eam_grasp:
+            case Konst._K.enActMv.eam_grpAtkA:
+            case Konst._K.enActMv.eam_grpAtkB:
+            case Konst._K.enActMv.eam_graspPr:
+                int preyNo = refObj.personRefDt[personNo].preyNo;
+                if (preyNo < 0 || refObj.personRefDt[preyNo].predatorNo != personNo) {
+                    stateEnmActMv = Konst._K.enActMv.eam_normal;
+                    refObj.SetGrasperAtkDt(personNo, stateEnmActMv, 0);
+                } else if (enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Bru) {
+                    if (stateEnmActMv == Konst._K.enActMv.eam_grpAtkB) {
+                        refObj.SetGrasperAtkDt(personNo, stateEnmActMv, 0);
+                        stateEnmActMv = Konst._K.enActMv.eam_grpAtkA;
+                    } else if (stateEnmActMv == Konst._K.enActMv.eam_graspPr) {
+                        stateEnmActMv = Konst._K.enActMv.eam_grasp;
+                        refObj.SetGrasperAtkDt(personNo, stateEnmActMv, 0);
+                    }
+                } else {
+                    stateEnmActMv = Konst._K.enActMv.eam_grasp;
+                    if (refObj.personRefDt[personNo].graspingAtkTimes >= 3) {
+                        stateEnmActMv = Konst._K.enActMv.eam_normal;
+                    }
+                    refObj.SetGrasperAtkDt(personNo, stateEnmActMv, 0);
+                }
+                break;
+        }
+        SetNewAnimeMvDt(stateEnmActMv);
+    }
+
+    //説明：攻撃・食らい矩形をワールド座標で設定（左向きは左右反転）
+    private void SetRectPlayerMv(float flip, float posNowYZ)
+    {
+        rectAt1 = GetRectFromAnimePr(3, flip, posNowYZ);
+        rectAt2 = GetRectFromAnimePr(7, flip, posNowYZ);
+        rectDm1 = GetRectFromAnimePr(11, flip, posNowYZ);
+        rectDm2 = GetRectFromAnimePr(15, flip, posNowYZ);
+    }
+
+    private Rect GetRectFromAnimePr(int col, float flip, float posNowYZ)
+    {
+        float width = animePr[animIndex, col + 2] * 5f;
+        float x = animePr[animIndex, col] * 5f + posNow.x;
+        if (flip < 0f) {
+            x = posNow.x - (width + animePr[animIndex, col] * 5f);
+        }
+        return new Rect(x, animePr[animIndex, col + 1] * 5f + posNowYZ, width, animePr[animIndex, col + 3] * 5f);
+    }
+
+    //説明：プレイヤーの攻撃矩形が食らい矩形に重なったか（X・Y、奥行きは±10）。当てたプレイヤーを返す
+    private bool CheckHitDamageFromAttack(ref int attackerNo)
+    {
+        bool hit_f = false;
+        if (stateEnmActDm == Konst._K.enActDm.ead_death) {
+            return hit_f;   //倒れた後は当たらない（死亡は一度だけ）
+        }
+        Rect[] rectDm = { rectDm1, rectDm2 };
+        for (int p = 0; p < 2; p++) {
+            Base00Player pl = plObj[p];
+            //やられ中の攻撃は当たらない、掴んでいる相手の攻撃は掴まれ側で処理
+            if (pl.stateActDm != Konst._K.enActDm.ead_normal || refObj.personRefDt[personNo].predatorNo == p) {
+                continue;
+            }
+            Rect[] rectAt = { pl.rectAt1, pl.rectAt2 };
+            for (int i = 0; i < 2; i++) {
+                for (int j = 0; j < 2; j++) {
+                    if (rectAt[i].width != 0 && rectDm[j].width != 0 && rectDm[j].height != 0
+                        && refObj.CheckRect(rectAt[i].x, rectAt[i].width, rectDm[j].x, rectDm[j].width)
+                        && refObj.CheckRect(rectAt[i].y, rectAt[i].height, rectDm[j].y, rectDm[j].height)
+                        && refObj.CheckRect(pl.glbPos.z - 10f, 20f, posNow.z - 10f, 20f)) {
+                        hit_f = true;
+                        attackerNo = p;
+                    }
+                }
+            }
+        }
+        return hit_f;
+    }
+
+    //説明：掴んでいる側の状態に合わせてダメージモーションを戻す
+    private void SetForceDmMotion()
+    {
+        int predatorNo = refObj.personRefDt[personNo].predatorNo;
+        if (predatorNo < 0) {
+            return;
+        }
+        Konst._K.enActMv grpState = refObj.personRefDt[predatorNo].charState;
+        //押し込まれていたのを掴みに戻す
+        if (stateEnmActDm == Konst._K.enActDm.ead_graspPr && grpState == Konst._K.enActMv.eam_grasp) {
+            SetNewAnimeDmDt(Konst._K.enActDm.ead_grasp);
+            refObj.personRefDt[predatorNo].graspingAtkTimes = 0;
+        }
+        //グロッキー中に押し込まれた
+        if (stateEnmActDm == Konst._K.enActDm.ead_groggy && grpState == Konst._K.enActMv.eam_graspPr
+            && refObj.grgDt[groggyNo].use_f) {
+            SetNewAnimeDmDt(Konst._K.enActDm.ead_graspPr);
+            refObj.DestroyGroggyNo(ref groggyNo);
+            refObj.personRefDt[predatorNo].graspingAtkTimes = 0;
+        }
+    }
 }
