@@ -1,4 +1,91 @@
 using UnityEngine;
 
 public class AIAtkProbsDt : ScriptableObject {
+
+	// 列: 向き(ダッシュは追加抽選回数) * 6 + Konst._K.enEAPPlayerState
+	private const int COL_NUM	= 2 * (int)Konst._K.enEAPPlayerState.eEAP_PST_MAX;
+	private const int BRAIN_NUM	= (int)Konst._K.enEAPEnemyBrainType.eEAP_EBT_MAX;
+	private const int RANGE_NUM	= (int)Konst._K.enEAPEnemyDistRange.eEAP_EDR_MAX;
+
+	// 入力の抽選の重み [Konst._K.enEAPEnemyInput, 距離(Near, Mid, Far)] : 近ければ攻撃、遠ければ入力なし(近づく)
+	private static readonly int[,] atPrbDt = new int[,] {
+		{ 2, 4, 1 },		// BH_stay
+		{ 5, 0, 0 },		// BH_punch
+		{ 3, 1, 0 },		// BH_kick
+		{ 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 },		// BH_headbutt, elbow, sobut, jkick
+		{ 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 },		// BH_tensatu, bakuma, ryubi, grasp
+		{ 2, 4, 1 },		// IS_stay
+		{ 6, 0, 0 },		// IS_punch
+		{ 0, 1, 0 },		// IS_kick (投げ)
+		{ 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 },					// IS_elbow, jkick, tensatu
+		{ 2, 4, 1 },		// IM_stay
+		{ 6, 0, 0 },		// IM_punch
+		{ 0, 1, 0 },		// IM_kick (投げ)
+		{ 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 },					// IM_elbow, jkick, tensatu
+		{ 1, 2, 1 },		// IL_stay
+		{ 3, 1, 0 }			// IL_punch
+	};
+	// ダッシュ攻撃中の追加入力の重み [入力(0 - 10), 距離]
+	private static readonly int[,] dashPrbDt = new int[,] {
+		{ 2, 3, 1 },
+		{ 2, 1, 0 },
+		{ 1, 0, 0 },
+		{ 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }, { 0, 0, 0 }
+	};
+	// 次の抽選までのフレーム [Konst._K.enEAPDrawAdd, 乱数(EAP_DRAW_ADD_DATA_NO)]
+	private static readonly int[,] drawAddDt = new int[,] {
+		{ 2, 3, 4, 5, 6, 7, 8, 9, 10, 12 },			// AwakeDelay
+		{ 8, 10, 12, 14, 16, 18, 20, 22, 24, 30 }		// NextDrawing
+	};
+
+	// 攻撃確率 [脳タイプ * 入力数 * 3 + 入力 * 3 + 距離, 列]
+	public int[,] enmAtPrb01Wil = NewPrb( atPrbDt );
+	public int[,] enmAtPrb02Row = NewPrb( atPrbDt );
+	public int[,] enmAtPrb03Ldn = NewPrb( atPrbDt );
+	public int[,] enmAtPrb04Ldm = NewPrb( atPrbDt );
+	public int[,] enmAtPrb05Abo = NewPrb( atPrbDt );
+	public int[,] enmAtPrb06Jef = NewPrb( atPrbDt );
+	public int[,] enmAtPrb07Bru = NewPrb( atPrbDt );
+	public int[,] enmAtPrb08Chi = NewPrb( atPrbDt );
+	public int[,] enmAtPrb09Mas = NewPrb( atPrbDt );
+	public int[,] enmAtPrb10Cdy = NewPrb( atPrbDt );
+	public int[,] enmAtPrb11Jak = NewPrb( atPrbDt );
+	public int[,] enmAtPrb12Csy = NewPrb( atPrbDt );
+	public int[,] enmAtPrb13Shn = NewPrb( atPrbDt );
+	public int[,] enmAtPrb14Asd = NewPrb( atPrbDt );
+	public int[,] enmAtPrb15Ymz = NewPrb( atPrbDt );
+	public int[,] enmAtPrb16Sen = NewPrb( atPrbDt );
+	public int[,] enmAtPrb17Aym = NewPrb( atPrbDt );
+	public int[,] enmAtPrb18Kdn = NewPrb( atPrbDt );
+	public int[,] enmAtPrb21E03 = NewPrb( atPrbDt );
+	public int[,] enmAtPrb22E04 = NewPrb( atPrbDt );
+	public int[,] enmAtPrb23E05 = NewPrb( atPrbDt );
+	public int[,] enmAtPrb24E06 = NewPrb( atPrbDt );
+	public int[,] enmAtPrb25E07 = NewPrb( atPrbDt );
+	public int[,] enmAtPrbAboDash = NewPrb( dashPrbDt );
+	public int[,] enmAtPrbEx05Dash = NewPrb( dashPrbDt );
+
+	// 抽選の待ち [(タイプ-1) * 6 + 脳タイプ, Konst._K.enEAPDrawAdd, 乱数]
+	public int[,,] enmAtPrbDrawAdd = NewDrawAdd();
+
+	// 重みを 脳タイプ と 列 ぶん並べる
+	private static int[,] NewPrb( int[,] dt )
+	{
+		int inputNum = dt.GetLength( 0 );
+		int[,] r = new int[ BRAIN_NUM * inputNum * RANGE_NUM , COL_NUM ];
+		for ( int y = 0; y < r.GetLength( 0 ); y++ )
+			for ( int x = 0; x < COL_NUM; x++ )
+				r[ y , x ] = dt[ y / RANGE_NUM % inputNum , y % RANGE_NUM ];
+		return r;
+	}
+
+	private static int[,,] NewDrawAdd()
+	{
+		int[,,] r = new int[ ( (int)Konst._K.enEnemyTypeNo.eet_ply - 1 ) * BRAIN_NUM , drawAddDt.GetLength( 0 ) , drawAddDt.GetLength( 1 ) ];
+		for ( int a = 0; a < r.GetLength( 0 ); a++ )
+			for ( int b = 0; b < r.GetLength( 1 ); b++ )
+				for ( int c = 0; c < r.GetLength( 2 ); c++ )
+					r[ a , b , c ] = drawAddDt[ b , c ];
+		return r;
+	}
 }
