@@ -946,8 +946,8 @@ public partial class RefereeObj : MonoBehaviour {
 
     //箱の中身　グループのslotNo(0-7)番目 敵(種類と強さ)かアイテム番号
     public void GetBoxDt(enIncludeBoxNo boxTypeNo, int groupNo, int slotNo, ref enEnemyTypeNo enemyTypeNo, ref enEnmLv enemyLv, ref int itemNo) {
-        enemyTypeNo = (enEnemyTypeNo)soEnmBoxDt.boxIncludeDt[(int)boxTypeNo, groupNo, slotNo, 0];
-        enemyLv = (enEnmLv)soEnmBoxDt.boxIncludeDt[(int)boxTypeNo, groupNo, slotNo, 1];
-        itemNo = soEnmBoxDt.boxIncludeDt[(int)boxTypeNo, groupNo, slotNo, 2];
+        enemyTypeNo = (enEnemyTypeNo)soEnmBoxDt.boxDt[(int)boxTypeNo, groupNo, slotNo, (int)enIncludeBoxProp.ibp_enmType];
+        enemyLv = (enEnmLv)soEnmBoxDt.boxDt[(int)boxTypeNo, groupNo, slotNo, (int)enIncludeBoxProp.ibp_enmLv];
+        itemNo = soEnmBoxDt.boxDt[(int)boxTypeNo, groupNo, slotNo, (int)enIncludeBoxProp.ibp_itemNo];
     }
 }
