@@ -1,9 +1,17 @@
 // Stand-in for Steamworks.NET (the C# wrapper of the Steam client): the types and calls the game makes.
-// Stats and achievements are kept here. Lobbies and P2P packets live in this process only (no other player
-// is found); call results and callbacks are delivered by RunCallbacks, which the engine's player loop calls
-// once a frame.
+// Stats and achievements are kept here in memory. Lobbies and P2P packets work between game processes on
+// this machine: the folder $STEAM_LOOPBACK_DIR (default: steam-loopback in the temp folder) holds a file
+// per running client ("<id>.client": its UDP port on 127.0.0.1) and a file per lobby ("<id>.lobby"), and
+// packets go as UDP datagrams over loopback only. Call results and callbacks are delivered by RunCallbacks,
+// which the engine's player loop calls once a frame.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 
 namespace Steamworks
 {
@@ -80,17 +88,53 @@ namespace Steamworks
 		}
 	}
 
-	// The client's state: this player's id, its stats, lobbies and packets, and the results waiting for
-	// the next run of callbacks.
+	// The client's state: this player's id, its stats, its loopback port, and the results and callbacks
+	// waiting for the next run of callbacks.
 	public static class SteamClient
 	{
-		internal static readonly CSteamID Me = new CSteamID(76561197960265728UL + (ulong)Environment.ProcessId);
+		const ulong kIdBase = 76561197960265728UL;
+		// an id is made from the process id, so a client file tells whether its process still runs
+		internal static readonly CSteamID Me = new CSteamID(kIdBase + (ulong)Environment.ProcessId);
+		internal static readonly string Dir = Environment.GetEnvironmentVariable("STEAM_LOOPBACK_DIR") ?? Path.Combine(Path.GetTempPath(), "steam-loopback");
 		internal static readonly Dictionary<string, int> stats = new Dictionary<string, int>();
 		internal static readonly HashSet<string> achievements = new HashSet<string>();
+		internal static Socket udp;
 		static readonly List<KeyValuePair<object, object>> due = new List<KeyValuePair<object, object>>();
 		static readonly Dictionary<ulong, object> results = new Dictionary<ulong, object>();
-		static readonly List<object> listeners = new List<object>();
+		static readonly List<WeakReference> listeners = new List<WeakReference>();
 		static ulong nextCall = 1;
+
+		static string ClientFile(ulong id) { return Path.Combine(Dir, id + ".client"); }
+
+		// Opens this client's port on 127.0.0.1 and puts its file in the folder (at the first lobby or packet
+		// call); at exit it leaves its lobbies and takes the file away.
+		internal static Socket Start()
+		{
+			if (udp != null) return udp;
+			Directory.CreateDirectory(Dir);
+			udp = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+			udp.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+			string f = ClientFile(Me.m_SteamID);
+			File.WriteAllText(f + ".tmp", ((IPEndPoint)udp.LocalEndPoint).Port.ToString());
+			File.Move(f + ".tmp", f, true);
+			AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+			{
+				foreach (ulong l in new List<ulong>(SteamMatchmaking.joined.Keys)) SteamMatchmaking.LeaveLobby(new CSteamID(l));
+				File.Delete(f);
+			};
+			return udp;
+		}
+
+		/// <summary>The loopback port of a running client; 0 when its file is gone or its process has ended.</summary>
+		internal static int PortOf(ulong id)
+		{
+			try
+			{
+				Process.GetProcessById((int)(id - kIdBase)).Dispose();
+				return int.Parse(File.ReadAllText(ClientFile(id)));
+			}
+			catch (Exception) { return 0; }
+		}
 
 		internal static SteamAPICall_t Call(object result)
 		{
@@ -105,26 +149,41 @@ namespace Steamworks
 			if (results.TryGetValue(h.m_SteamAPICall, out r)) { results.Remove(h.m_SteamAPICall); due.Add(new KeyValuePair<object, object>(cr, r)); }
 		}
 
-		internal static void Listen(object cb) { listeners.Add(cb); }
+		// as in Steamworks.NET, a callback that the game no longer holds stops being called
+		internal static void Listen(object cb) { listeners.Add(new WeakReference(cb)); }
 
 		internal static void Post<T>(T param)
 		{
-			foreach (object l in listeners.ToArray())
+			listeners.RemoveAll(w => !w.IsAlive);
+			foreach (WeakReference w in listeners)
 			{
-				Callback<T> cb = l as Callback<T>;
+				Callback<T> cb = w.Target as Callback<T>;
 				if (cb != null) due.Add(new KeyValuePair<object, object>(cb, param));
 			}
 		}
 
-		/// <summary>Delivers the call results and callbacks that are due (once a frame).</summary>
+		/// <summary>Takes in the packets and lobby changes, then delivers the call results and callbacks that are
+		/// due (once a frame).</summary>
 		public static void RunCallbacks()
 		{
+			if (udp != null)
+			{
+				SteamNetworking.Drain();
+				SteamMatchmaking.Poll();
+			}
+			ulong[] asking = new ulong[SteamNetworking.asked.Count];
+			SteamNetworking.asked.CopyTo(asking);
 			KeyValuePair<object, object>[] now = due.ToArray();
 			due.Clear();
 			foreach (KeyValuePair<object, object> d in now)
 			{
 				d.Key.GetType().GetMethod(d.Key.GetType().GetGenericTypeDefinition() == typeof(Callback<>) ? "Invoke" : "Deliver",
 					System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d.Key, new[] { d.Value });
+			}
+			// a session request left unanswered drops the packets held from that peer (its next packet asks again)
+			foreach (ulong id in asking)
+			{
+				if (SteamNetworking.asked.Remove(id)) SteamNetworking.Drop(id);
 			}
 		}
 	}
@@ -158,27 +217,107 @@ namespace Steamworks
 
 	public static class SteamMatchmaking
 	{
-		class Lobby { public CSteamID id, owner; public int limit; public List<CSteamID> members = new List<CSteamID>(); public Dictionary<string, string> data = new Dictionary<string, string>(); }
+		// A lobby as its file keeps it: "owner limit", the members, then a "key<TAB>value" line per datum.
+		class Lobby { public ulong owner; public int limit; public List<ulong> members = new List<ulong>(); public Dictionary<string, string> data = new Dictionary<string, string>(); }
 
-		static readonly Dictionary<ulong, Lobby> lobbies = new Dictionary<ulong, Lobby>();
+		// the lobbies this client is in, with the members seen at the last run of callbacks
+		internal static readonly Dictionary<ulong, List<ulong>> joined = new Dictionary<ulong, List<ulong>>();
 		static readonly List<CSteamID> found = new List<CSteamID>();
 		static readonly Dictionary<string, string> filters = new Dictionary<string, string>();
-		static ulong nextLobby = 109775240917860000UL;
+		static ulong nextLobby;
+
+		/// <summary>Reads a lobby's file under an exclusive lock and, when edit says it changed the lobby, writes it
+		/// back. Members whose process has ended are left out (the first member left owns a lobby whose owner
+		/// went), and a lobby without members is removed. Null when there is no such lobby.</summary>
+		static Lobby Open(ulong id, Func<Lobby, bool> edit = null, FileMode mode = FileMode.Open)
+		{
+			string path = Path.Combine(SteamClient.Dir, id + ".lobby");
+			FileStream fs = null;
+			SteamClient.Start();
+			while (fs == null)
+			{
+				try { fs = new FileStream(path, mode, FileAccess.ReadWrite, FileShare.None); }
+				catch (FileNotFoundException) { return null; }
+				catch (IOException) { Thread.Sleep(1); }
+			}
+			using (fs)
+			{
+				byte[] b = new byte[fs.Length];
+				fs.ReadExactly(b);
+				if (b.Length == 0 && mode == FileMode.Open) return null;
+				Lobby l = new Lobby();
+				string[] lines = Encoding.UTF8.GetString(b).Split('\n');
+				if (b.Length > 0)
+				{
+					string[] head = lines[0].Split(' ');
+					l.owner = ulong.Parse(head[0]);
+					l.limit = int.Parse(head[1]);
+					foreach (string m in lines[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+					{
+						if (SteamClient.PortOf(ulong.Parse(m)) != 0) l.members.Add(ulong.Parse(m));
+					}
+					for (int i = 2; i < lines.Length - 1; i++) l.data[lines[i].Split('\t')[0]] = lines[i].Split('\t')[1];
+				}
+				bool changed = edit != null && edit(l);
+				if (l.members.Count > 0 && !l.members.Contains(l.owner)) l.owner = l.members[0];
+				if (l.members.Count == 0)
+				{
+					fs.SetLength(0);
+					File.Delete(path);
+					return null;
+				}
+				if (changed)
+				{
+					StringBuilder t = new StringBuilder(l.owner + " " + l.limit + "\n" + string.Join(" ", l.members) + "\n");
+					foreach (KeyValuePair<string, string> kv in l.data) t.Append(kv.Key + "\t" + kv.Value + "\n");
+					fs.SetLength(0);
+					fs.Write(Encoding.UTF8.GetBytes(t.ToString()));
+				}
+				return l;
+			}
+		}
+
+		// Posts the members who came into or left this client's lobbies since the last run of callbacks.
+		internal static void Poll()
+		{
+			foreach (ulong id in new List<ulong>(joined.Keys))
+			{
+				Lobby l = Open(id);
+				if (l == null) continue;
+				foreach (ulong m in l.members)
+				{
+					if (!joined[id].Contains(m)) Changed(id, m, EChatMemberStateChange.k_EChatMemberStateChangeEntered);
+				}
+				foreach (ulong m in joined[id])
+				{
+					if (!l.members.Contains(m)) Changed(id, m, EChatMemberStateChange.k_EChatMemberStateChangeLeft);
+				}
+				joined[id] = l.members;
+			}
+		}
+
+		static void Changed(ulong lobby, ulong member, EChatMemberStateChange change)
+		{
+			SteamClient.Post(new LobbyChatUpdate_t { m_ulSteamIDLobby = lobby, m_ulSteamIDUserChanged = member, m_ulSteamIDMakingChange = member, m_rgfChatMemberStateChange = (uint)change });
+		}
 
 		public static void AddRequestLobbyListStringFilter(string pchKeyToMatch, string pchValueToMatch, ELobbyComparison eComparisonType) { filters[pchKeyToMatch] = pchValueToMatch; }
 
 		public static SteamAPICall_t RequestLobbyList()
 		{
 			found.Clear();
-			foreach (Lobby l in lobbies.Values)
+			SteamClient.Start();
+			foreach (string f in Directory.GetFiles(SteamClient.Dir, "*.lobby"))
 			{
-				bool ok = true;
-				foreach (KeyValuePair<string, string> f in filters)
+				ulong id = ulong.Parse(Path.GetFileNameWithoutExtension(f));
+				Lobby l = Open(id);
+				bool ok = l != null;
+				foreach (KeyValuePair<string, string> kv in filters)
 				{
 					string v;
-					ok &= l.data.TryGetValue(f.Key, out v) && v == f.Value;
+					ok = ok && l.data.TryGetValue(kv.Key, out v) && v == kv.Value;
 				}
-				if (ok && !l.members.Contains(SteamClient.Me)) found.Add(l.id);
+				if (ok && !l.members.Contains(SteamClient.Me.m_SteamID)) found.Add(new CSteamID(id));
 			}
 			filters.Clear();
 			return SteamClient.Call(new LobbyMatchList_t { m_nLobbiesMatching = (uint)found.Count });
@@ -188,105 +327,180 @@ namespace Steamworks
 
 		public static SteamAPICall_t CreateLobby(ELobbyType eLobbyType, int cMaxMembers)
 		{
-			Lobby l = new Lobby { id = new CSteamID(nextLobby++), owner = SteamClient.Me, limit = cMaxMembers };
-			l.members.Add(SteamClient.Me);
-			lobbies[l.id.m_SteamID] = l;
-			return SteamClient.Call(new LobbyCreated_t { m_eResult = 1, m_ulSteamIDLobby = l.id.m_SteamID });
+			ulong id = 109775240917860000UL + ((ulong)Environment.ProcessId << 20) + nextLobby++;
+			Lobby l = Open(id, n =>
+			{
+				n.owner = SteamClient.Me.m_SteamID;
+				n.limit = cMaxMembers;
+				n.members.Add(n.owner);
+				return true;
+			}, FileMode.Create);
+			joined[id] = l.members;
+			return SteamClient.Call(new LobbyCreated_t { m_eResult = 1, m_ulSteamIDLobby = id });
 		}
 
 		public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby)
 		{
-			Lobby l;
-			uint response = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
-			if (lobbies.TryGetValue(steamIDLobby.m_SteamID, out l))
+			ulong me = SteamClient.Me.m_SteamID;
+			Lobby l = Open(steamIDLobby.m_SteamID, n =>
 			{
-				if (l.members.Count >= l.limit) response = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
-				else { l.members.Add(SteamClient.Me); response = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess; }
-			}
-			return SteamClient.Call(new LobbyEnter_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_EChatRoomEnterResponse = response });
+				if (n.members.Count >= n.limit || n.members.Contains(me)) return false;
+				n.members.Add(me);
+				return true;
+			});
+			EChatRoomEnterResponse response = EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
+			if (l != null) response = l.members.Contains(me) ? EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess : EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
+			if (l != null && l.members.Contains(me)) joined[steamIDLobby.m_SteamID] = l.members;
+			return SteamClient.Call(new LobbyEnter_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_EChatRoomEnterResponse = (uint)response });
 		}
 
 		public static void LeaveLobby(CSteamID steamIDLobby)
 		{
-			Lobby l;
-			if (!lobbies.TryGetValue(steamIDLobby.m_SteamID, out l)) return;
-			l.members.Remove(SteamClient.Me);
-			if (l.members.Count == 0) lobbies.Remove(steamIDLobby.m_SteamID);
+			if (!joined.Remove(steamIDLobby.m_SteamID)) return;
+			Open(steamIDLobby.m_SteamID, l => l.members.Remove(SteamClient.Me.m_SteamID));
 		}
 
 		public static bool SetLobbyData(CSteamID steamIDLobby, string pchKey, string pchValue)
 		{
-			Lobby l;
-			if (!lobbies.TryGetValue(steamIDLobby.m_SteamID, out l) || l.owner != SteamClient.Me) return false;
-			l.data[pchKey] = pchValue;
-			return true;
+			bool ok = false;
+			Open(steamIDLobby.m_SteamID, l =>
+			{
+				ok = l.owner == SteamClient.Me.m_SteamID;
+				if (ok) l.data[pchKey] = pchValue;
+				return ok;
+			});
+			return ok;
 		}
 
-		public static int GetNumLobbyMembers(CSteamID steamIDLobby) { Lobby l; return lobbies.TryGetValue(steamIDLobby.m_SteamID, out l) ? l.members.Count : 0; }
+		public static int GetNumLobbyMembers(CSteamID steamIDLobby) { Lobby l = Open(steamIDLobby.m_SteamID); return l != null ? l.members.Count : 0; }
 
-		public static int GetLobbyMemberLimit(CSteamID steamIDLobby) { Lobby l; return lobbies.TryGetValue(steamIDLobby.m_SteamID, out l) ? l.limit : 0; }
+		public static int GetLobbyMemberLimit(CSteamID steamIDLobby) { Lobby l = Open(steamIDLobby.m_SteamID); return l != null ? l.limit : 0; }
 
 		public static CSteamID GetLobbyMemberByIndex(CSteamID steamIDLobby, int iMember)
 		{
-			Lobby l;
-			return lobbies.TryGetValue(steamIDLobby.m_SteamID, out l) && iMember < l.members.Count ? l.members[iMember] : new CSteamID(0);
+			Lobby l = Open(steamIDLobby.m_SteamID);
+			return new CSteamID(l != null && iMember < l.members.Count ? l.members[iMember] : 0);
 		}
 
-		public static CSteamID GetLobbyOwner(CSteamID steamIDLobby) { Lobby l; return lobbies.TryGetValue(steamIDLobby.m_SteamID, out l) ? l.owner : new CSteamID(0); }
+		public static CSteamID GetLobbyOwner(CSteamID steamIDLobby) { Lobby l = Open(steamIDLobby.m_SteamID); return new CSteamID(l != null ? l.owner : 0); }
 	}
 
 	public static class SteamNetworking
 	{
-		static readonly Dictionary<int, Queue<KeyValuePair<CSteamID, byte[]>>> inbox = new Dictionary<int, Queue<KeyValuePair<CSteamID, byte[]>>>();
-		static readonly HashSet<ulong> sessions = new HashSet<ulong>();
+		// a datagram is: channel, the sender's id (8 bytes), the payload; this channel closes the session
+		const byte kClose = 255;
+		static readonly Dictionary<int, List<KeyValuePair<CSteamID, byte[]>>> inbox = new Dictionary<int, List<KeyValuePair<CSteamID, byte[]>>>();
+		// the peers with a session (sent to or accepted), and whether the peer has closed it
+		static readonly Dictionary<ulong, bool> sessions = new Dictionary<ulong, bool>();
+		// the peers whose packets wait for a session request to be accepted
+		internal static readonly HashSet<ulong> asked = new HashSet<ulong>();
 
-		static Queue<KeyValuePair<CSteamID, byte[]>> Box(int channel)
+		static List<KeyValuePair<CSteamID, byte[]>> Box(int channel)
 		{
-			Queue<KeyValuePair<CSteamID, byte[]>> q;
-			if (!inbox.TryGetValue(channel, out q)) inbox[channel] = q = new Queue<KeyValuePair<CSteamID, byte[]>>();
+			List<KeyValuePair<CSteamID, byte[]>> q;
+			if (!inbox.TryGetValue(channel, out q)) inbox[channel] = q = new List<KeyValuePair<CSteamID, byte[]>>();
 			return q;
+		}
+
+		static bool Datagram(CSteamID to, byte channel, byte[] data, uint size)
+		{
+			int port = SteamClient.PortOf(to.m_SteamID);
+			if (port == 0) return false;
+			byte[] d = new byte[9 + size];
+			d[0] = channel;
+			BitConverter.GetBytes(SteamClient.Me.m_SteamID).CopyTo(d, 1);
+			Array.Copy(data, 0, d, 9, size);
+			SteamClient.Start().SendTo(d, new IPEndPoint(IPAddress.Loopback, port));
+			return true;
+		}
+
+		// Queues the datagrams that have come in; a packet from a peer without a session asks for one.
+		internal static void Drain()
+		{
+			byte[] d = new byte[65536];
+			while (SteamClient.udp != null && SteamClient.udp.Available > 0)
+			{
+				int n = SteamClient.udp.Receive(d);
+				ulong from = BitConverter.ToUInt64(d, 1);
+				if (d[0] == kClose)
+				{
+					if (sessions.ContainsKey(from)) sessions[from] = true;
+					continue;
+				}
+				if (!sessions.ContainsKey(from) && asked.Add(from)) SteamClient.Post(new P2PSessionRequest_t { m_steamIDRemote = new CSteamID(from) });
+				Box(d[0]).Add(new KeyValuePair<CSteamID, byte[]>(new CSteamID(from), d.AsSpan(9, n - 9).ToArray()));
+			}
+		}
+
+		internal static void Drop(ulong id)
+		{
+			foreach (List<KeyValuePair<CSteamID, byte[]>> q in inbox.Values) q.RemoveAll(p => p.Key.m_SteamID == id);
+		}
+
+		// the first packet of the channel from a peer with a session
+		static int Next(int channel)
+		{
+			Drain();
+			return Box(channel).FindIndex(p => sessions.ContainsKey(p.Key.m_SteamID));
 		}
 
 		public static bool SendP2PPacket(CSteamID steamIDRemote, byte[] pubData, uint cubData, EP2PSend eP2PSendType, int nChannel = 0)
 		{
-			if (steamIDRemote != SteamClient.Me) return false;
-			byte[] copy = new byte[cubData];
-			Array.Copy(pubData, copy, cubData);
-			Box(nChannel).Enqueue(new KeyValuePair<CSteamID, byte[]>(SteamClient.Me, copy));
-			return true;
+			if (!sessions.ContainsKey(steamIDRemote.m_SteamID)) sessions[steamIDRemote.m_SteamID] = false;
+			asked.Remove(steamIDRemote.m_SteamID);
+			return Datagram(steamIDRemote, (byte)nChannel, pubData, cubData);
 		}
 
 		public static bool IsP2PPacketAvailable(out uint pcubMsgSize, int nChannel = 0)
 		{
-			Queue<KeyValuePair<CSteamID, byte[]>> q = Box(nChannel);
-			pcubMsgSize = q.Count > 0 ? (uint)q.Peek().Value.Length : 0;
-			return q.Count > 0;
+			int i = Next(nChannel);
+			pcubMsgSize = i >= 0 ? (uint)Box(nChannel)[i].Value.Length : 0;
+			return i >= 0;
 		}
 
 		public static bool ReadP2PPacket(byte[] pubDest, uint cubDest, out uint pcubMsgSize, out CSteamID psteamIDRemote, int nChannel = 0)
 		{
-			Queue<KeyValuePair<CSteamID, byte[]>> q = Box(nChannel);
+			int i = Next(nChannel);
 			pcubMsgSize = 0;
 			psteamIDRemote = new CSteamID(0);
-			if (q.Count == 0) return false;
-			KeyValuePair<CSteamID, byte[]> p = q.Dequeue();
+			if (i < 0) return false;
+			KeyValuePair<CSteamID, byte[]> p = Box(nChannel)[i];
+			Box(nChannel).RemoveAt(i);
 			pcubMsgSize = (uint)Math.Min(p.Value.Length, (int)cubDest);
 			Array.Copy(p.Value, pubDest, pcubMsgSize);
 			psteamIDRemote = p.Key;
 			return true;
 		}
 
-		public static bool AcceptP2PSessionWithUser(CSteamID steamIDRemote) { sessions.Add(steamIDRemote.m_SteamID); return true; }
+		public static bool AcceptP2PSessionWithUser(CSteamID steamIDRemote)
+		{
+			if (!sessions.ContainsKey(steamIDRemote.m_SteamID)) sessions[steamIDRemote.m_SteamID] = false;
+			asked.Remove(steamIDRemote.m_SteamID);
+			return true;
+		}
 
-		public static bool CloseP2PSessionWithUser(CSteamID steamIDRemote) { return sessions.Remove(steamIDRemote.m_SteamID); }
+		// the peer is told, so that its session state shows the session gone
+		public static bool CloseP2PSessionWithUser(CSteamID steamIDRemote)
+		{
+			asked.Remove(steamIDRemote.m_SteamID);
+			Drop(steamIDRemote.m_SteamID);
+			if (!sessions.Remove(steamIDRemote.m_SteamID)) return false;
+			Datagram(steamIDRemote, kClose, new byte[0], 0);
+			return true;
+		}
 
+		// closed by the peer: no address (0/0); the peer's process gone: the timeout error
 		public static bool GetP2PSessionState(CSteamID steamIDRemote, out P2PSessionState_t pConnectionState)
 		{
+			bool closed;
 			pConnectionState = new P2PSessionState_t();
-			if (!sessions.Contains(steamIDRemote.m_SteamID)) return false;
-			pConnectionState.m_bConnectionActive = 1;
+			if (!sessions.TryGetValue(steamIDRemote.m_SteamID, out closed)) return false;
+			if (closed) return true;
+			int port = SteamClient.PortOf(steamIDRemote.m_SteamID);
+			pConnectionState.m_bConnectionActive = (byte)(port != 0 ? 1 : 0);
+			pConnectionState.m_eP2PSessionError = (byte)(port != 0 ? EP2PSessionError.k_EP2PSessionErrorNone : EP2PSessionError.k_EP2PSessionErrorTimeout);
 			pConnectionState.m_nRemoteIP = 0x7F000001;
-			pConnectionState.m_nRemotePort = 1;
+			pConnectionState.m_nRemotePort = (ushort)port;
 			return true;
 		}
 	}
