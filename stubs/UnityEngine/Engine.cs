@@ -22,6 +22,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, int> sheetSizes = new Dictionary<string, int>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static int building, creatingPrefab, nextOrder;
+		static bool resetting;
 		static string pendingScene;
 
 		public static string ActiveScene { get; private set; }
@@ -98,7 +99,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene, prefab and loaded asset (a fresh engine, for tests).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) Remove(go);
+			resetting = true;
+			try { foreach (GameObject go in objects.ToArray()) Remove(go); } finally { resetting = false; }
 			objects.Clear();
 			behaviours.Clear();
 			toDestroy.Clear();
@@ -186,15 +188,26 @@ namespace UnityEngine
 			if (go != null)
 			{
 				foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
+				foreach (Component c in go.components.ToArray()) Gone(c);
 				foreach (Component c in go.components) c.destroyed = true;
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				objects.Remove(go);
 			}
 			else if (o is Component)
 			{
+				Gone((Component)o);
 				((Component)o).gameObject.components.Remove((Component)o);
 			}
 			o.destroyed = true;
+		}
+
+		// OnDisable (if enabled) and OnDestroy of a script that goes.
+		static void Gone(Component c)
+		{
+			MonoBehaviour b = c as MonoBehaviour;
+			if (b == null || !b.awoken || resetting) return;
+			if (b.enabledCalled) { b.enabledCalled = false; Message(b, "OnDisable"); }
+			Message(b, "OnDestroy");
 		}
 
 		internal static GameObject Prefab(string path)
