@@ -965,6 +965,10 @@ public partial class RefereeObj : MonoBehaviour
 			grgDt[i].personNo = -1;
 		}
 		InitGimmickJudgeDt();
+		// 孤立したアイテムのアニメ：どの状態も4フレームのコマが8つ（スプライト0）
+		for(int i = 0; i < itemIsolatingAnime.Length / ITEM_ISOLATING_ANIME_ARRAY_D; i++){
+			itemIsolatingAnime[i / (ITEM_ISOLATING_ANIME_ARRAY_B * ITEM_ISOLATING_ANIME_ARRAY_C), i / ITEM_ISOLATING_ANIME_ARRAY_C % ITEM_ISOLATING_ANIME_ARRAY_B, i % ITEM_ISOLATING_ANIME_ARRAY_C, 1] = 4;
+		}
 	}
 
 	// -------------------------------------------

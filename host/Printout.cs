@@ -1,0 +1,36 @@
+// The start's printout: one line of the game's own state (scene; players and enemies from the referee:
+// position, action and damage state, stamina; score, lives and credits from the kept state; menu).
+using System.Text;
+using Konst;
+using UnityEngine;
+
+public static class Printout
+{
+	public static string State(int frame)
+	{
+		StringBuilder sb = new StringBuilder();
+		sb.Append("frame ").Append(frame).Append(" scene ").Append(Application.loadedLevelName);
+		keepingDt kDt = Resources.Load<keepingDt>("keepingDt");
+		sb.Append(" | menu ").Append(kDt.GetGameMenu()).Append(' ').Append(kDt.GetGameMode());
+		GameObject stage = GameObject.Find("Stage");
+		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
+		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo());
+		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
+			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
+			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
+		GameObject referee = GameObject.Find("RefereeObject");
+		RefereeObj refObj = referee == null ? null : referee.GetComponent<RefereeObj>();
+		if (refObj != null && refObj.personRefDt != null)
+		{
+			for (int i = 0; i < refObj.personRefDt.Length; i++)
+			{
+				RefereeObj.PersonRefDt p = refObj.personRefDt[i];
+				if (p == null || !p.use_f) continue;
+				sb.Append(" | ").Append(p.personTypeNo == _K.enPersonTypeNo.ept_Enm ? "E" + i + " " + p.charTypeNo : p.personTypeNo.ToString())
+					.Append(" (").Append(p.posX).Append(',').Append(p.posY).Append(',').Append(p.posZ).Append(") ")
+					.Append(p.charState).Append(' ').Append(p.charDamage).Append(" st ").Append(p.stamina);
+			}
+		}
+		return sb.ToString();
+	}
+}

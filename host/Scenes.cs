@@ -1,0 +1,231 @@
+// The scenes of the game as the start builds them: only the objects that the scripts look up (JOBS.md
+// section 2), with the values a Unity scene would have set in their Inspector, created in the order of
+// the editor's scenes (the common objects, the stage, then players before enemies, then items).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Konst;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static readonly string[] Stages = {
+		"Stage01-1", "Stage01-2", "Stage02-1", "Stage03-1", "Stage03-2", "Stage04-1", "Stage04-2", "Stage05-1", "Stage05-2", "Stage05-3",
+		"Stage06-1", "Stage06-2", "Stage06-3", "Stage07-1", "Stage07-2", "Stage08-1", "Stage08-2", "Stage08-3", "Stage08-4",
+		"Stage09-1", "Stage09-2", "Stage09-3", "Stage10-1", "Stage10-2", "Stage10-3", "Stage10-4", "Stage10-5", "Stage10-6",
+		"Stage10-7", "Stage10-8", "Stage10-9", "Stage11-1", "Stage11-2", "Stage11-4", "Stage11-5", "Stage12-1", "Stage12-2" };
+
+	static Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+
+	public static void Register()
+	{
+		Engine.DefaultSheetSize = 2048;
+		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(stage, StoryStage); });
+		Engine.RegisterScene("Scene00-Title", delegate { Build("Scene00-Title", Title); });
+		foreach (string item in new[] { "Item02_S_Boomerang", "Item19_C_Smoke", "Item20_C_Shuriken", "Item21_C_Knife", "Item22_C_FireBottle", "Item23_C_Dynamite", "Item24_C_Grenade", "Item25_C_Aura" })
+		{
+			_K.enItemName type = (_K.enItemName)Enum.Parse(typeof(_K.enItemName), "ein_" + item.Substring(7));
+			Engine.RegisterPrefab("Prefabs/items_concealed/" + item, delegate { return ItemObject(new GameObject(item), type); });
+		}
+		foreach (string splash in new[] { "gimmick_splash06-2", "gimmick_splash07-1" })
+		{
+			Engine.RegisterPrefab("Prefabs/stage_splash/" + splash, delegate { return Obj(splash, typeof(SpriteRenderer), typeof(StGmkAnm)); });
+		}
+	}
+
+	static void Build(string name, Action scene)
+	{
+		made.Clear();
+		Common();
+		scene();
+		Obj("InitAfterAllLoad", typeof(InitAfterAllLoad));
+	}
+
+	// The objects every scene has; the singletons only where no earlier scene kept them.
+	static void Common()
+	{
+		if (GameObject.Find("SoundObjects") == null) Obj("SoundObjects", typeof(SoundPlayer), typeof(SingletonDataLoad), typeof(SingletonSpriteLoad));
+		if (GameObject.Find("InputReceiver") == null) Obj("InputReceiver", typeof(InputReceiver));
+		if (GameObject.Find("RandomSeedManager") == null) Obj("RandomSeedManager", typeof(RandomSeedManager));
+		if (GameObject.Find("NetworkManager") == null)
+		{
+			Obj("NetworkManager", typeof(NetworkSessionTimer), typeof(LogWriter), typeof(NetworkPlayerManager), typeof(NetworkEnemyManager),
+				typeof(NetworkItemManager), typeof(NetworkGimmickManager), typeof(NetworkManager));
+		}
+		Obj("BlackBelt", typeof(BlackBelt));
+		RefereeObj refObj = Obj("RefereeObject", typeof(RefereeObj)).GetComponent<RefereeObj>();
+		refObj.soAiAtkProbsDt = Resources.Load<AIAtkProbsDt>("AIAtkProbsDt");
+		refObj.soEnmAtkDt = Resources.Load<enemyAtkDt>("enemyAtkDt");
+		refObj.soEnmTypeDt = Resources.Load<enemyTypeDt>("enemyTypeDt");
+		refObj.soPlayerAtkPoint = Resources.Load<PlayerAtkPoints>("PlayerAtkPoints");
+		refObj.soEnmBoxDt = Resources.Load<enemyBoxDt>("enemyBoxDt");
+		Obj("Stage", typeof(StageMng));
+		Obj("AIMain", typeof(AIMain));
+		Obj("Main Camera", typeof(Camera)).transform.position = new Vector3(960f, 540f, -10f);
+		Obj("Char", typeof(InputKey));
+		NetworkWaitAnimation wait = Obj("WaitAnimation", typeof(NetworkWaitAnimation)).GetComponent<NetworkWaitAnimation>();
+		Set(wait, "dotRender", Obj("WaitAnimation/Dots", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>());
+		Set(wait, "charRender", Obj("WaitAnimation/Chars", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>());
+		Set(wait, "dotAnimSprite", Blank("dot", 4));
+		Set(wait, "charAnimSprite", Blank("char", 4));
+	}
+
+	static void Title()
+	{
+		LargeFont font = Obj("LanguageFont", typeof(SpriteRenderer), typeof(LargeFont)).GetComponent<LargeFont>();
+		font.selectLanguage = Blank("language", (int)_K.enLanguageMode.elm_Max);
+		foreach (string path in TitlePaths) Obj(path, typeof(SpriteRenderer));
+		Obj("Stage/SpriteMenuPlayersSelect", typeof(SpriteSceneTitle));
+	}
+
+	static readonly string[] TitlePaths = {
+		"Stage/PlayersSelect/MenuPlayers/MenuPlayersSelect", "Stage/PlayersSelect/SoloPlayer/Player1Char",
+		"Stage/PlayersSelect/MultiPlayers/Player1Char", "Stage/PlayersSelect/MultiPlayers/Player2Char",
+		"Stage/MenuText/MenuRedText/RedStory/MenuRedStory", "Stage/MenuText/MenuRedText/RedSurvival/MenuRedSurvival",
+		"Stage/MenuText/MenuRedText/RedOnline", "Stage/MenuText/GameExit", "Stage/MenuText/MenuSurvival", "Stage/LanguageCursor",
+		"Stage/GameExitWindow/ExitCursor", "Stage/GameExitWindow/ExitConfirm", "Stage/GameExitWindow/ExitYes", "Stage/GameExitWindow/ExitNo" };
+
+	// A story stage: both players, the enemies of two waves, and items.
+	static void StoryStage()
+	{
+		Players();
+		Enemy(_K.enEnemyTypeNo.eet_Wil, 1, 1, 900f, 160f);
+		Enemy(_K.enEnemyTypeNo.eet_Row, 1, 2, 1100f, 240f);
+		Enemy(_K.enEnemyTypeNo.eet_Wil, 2, 1, 2700f, 160f);
+		Enemy(_K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);
+		Item(_K.enItemName.ein_M_Bat, 700f, 200f);
+	}
+
+	// Char/PlayerObject/PlayerSprite and PlayerSprite2, each with the enemy characters it may play as.
+	static void Players()
+	{
+		ePlayBaseDt baseDt = Resources.Load<ePlayBaseDt>("ePlayBaseDt");
+		for (int p = 0; p < 2; p++)
+		{
+			string path = "Char/PlayerObject/PlayerSprite" + (p == 0 ? "" : "2");
+			GameObject pl = Obj(path, typeof(SpriteRenderer), typeof(AnimeDt_Player), typeof(SpriteColorFX.SpriteColorRampMask), typeof(Base00Player));
+			pl.GetComponent<Base00Player>().playerNo = p;
+			pl.transform.position = new Vector3(640f, 24f, 200f);
+			for (int e = 0; e < 30; e++)
+			{
+				GameObject debug = EnemyObject(path + "/EnemyDebugPrefabs/" + baseDt.enemyObjName[e] + "/" + baseDt.enemyObjChildName[e], (_K.enEnemyTypeNo)(e + 1));
+				EnemyStatus st = debug.GetComponent<EnemyStatus>();
+				st.debugChar_f = true;
+				st.debugCharFor2P_f = p == 1;
+				debug.GetComponent<Base01Enemy>().personNo = p;
+				debug.SetActive(false);
+			}
+		}
+	}
+
+	// An enemy of the stage's wave (EnemyStatus.areaNo) that comes in from the wave's far position.
+	static GameObject Enemy(_K.enEnemyTypeNo type, int wave, int inWave, float x, float z)
+	{
+		ePlayBaseDt baseDt = Resources.Load<ePlayBaseDt>("ePlayBaseDt");
+		int e = (int)type - 1;
+		GameObject go = EnemyObject("Char/EnemyPrefabs/" + baseDt.enemyObjName[e] + "_" + wave + "_" + inWave + "/" + baseDt.enemyObjChildName[e], type);
+		go.transform.position = new Vector3(x, 24f, z);
+		EnemyStatus st = go.GetComponent<EnemyStatus>();
+		st.areaNo = wave;
+		st.areaInNo = inWave;
+		st.farPos = _K.enFarPosType.efp_Type1 + (wave - 1);
+		return go;
+	}
+
+	// An enemy character object: its placement, its sprites (as long as its animation table) and scripts.
+	static GameObject EnemyObject(string path, _K.enEnemyTypeNo type)
+	{
+		Type anime = typeof(AnimeDt_Base).Assembly.GetType("AnimeDt_Enemy" + ((int)type).ToString("00") + AnimeNames[(int)type - 1]);
+		GameObject go = Obj(path, typeof(EnemyStatus), typeof(SpriteRenderer), anime, typeof(SpriteColorFX.SpriteColorRampMask));
+		Base01Enemy enm = (Base01Enemy)go.AddComponent(typeof(Base01Enemy));
+		enm.enemyTypeNo = type;
+		AnimeDt_Base table = (AnimeDt_Base)go.GetComponent(anime);
+		foreach (KeyValuePair<string, string> s in EnemySprites)
+		{
+			int[,] pr = null;
+			int loop = 0;
+			if (s.Key.StartsWith("eam_")) table.NewAnimeMvDt((_K.enActMv)Enum.Parse(typeof(_K.enActMv), s.Key), ref pr, ref loop);
+			else table.NewAnimeDmDt((_K.enActDm)Enum.Parse(typeof(_K.enActDm), s.Key), ref pr, ref loop);
+			FieldInfo f = typeof(Base01Enemy).GetField(s.Value);
+			Sprite[] old = (Sprite[])f.GetValue(enm);
+			int n = Math.Max(pr.GetLength(0), old == null ? 0 : old.Length);
+			f.SetValue(enm, Blank(s.Value, n));
+		}
+		return go;
+	}
+
+	static readonly string[] AnimeNames = {
+		"Wil", "Row", "Ldn", "Ldm", "Abo", "Jff", "Brn", "Chn", "Msn", "Cdy", "Jak", "Csy", "Snn", "Asd", "Ymz", "Sen", "Aym", "Kdn",
+		"Ex01", "Ex02", "Ex03", "Ex04", "Ex05", "Ex06", "Ex07", "Ex08", "Ex09", "Ex10", "Ex11", "Ex12" };
+
+	// Base01Enemy's sprite arrays and the action or damage state each shows (Base01Enemy.7.cs).
+	static readonly Dictionary<string, string> EnemySprites = new Dictionary<string, string> {
+		{ "eam_normal", "idle" }, { "eam_walk", "run" }, { "eam_jump", "jump" }, { "eam_crouch", "crouch" }, { "eam_punchA", "punchA" },
+		{ "eam_punchB", "punchB" }, { "eam_kick", "kick" }, { "eam_ladder", "ladder" }, { "eam_jkick", "jkick" }, { "eam_headbutt", "headbutt" },
+		{ "eam_elbow", "elbow" }, { "eam_sobut", "sobut" }, { "eam_grpAtkA", "grpAtkA" }, { "eam_grpThrow", "grpThrow" }, { "eam_grpAtkB", "grpAtkB" },
+		{ "eam_grpUKick", "grpUKick" }, { "eam_grasp", "grasp" }, { "eam_itmDefV", "itmDefV" }, { "eam_itmDefH", "itmDefH" },
+		{ "eam_itmDefL", "itmDefL" }, { "eam_carryNormal", "carryNormal" }, { "eam_carryWalk", "carryWalk" }, { "eam_tensatu", "tensatu" },
+		{ "eam_ryubi", "ryubi" }, { "eam_bakuma", "bakuma" }, { "eam_finA", "finA" }, { "eam_finB", "finB" },
+		{ "ead_dam1_f", "hitBackA" }, { "ead_dam2_f", "hitBackB" }, { "ead_groggy", "groggy" }, { "ead_fly1_f", "flyF" }, { "ead_fly1_b", "flyB" },
+		{ "ead_down", "down" }, { "ead_awake", "awake" }, { "ead_death", "dead" }, { "ead_off", "off" }, { "ead_downB", "downB" },
+		{ "ead_grasp", "grasp" }, { "ead_grpDmA", "grpedDmA" }, { "ead_grpDmB", "grpedDmB" }, { "ead_grpUKick", "grpedUKick" },
+		{ "ead_grpThrow", "grpedThrow" }, { "ead_grpFlyA", "grpedFlyA" }, { "ead_grpFlyB", "grpedFlyB" }, { "ead_graspPr", "graspedPr" },
+		{ "ead_grpDmC", "grpedDmC" }, { "ead_grpDmD", "grpedDmD" }, { "ead_grpDmE", "grpedDmE" }, { "ead_grpDmF", "grpedDmF" } };
+
+	// An item lying on the stage.
+	static GameObject Item(_K.enItemName type, float x, float z)
+	{
+		GameObject go = ItemObject(Obj("Items/" + type + "_" + made.Count), type);
+		go.transform.position = new Vector3(x, 24f, z);
+		return go;
+	}
+
+	// An item object: its kind, hit rectangles and blank sprites.
+	static GameObject ItemObject(GameObject go, _K.enItemName type)
+	{
+		Obj(go, typeof(SpriteRenderer), typeof(Base02Item));
+		Base02Item item = go.GetComponent<Base02Item>();
+		item.itemTypeNo = type;
+		item.coRectX = -8; item.coRectY = 0; item.coRectW = 16; item.coRectH = 8;
+		item.atkRect = new Rect(0f, 0f, 16f, 8f);
+		item.spriteDt = new Base02Item.SpriteData[8];
+		for (int i = 0; i < item.spriteDt.Length; i++) item.spriteDt[i] = new Base02Item.SpriteData { sprite = new Sprite(type + "_" + i), centerX = 8 };
+		return go;
+	}
+
+	// The object at path (its parents made as needed) with the components not already on it.
+	public static GameObject Obj(string path, params Type[] components)
+	{
+		GameObject go;
+		if (!made.TryGetValue(path, out go))
+		{
+			int slash = path.LastIndexOf('/');
+			go = new GameObject(path.Substring(slash + 1));
+			if (slash > 0) go.transform.SetParent(Obj(path.Substring(0, slash)).transform, false);
+			made[path] = go;
+		}
+		return Obj(go, components);
+	}
+
+	static GameObject Obj(GameObject go, params Type[] components)
+	{
+		foreach (Type t in components)
+		{
+			if (go.GetComponent(t) == null) go.AddComponent(t);
+		}
+		return go;
+	}
+
+	// A field the scene sets in the Inspector (serialized private fields included).
+	public static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	static Sprite[] Blank(string name, int n)
+	{
+		Sprite[] sprites = new Sprite[n];
+		for (int i = 0; i < n; i++) sprites[i] = new Sprite(name + "_" + i);
+		return sprites;
+	}
+}
