@@ -17,6 +17,24 @@ public class RulesTests
 	}
 
 	[Fact]
+	public void SeededDrawsRepeatAndSurvivalKeepsItsOwnSeed()
+	{
+		UnityEngine.Engine.Reset();
+		new UnityEngine.GameObject("InputReceiver").AddComponent<InputReceiver>();
+		RandomSeedManager rnd = new UnityEngine.GameObject("RandomSeedManager").AddComponent<RandomSeedManager>();
+		rnd.InitSeed(7);
+		int[] first = Enumerable.Range(0, 6).Select(i => rnd.getIntValue(0, 100, "test")).ToArray();
+		int survival = rnd.getIntValueSurvival(0, 1000);
+		rnd.InitSeed(7);
+		Assert.Equal(first, Enumerable.Range(0, 6).Select(i => rnd.getIntValue(0, 100, "test")).ToArray());
+		Assert.True(first.Distinct().Count() > 1);
+		Assert.NotEqual(survival, rnd.getIntValueSurvival(0, 1000));	// the survival seed was kept from the first InitSeed and moved on
+		rnd.End();
+		rnd.InitSeed(7);
+		Assert.Equal(survival, rnd.getIntValueSurvival(0, 1000));
+	}
+
+	[Fact]
 	public void SignAndDirectionHelpers()
 	{
 		Assert.Equal(-1, _F.GetSign_I(-400));
