@@ -3168,6 +3168,7 @@ public class AIMain : MonoBehaviour
 				break;
 		}
 		// --
+		GetPlayersID();
 		SetTargetsDistNew();
 		GetPrior();
 		SetInspectorDt();
@@ -3205,6 +3206,7 @@ public class AIMain : MonoBehaviour
 			break;
 		}
 		// --
+		GetPlayersID();
 		SetTargetsDistNew();
 		GetPrior();
 		SetInspectorDt();

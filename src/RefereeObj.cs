@@ -976,5 +976,6 @@ public partial class RefereeObj : MonoBehaviour
 	void Update(){
 		updateTime_f = !stgMng.pauseDt.pausing_f;
 		updateTimeDelta = Time.deltaTime;
+		SetFinishFlags();	// 今フレームの更新済みフラグを下ろす
 	}
 }
