@@ -25,7 +25,7 @@ public static class Printout
 			for (int i = 0; i < refObj.personRefDt.Length; i++)
 			{
 				RefereeObj.PersonRefDt p = refObj.personRefDt[i];
-				if (p == null || !p.use_f) continue;
+				if (p == null || !p.use_f && p.charDamage != _K.enActDm.ead_death) continue;	// 倒れた敵は消えるまで
 				sb.Append(" | ").Append(p.personTypeNo == _K.enPersonTypeNo.ept_Enm ? "E" + i + " " + p.charTypeNo : p.personTypeNo.ToString())
 					.Append(" (").Append(p.posX).Append(',').Append(p.posY).Append(',').Append(p.posZ).Append(") ")
 					.Append(p.charState).Append(' ').Append(p.charDamage).Append(" st ").Append(p.stamina);

@@ -911,7 +911,7 @@ public partial class Base01Enemy : MonoBehaviour
         for (int p = 0; p < 2; p++) {
             Base00Player pl = plObj[p];
             //やられ中の攻撃は当たらない、掴んでいる相手の攻撃は掴まれ側で処理
-            if (pl.stateActDm != Konst._K.enActDm.ead_normal || refObj.personRefDt[personNo].predatorNo == p) {
+            if (pl.stateActDm != Konst._K.enActDm.ead_normal || (IsGraspedNoMoveState(stateEnmActDm) && refObj.personRefDt[personNo].predatorNo == p)) {
                 continue;
             }
             Rect[] rectAt = { pl.rectAt1, pl.rectAt2 };
