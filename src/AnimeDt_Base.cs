@@ -23,12 +23,12 @@ public class AnimeDt_Base : MonoBehaviour {
 		new int[] { -12, 4, 24, 14,   -8, 6, 16,  8 },	// BF 吹っ飛び
 		new int[] { -16, 0, 32,  8,  -10, 0, 20,  6 },	// BL ダウン
 	};
-	// 攻撃判定（１・２）体の前方
+	// 攻撃判定（１・２）体の前方（パンチは敵AIの接近距離 rangeAtkNear 28ドット、キックはその先まで届く）
 	protected const int A0 = 0, AP = 1, AK = 2, AJ = 3, AH = 4, AE = 5, AS = 6;
 	static readonly int[][] atkRc = {
 		new int[] { 0,  0,  0,  0,    0, 0,  0,  0 },	// A0 なし
-		new int[] { 3, 22, 14,  8,    0, 0,  0,  0 },	// AP パンチ
-		new int[] { 3, 12, 18, 12,    0, 0,  0,  0 },	// AK キック
+		new int[] { 3, 22, 20,  8,    0, 0,  0,  0 },	// AP パンチ
+		new int[] { 3, 12, 22, 12,    0, 0,  0,  0 },	// AK キック
 		new int[] { 2,  4, 18, 14,    0, 0,  0,  0 },	// AJ 跳び蹴り
 		new int[] { 2, 24, 12, 12,    0, 0,  0,  0 },	// AH 頭突き
 		new int[] { 2, 16, 14, 10,    0, 0,  0,  0 },	// AE 肘

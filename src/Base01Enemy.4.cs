@@ -574,6 +574,7 @@ public partial class Base01Enemy : MonoBehaviour {
 
       //掴まれ中
       int myPredatoNo = refObj.personRefDt[personNo].predatorNo;
+      refObj.personRefDt[myPredatoNo].graspingOppNo = personNo;   //掴んでいる側に掴み相手を知らせる
       plyRef = plObj[myPredatoNo];
       stateEnmDmTec = plyRef.stateActMv;
 

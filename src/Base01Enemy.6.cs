@@ -613,6 +613,7 @@ public partial class Base01Enemy : MonoBehaviour
 		} else if (damageHit_f == false && IsGraspedNoMoveState( stateEnmActDm) ) {
 			
 			int predatorID = refObj.personRefDt[personNo].predatorNo;
+			refObj.personRefDt[predatorID].graspingOppNo = personNo;	//掴んでいる側に掴み相手を知らせる
 			ply1 = plObj[ predatorID ];
 			stateEnmDmTec = ply1.stateActMv;
 			Konst._K.enActMv gsStateEnmActMv = refObj.personRefDt[predatorID].charState;
