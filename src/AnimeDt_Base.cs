@@ -24,7 +24,7 @@ public class AnimeDt_Base : MonoBehaviour {
 		new int[] { -16, 0, 32,  8,  -10, 0, 20,  6 },	// BL ダウン
 	};
 	// 攻撃判定（１・２）体の前方（パンチは敵AIの接近距離 rangeAtkNear 28ドット、キックはその先まで届く）
-	protected const int A0 = 0, AP = 1, AK = 2, AJ = 3, AH = 4, AE = 5, AS = 6;
+	protected const int A0 = 0, AP = 1, AK = 2, AJ = 3, AH = 4, AE = 5, AS = 6, AW = 7;
 	static readonly int[][] atkRc = {
 		new int[] { 0,  0,  0,  0,    0, 0,  0,  0 },	// A0 なし
 		new int[] { 3, 22, 20,  8,    0, 0,  0,  0 },	// AP パンチ
@@ -33,6 +33,7 @@ public class AnimeDt_Base : MonoBehaviour {
 		new int[] { 2, 24, 12, 12,    0, 0,  0,  0 },	// AH 頭突き
 		new int[] { 2, 16, 14, 10,    0, 0,  0,  0 },	// AE 肘
 		new int[] { 2,  8, 18, 16,  -20, 8, 18, 16 },	// AS 回転（前後）
+		new int[] { 3, 14, 26, 14,    0, 0,  0,  0 },	// AW 武器を振る
 	};
 
 	// 掴みから離れる位置 x,y（enGraspedRelease 順、ドット、x は掴んだ側の leftToCenter から前方へ）
@@ -71,9 +72,10 @@ public class AnimeDt_Base : MonoBehaviour {
 		case _K.enActMv.eam_grpAtkB:	return new int[] { 0, 10,BS,A0 };
 		case _K.enActMv.eam_grpUKick:	return new int[] { 0, 4,BS,A0, 8,BS,A0 };
 		case _K.enActMv.eam_grpThrow:	return new int[] { 0, 4,BS,A0, 6,BS,A0, 8,BS,A0 };
-		case _K.enActMv.eam_itmDefV:
+		// 投げは2コマ目の終わりで離す（Base00Player.SetAttackState）、振るのは鎖・棒
+		case _K.enActMv.eam_itmDefV:	return new int[] { 0, 4,BS,A0, 4,BS,A0, 4,BS,AW, 4,BS,A0 };
 		case _K.enActMv.eam_itmDefL:	return new int[] { 0, 4,BS,A0, 4,BS,A0, 4,BS,A0, 4,BS,A0 };
-		case _K.enActMv.eam_itmDefH:	return new int[] { 0, 4,BS,A0, 4,BS,A0, 4,BS,A0 };
+		case _K.enActMv.eam_itmDefH:	return new int[] { 0, 4,BS,A0, 4,BS,AW, 4,BS,A0 };
 		case _K.enActMv.eam_carryWalk:	return new int[] { 0, 6,BS,A0, 6,BS,A0, 6,BS,A0, 6,BS,A0 };
 		default:						return new int[] { 0, 8,BS,A0 };	// 立ち・掴み・運び立ちなど
 		}

@@ -908,7 +908,7 @@ public partial class RefereeObj : MonoBehaviour {
         bool enemy_f = personRefDt[personNo].personTypeNo == enPersonTypeNo.ept_Enm;
         for (int i = 0; i < 99; i++) {
             ItemRefDt t = itemRefDt[i];
-            if (!t.use_f || t.throwerNo < 0 || t.throwerNo == personNo ||
+            if (!t.use_f || t.throwerNo < 0 || t.throwerNo == personNo || t.itemIsoState == enItemIsolateState.eii_Etc1 ||	//当たって止まったものは消えるまで当たらない
                 (t.itemState != enItemState.eis_Move && t.itemState != enItemState.eis_Explosion)) {
                 continue;
             }

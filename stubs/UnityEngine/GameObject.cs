@@ -103,13 +103,14 @@ namespace UnityEngine
 			return null;
 		}
 
-		// A copy of this object, its components (fields copied) and its children, under parent.
-		internal GameObject CloneInto(Transform parent)
+		// A copy of this object, its components (fields copied) and its children, under parent, placed before
+		// its scripts wake (as Unity's Instantiate does).
+		internal GameObject CloneInto(Transform parent, Vector3 localPosition)
 		{
 			GameObject copy = new GameObject(name);
 			copy.active = active;
 			if (parent != null) copy.transform.SetParent(parent, false);
-			copy.transform.localPosition = transform.localPosition;
+			copy.transform.localPosition = localPosition;
 			copy.transform.localScale = transform.localScale;
 			foreach (Component c in components)
 			{
@@ -120,7 +121,7 @@ namespace UnityEngine
 				copy.components.Add(nc);
 				if (nc is MonoBehaviour) { ((MonoBehaviour)nc).ResetLife(); Engine.Added((MonoBehaviour)nc); }
 			}
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.CloneInto(copy.transform);
+			foreach (Transform child in transform.children.ToArray()) child.gameObject.CloneInto(copy.transform, child.localPosition);
 			return copy;
 		}
 	}

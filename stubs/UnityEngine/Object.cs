@@ -34,8 +34,7 @@ namespace UnityEngine
 		{
 			GameObject prefab = original as GameObject;
 			if (prefab == null) throw new ArgumentException("Instantiate needs a GameObject");
-			GameObject copy = prefab.CloneInto(null);
-			copy.transform.position = position;
+			GameObject copy = prefab.CloneInto(null, position);
 			Engine.Awaken(copy);
 			return copy;
 		}
