@@ -15,6 +15,8 @@ public static class Printout
 		GameObject stage = GameObject.Find("Stage");
 		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
 		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo());
+		GameObject cam = GameObject.Find("Main Camera");
+		if (stgMng != null && cam != null) sb.Append(" camera ").Append(cam.transform.position.x).Append(',').Append(cam.transform.position.y);
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
@@ -25,7 +27,7 @@ public static class Printout
 			for (int i = 0; i < refObj.personRefDt.Length; i++)
 			{
 				RefereeObj.PersonRefDt p = refObj.personRefDt[i];
-				if (p == null || !p.use_f && p.charDamage != _K.enActDm.ead_death) continue;	// 倒れた敵は消えるまで
+				if (p == null || !p.use_f && (p.charDamage != _K.enActDm.ead_death || p.personTypeNo == _K.enPersonTypeNo.ept_None)) continue;	// 倒れた敵は消えるまで
 				sb.Append(" | ").Append(p.personTypeNo == _K.enPersonTypeNo.ept_Enm ? "E" + i + " " + p.charTypeNo : p.personTypeNo.ToString())
 					.Append(" (").Append(p.posX).Append(',').Append(p.posY).Append(',').Append(p.posZ).Append(") ")
 					.Append(p.charState).Append(' ').Append(p.charDamage).Append(" st ").Append(p.stamina);

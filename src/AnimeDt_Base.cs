@@ -50,7 +50,7 @@ public class AnimeDt_Base : MonoBehaviour {
 		switch (enActMv) {
 		case _K.enActMv.eam_walk:		return new int[] { 0, 6,BS,A0, 6,BS,A0, 6,BS,A0, 6,BS,A0 };
 		case _K.enActMv.eam_jump:		return new int[] { 0, 4,BA,A0 };
-		case _K.enActMv.eam_crouch:		return new int[] { 0, 6,BC,A0 };
+		case _K.enActMv.eam_crouch:		return new int[] { 0, 10,BC,A0 };	// 敵は GetCrouchingTime の既定10-2フレームで立つ
 		case _K.enActMv.eam_punchA:		return new int[] { 0, 3,BS,A0, 4,BS,AP, 3,BS,A0 };
 		case _K.enActMv.eam_punchB:		return new int[] { 0, 3,BS,A0, 4,BS,AP, 4,BS,A0 };
 		case _K.enActMv.eam_kick:		return new int[] { 0, 3,BS,A0, 5,BS,AK, 4,BS,A0 };
