@@ -288,7 +288,7 @@ public partial class Base01Enemy : MonoBehaviour
     /// <summary>
     /// //説明：アイドル時のトルソーを変更する
     /// </summary>
-    private Sprite SetSpriteEnemysMv(
+    public Sprite SetSpriteEnemysMv(
         Konst._K.enActMv stateActMv,
         int animIndex,
         ref int aniMax
@@ -539,7 +539,7 @@ public partial class Base01Enemy : MonoBehaviour
 
 
     //説明：ダメージ時のトルソーを変更する
-    private Sprite SetSpriteEnemysDm(
+    public Sprite SetSpriteEnemysDm(
         Konst._K.enActDm stateActDm, int animIndex, ref int aniMax
     ){
         Sprite sprite;

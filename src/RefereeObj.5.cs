@@ -257,39 +257,7 @@ public partial class RefereeObj : MonoBehaviour
     /// </summary>
     public Sprite SetSpriteEnemys(Konst._K.enEnemyTypeNo _enemyType, Konst._K.enActMv stateActMv, int animIndex, ref int animMax)
     {
-        Base01Enemy bse = GetBsEnemy(_enemyType);
-        Sprite[] sp = bse.idle;
-        switch (stateActMv)
-        {
-            case Konst._K.enActMv.eam_walk: sp = bse.run; break;
-            case Konst._K.enActMv.eam_jump: sp = bse.jump; break;
-            case Konst._K.enActMv.eam_crouch: sp = bse.crouch; break;
-            case Konst._K.enActMv.eam_punchA: sp = bse.punchA; break;
-            case Konst._K.enActMv.eam_punchB: sp = bse.punchB; break;
-            case Konst._K.enActMv.eam_kick: sp = bse.kick; break;
-            case Konst._K.enActMv.eam_ladder: sp = bse.ladder; break;
-            case Konst._K.enActMv.eam_jkick: sp = bse.jkick; break;
-            case Konst._K.enActMv.eam_headbutt: sp = bse.headbutt; break;
-            case Konst._K.enActMv.eam_elbow: sp = bse.elbow; break;
-            case Konst._K.enActMv.eam_sobut: sp = bse.sobut; break;
-            case Konst._K.enActMv.eam_grpAtkA: sp = bse.grpAtkA; break;
-            case Konst._K.enActMv.eam_grpThrow: sp = bse.grpThrow; break;
-            case Konst._K.enActMv.eam_grpAtkB: sp = bse.grpAtkB; break;
-            case Konst._K.enActMv.eam_grpUKick: sp = bse.grpUKick; break;
-            case Konst._K.enActMv.eam_grasp: sp = bse.grasp; break;
-            case Konst._K.enActMv.eam_itmDefV: sp = bse.itmDefV; break;
-            case Konst._K.enActMv.eam_itmDefH: sp = bse.itmDefH; break;
-            case Konst._K.enActMv.eam_itmDefL: sp = bse.itmDefL; break;
-            case Konst._K.enActMv.eam_carryNormal: sp = bse.carryNormal; break;
-            case Konst._K.enActMv.eam_carryWalk: sp = bse.carryWalk; break;
-            case Konst._K.enActMv.eam_tensatu: sp = bse.tensatu; break;
-            case Konst._K.enActMv.eam_ryubi: sp = bse.ryubi; break;
-            case Konst._K.enActMv.eam_bakuma: sp = bse.bakuma; break;
-            case Konst._K.enActMv.eam_finA: sp = bse.finA; break;
-            case Konst._K.enActMv.eam_finB: sp = bse.finB; break;
-        }
-        animMax = sp.Length;
-        return sp[animIndex];
+        return GetBsEnemy(_enemyType).SetSpriteEnemysMv(stateActMv, animIndex, ref animMax);
     }
 
     /// <summary>
@@ -297,34 +265,6 @@ public partial class RefereeObj : MonoBehaviour
     /// </summary>
     public Sprite SetSpriteDmEnemys(Konst._K.enEnemyTypeNo _enemyType, Konst._K.enActDm stateActDm, int animIndex, ref int animMax)
     {
-        Base01Enemy bse = GetBsEnemy(_enemyType);
-        Sprite[] sp = bse.idle;
-        switch (stateActDm)
-        {
-            case Konst._K.enActDm.ead_dam1_f: sp = bse.hitBackA; break;
-            case Konst._K.enActDm.ead_dam2_f: sp = bse.hitBackB; break;
-            case Konst._K.enActDm.ead_groggy: sp = bse.groggy; break;
-            case Konst._K.enActDm.ead_fly1_f: sp = bse.flyF; break;
-            case Konst._K.enActDm.ead_fly1_b: sp = bse.flyB; break;
-            case Konst._K.enActDm.ead_down: sp = bse.down; break;
-            case Konst._K.enActDm.ead_awake: sp = bse.awake; break;
-            case Konst._K.enActDm.ead_death: sp = bse.dead; break;
-            case Konst._K.enActDm.ead_off: sp = bse.off; break;
-            case Konst._K.enActDm.ead_downB: sp = bse.downB; break;
-            case Konst._K.enActDm.ead_grasp: sp = bse.grasp; break;
-            case Konst._K.enActDm.ead_grpDmA: sp = bse.grpedDmA; break;
-            case Konst._K.enActDm.ead_grpDmB: sp = bse.grpedDmB; break;
-            case Konst._K.enActDm.ead_grpUKick: sp = bse.grpedUKick; break;
-            case Konst._K.enActDm.ead_grpThrow: sp = bse.grpedThrow; break;
-            case Konst._K.enActDm.ead_grpFlyA: sp = bse.grpedFlyA; break;
-            case Konst._K.enActDm.ead_grpFlyB: sp = bse.grpedFlyB; break;
-            case Konst._K.enActDm.ead_graspPr: sp = bse.graspedPr; break;
-            case Konst._K.enActDm.ead_grpDmC: sp = bse.grpedDmC; break;
-            case Konst._K.enActDm.ead_grpDmD: sp = bse.grpedDmD; break;
-            case Konst._K.enActDm.ead_grpDmE: sp = bse.grpedDmE; break;
-            case Konst._K.enActDm.ead_grpDmF: sp = bse.grpedDmF; break;
-        }
-        animMax = sp.Length;
-        return sp[animIndex];
+        return GetBsEnemy(_enemyType).SetSpriteEnemysDm(stateActDm, animIndex, ref animMax);
     }
 }
