@@ -1,5 +1,6 @@
 // The start's printout: one line of the game's own state (scene; players and enemies from the referee:
 // position, action and damage state, stamina; score, lives and credits from the kept state; menu).
+using System.Reflection;
 using System.Text;
 using Konst;
 using UnityEngine;
@@ -14,7 +15,7 @@ public static class Printout
 		sb.Append(" | menu ").Append(kDt.GetGameMenu()).Append(' ').Append(kDt.GetGameMode());
 		GameObject stage = GameObject.Find("Stage");
 		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
-		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo());
+		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo()).Append(Menus(stgMng, kDt));
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
@@ -32,5 +33,34 @@ public static class Printout
 			}
 		}
 		return sb.ToString();
+	}
+
+	// The title's menus (and the saved clear), the page of a cut-scene screen, the pause, the mission clear, the scene faded to.
+	static string Menus(StageMng stgMng, keepingDt kDt)
+	{
+		StringBuilder sb = new StringBuilder();
+		string mode = Private(stgMng, "selectTitleMode").ToString();
+		if (Application.loadedLevelName == "Scene00-Title")
+		{
+			sb.Append(" | title ").Append(mode).Append(" lang ").Append(kDt.usingLang).Append(" mission ").Append(kDt.missionSelect)
+				.Append(" chr ").Append(kDt.useChrNo1P).Append('/').Append(kDt.useChrNo2P)
+				.Append(" cleared ").Append(SecuredPlayerPrefs.GetInt("saveDtKeyStgClear", 0));
+			if (mode == "est_TitleKeyConfig") sb.Append(" | config ").Append(kDt.GetSelectKeyConfigMode()).Append(' ').Append(kDt.keyConfigStKB)
+				.Append(' ').Append(kDt.keyConfigSt1P).Append(" A key ").Append((KeyCode)kDt.inputKB[0].keyboardA).Append('/').Append((KeyCode)kDt.keyButtonA1P);
+			if (mode == "est_TitleOption") sb.Append(" | option ").Append(kDt.optState).Append(' ').Append(kDt.clearDtState)
+				.Append(" how to play ").Append(kDt.htpDtState_f).Append(" retro BGM ").Append(kDt.bgmRetro_f);
+		}
+		else if (stgMng.IsSceneScreen()) sb.Append(" | page ").Append(Private(stgMng, "sceneScPageNo"));
+		if (stgMng.pauseDt.pausing_f) sb.Append(" | paused ").Append(stgMng.pauseDt.mode);
+		RefereeObj refObj = GameObject.Find("RefereeObject").GetComponent<RefereeObj>();
+		if (refObj.cmnDt.missionClear_f) sb.Append(" | mission clear");
+		BlackBelt bltObj = GameObject.Find("BlackBelt").GetComponent<BlackBelt>();
+		if (bltObj.transitionStageName != string.Empty) sb.Append(" | to ").Append(bltObj.transitionStageName);
+		return sb.ToString();
+	}
+
+	static object Private(object o, string field)
+	{
+		return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 	}
 }

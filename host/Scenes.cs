@@ -21,7 +21,7 @@ public static partial class Scenes
 	{
 		Engine.DefaultSheetSize = 2048;
 		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(stage, StoryStage); });
-		Engine.RegisterScene("Scene00-Title", delegate { Build("Scene00-Title", Title); });
+		RegisterScreens();
 		foreach (string item in new[] { "Item02_S_Boomerang", "Item19_C_Smoke", "Item20_C_Shuriken", "Item21_C_Knife", "Item22_C_FireBottle", "Item23_C_Dynamite", "Item24_C_Grenade", "Item25_C_Aura" })
 		{
 			_K.enItemName type = (_K.enItemName)Enum.Parse(typeof(_K.enItemName), "ein_" + item.Substring(7));
@@ -60,7 +60,7 @@ public static partial class Scenes
 		refObj.soPlayerAtkPoint = Resources.Load<PlayerAtkPoints>("PlayerAtkPoints");
 		refObj.soEnmBoxDt = Resources.Load<enemyBoxDt>("enemyBoxDt");
 		Obj("Stage", typeof(StageMng));
-		Obj("AIMain", typeof(AIMain));
+		if (!Engine.ActiveScene.StartsWith("Scene")) Obj("AIMain", typeof(AIMain));	// the fights only
 		Obj("Main Camera", typeof(Camera)).transform.position = new Vector3(960f, 540f, -10f);
 		Obj("Char", typeof(InputKey));
 		NetworkWaitAnimation wait = Obj("WaitAnimation", typeof(NetworkWaitAnimation)).GetComponent<NetworkWaitAnimation>();
@@ -69,21 +69,6 @@ public static partial class Scenes
 		Set(wait, "dotAnimSprite", Blank("dot", 4));
 		Set(wait, "charAnimSprite", Blank("char", 4));
 	}
-
-	static void Title()
-	{
-		LargeFont font = Obj("LanguageFont", typeof(SpriteRenderer), typeof(LargeFont)).GetComponent<LargeFont>();
-		font.selectLanguage = Blank("language", (int)_K.enLanguageMode.elm_Max);
-		foreach (string path in TitlePaths) Obj(path, typeof(SpriteRenderer));
-		Obj("Stage/SpriteMenuPlayersSelect", typeof(SpriteSceneTitle));
-	}
-
-	static readonly string[] TitlePaths = {
-		"Stage/PlayersSelect/MenuPlayers/MenuPlayersSelect", "Stage/PlayersSelect/SoloPlayer/Player1Char",
-		"Stage/PlayersSelect/MultiPlayers/Player1Char", "Stage/PlayersSelect/MultiPlayers/Player2Char",
-		"Stage/MenuText/MenuRedText/RedStory/MenuRedStory", "Stage/MenuText/MenuRedText/RedSurvival/MenuRedSurvival",
-		"Stage/MenuText/MenuRedText/RedOnline", "Stage/MenuText/GameExit", "Stage/MenuText/MenuSurvival", "Stage/LanguageCursor",
-		"Stage/GameExitWindow/ExitCursor", "Stage/GameExitWindow/ExitConfirm", "Stage/GameExitWindow/ExitYes", "Stage/GameExitWindow/ExitNo" };
 
 	// A story stage: both players, the enemies of two waves, and items.
 	static void StoryStage()
