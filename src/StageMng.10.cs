@@ -1028,6 +1028,7 @@ case Konst._K.enInputButton.eib_EL:
                 else { kDt.keyButtonR1P.keyName = axis; kDt.keyButtonR1P.keySign = sign; }
                 break;
             }
+            SecuredPlayerPrefs.SetInt("keyButton" + keyConfig.ToString().Substring(10) + (set2P_f ? "2P" : "1P"), inputK.GetChangeInputDirID(axis) * (int)sign);    //軸の番号×向き
         } else {
             int code = -1;
             for (int i = 350; i < 430 && code < 0; i++) {   //Joystick1Button0～Joystick4Button19
@@ -1052,11 +1053,15 @@ case Konst._K.enInputButton.eib_EL:
         keyConfig++;
         if (keyConfig == Konst._K.enKeyConfig.ekc_Max) {
             keyConfig = Konst._K.enKeyConfig.ekc_OK;
+            string padName = Input.GetJoystickNames()[(inputK.GetChangeInputDirID(set2P_f ? kDt.keyButtonU2P.keyName : kDt.keyButtonU1P.keyName) - 1) % 4];    //設定したパッドの名前
             if (set2P_f) {
                 kDt.padNotConfiged2P_f = false;
+                kDt.keyPadName2P = padName;
             } else {
                 kDt.padNotConfiged1P_f = false;
+                kDt.keyPadName1P = padName;
             }
+            SecuredPlayerPrefs.SetString("keyPadName" + (set2P_f ? "2P" : "1P"), padName);
             SecuredPlayerPrefs.Save();
         }
     }

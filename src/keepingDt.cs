@@ -325,6 +325,8 @@ public class keepingDt : ScriptableObject {
 	public void SetPadDt() {
 		padNotConfiged1P_f = !SecuredPlayerPrefs.HasKey("keyButtonA1P");
 		padNotConfiged2P_f = !SecuredPlayerPrefs.HasKey("keyButtonA2P");
+		keyPadName1P = SecuredPlayerPrefs.GetString("keyPadName1P");
+		keyPadName2P = SecuredPlayerPrefs.GetString("keyPadName2P");
 		keyButtonA1P = GetPadButton("keyButtonA1P", 0, 0);
 		keyButtonB1P = GetPadButton("keyButtonB1P", 0, 1);
 		keyButtonC1P = GetPadButton("keyButtonC1P", 0, 3);

@@ -62,6 +62,14 @@ public static class SecuredPlayerPrefs
 		return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
 	}
 
+	public static void SetString(string key, string value) { Values[key] = value; }
+
+	public static string GetString(string key, string defaultValue = "")
+	{
+		string s;
+		return Values.TryGetValue(key, out s) ? s : defaultValue;
+	}
+
 	public static void SetBool(string key, bool value) { SetInt(key, value ? 1 : 0); }
 
 	public static bool GetBool(string key, bool defaultValue = false) { return GetInt(key, defaultValue ? 1 : 0) != 0; }

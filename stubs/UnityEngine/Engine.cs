@@ -67,6 +67,12 @@ namespace UnityEngine
 		/// <summary>Sets the keys held from this frame on.</summary>
 		public static void SetKeys(IEnumerable<KeyCode> held) { Input.Hold(held); }
 
+		/// <summary>Connects pads, by the names Input.GetJoystickNames gives; their axes rest at 0.</summary>
+		public static void SetPads(params string[] names) { Input.Plug(names); }
+
+		/// <summary>Holds an axis of the game's input settings (e.g. "L_YAxis_1") at a value from this frame on.</summary>
+		public static void SetAxis(string axisName, float value) { Input.Tilt(axisName, value); }
+
 		/// <summary>Runs one frame of the player loop.</summary>
 		public static void Step()
 		{
@@ -111,6 +117,7 @@ namespace UnityEngine
 			Resources.Forget();
 			Input.Hold(new KeyCode[0]);
 			Input.NextFrame();
+			Input.Plug(new string[0]);
 			pendingScene = null;
 			ActiveScene = null;
 			FrameCount = 0;

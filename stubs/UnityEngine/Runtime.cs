@@ -46,11 +46,18 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
 	}
 
-	// Keys held are set by the start for each frame; no pads are connected, so axes are 0.
+	// Keys held are set by the start for each frame; pads are those the start connects, their axes as it tilts them
+	// (0 when it does not; pad buttons are the JoystickNButtonM keys).
 	public static class Input
 	{
 		static HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> before = new HashSet<KeyCode>();
+		static string[] pads = new string[0];
+		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+
+		internal static void Plug(string[] names) { pads = names; axes.Clear(); }
+
+		internal static void Tilt(string axisName, float value) { axes[axisName] = value; }
 
 		internal static void Hold(IEnumerable<KeyCode> keys) { held = new HashSet<KeyCode>(keys); }
 
@@ -59,9 +66,9 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !before.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !held.Contains(key) && before.Contains(key); }
-		public static float GetAxis(string axisName) { return 0f; }
+		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static bool GetButtonDown(string buttonName) { return false; }
-		public static string[] GetJoystickNames() { return new string[0]; }
+		public static string[] GetJoystickNames() { return (string[])pads.Clone(); }
 	}
 
 	// Load gives one instance per path of the ScriptableObject class named like the path's last part, the
