@@ -47,6 +47,8 @@ public static partial class Scenes
 		Picture();
 		Obj("LargeFontDt", typeof(LargeFontSprite));
 		foreach (string path in ScreenPaths) Obj(path, typeof(SpriteRenderer));
+		Obj("Stage/Mission").transform.localScale = Vector3.zero;		// shown as the screen goes to its stage
+		Obj("Stage/MissionNo").transform.localScale = Vector3.zero;
 		if (name == "Scene05-04to05")
 		{
 			Obj("Stage/SnatchScene/Wil_Mari", typeof(SpriteRenderer));
