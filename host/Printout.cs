@@ -19,6 +19,7 @@ public static class Printout
 		GameObject cam = GameObject.Find("Main Camera");
 		if (stgMng != null && cam != null) sb.Append(" camera ").Append(cam.transform.position.x).Append(',').Append(cam.transform.position.y);
 		if (stgMng != null) sb.Append(Menus(stgMng, kDt));
+		if (stgMng != null) sb.Append(Scenes.ModesState(stgMng, kDt, GameObject.Find("RefereeObject").GetComponent<RefereeObj>()));
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));

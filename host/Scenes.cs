@@ -22,6 +22,7 @@ public static partial class Scenes
 		Engine.DefaultSheetSize = 2048;
 		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(stage, StoryStage); });
 		RegisterScreens();
+		RegisterModes();
 		foreach (string item in new[] { "Item02_S_Boomerang", "Item19_C_Smoke", "Item20_C_Shuriken", "Item21_C_Knife", "Item22_C_FireBottle", "Item23_C_Dynamite", "Item24_C_Grenade", "Item25_C_Aura" })
 		{
 			_K.enItemName type = (_K.enItemName)Enum.Parse(typeof(_K.enItemName), "ein_" + item.Substring(7));
@@ -84,6 +85,7 @@ public static partial class Scenes
 	// Char/PlayerObject/PlayerSprite and PlayerSprite2, each with the enemy characters it may play as.
 	static void Players()
 	{
+		Obj("InitAfterAllLoad", typeof(InitAfterAllLoad));	// before the players: its Start finds the enemy characters a player may play as
 		ePlayBaseDt baseDt = Resources.Load<ePlayBaseDt>("ePlayBaseDt");
 		for (int p = 0; p < 2; p++)
 		{
@@ -133,7 +135,7 @@ public static partial class Scenes
 			else table.NewAnimeDmDt((_K.enActDm)Enum.Parse(typeof(_K.enActDm), s.Key), ref pr, ref loop);
 			FieldInfo f = typeof(Base01Enemy).GetField(s.Value);
 			Sprite[] old = (Sprite[])f.GetValue(enm);
-			int n = Math.Max(pr.GetLength(0), old == null ? 0 : old.Length);
+			int n = Math.Max(pr.GetLength(0) - 1, old == null ? 0 : old.Length);	// the table's closing cell has no sprite
 			f.SetValue(enm, Blank(s.Value, n));
 		}
 		return go;
