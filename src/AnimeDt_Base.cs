@@ -112,9 +112,10 @@ public class AnimeDt_Base : MonoBehaviour {
 	}
 
 	// コマ指定から animePr を作る（呼び出し側が書き換えるので毎回新しく作る）
+	// 最後に空きのコマを1つ足す：Base00Player.SetAnimeDt はコマ数（スプライト数）で先頭へ戻す前にその行を読む
 	static int[,] SetAnimePr(int[] dt, ref int animeLp) {
 		int n = (dt.Length - 1) / 3;
-		int[,] pr = new int[n, ANIME_PR_MAX];
+		int[,] pr = new int[n + 1, ANIME_PR_MAX];
 		for (int i = 0; i < n; i++) {
 			pr[i, 0] = dt[1 + i * 3];
 			pr[i, 1] = LEFT_TO_CENTER;

@@ -13,21 +13,12 @@ public class AnimeDt_Player : AnimeDt_Base {
 
 	public void NewAnimeMvDt(_K.enActMv enActMv, ref int[,] animePr, ref int animeLp, ref int animMax) {
 		NewAnimeMvDt(enActMv, ref animePr, ref animeLp);
-		animMax = animePr.GetLength(0);
-		animePr = AddEndKoma(animePr);
+		animMax = animePr.GetLength(0) - 1;	// 空きのコマの前まで
 	}
 
 	public void NewAnimeDmDt(_K.enActDm enActDm, ref int[,] animePr, ref int animeLp, ref int animMax) {
 		NewAnimeDmDt(enActDm, ref animePr, ref animeLp);
-		animMax = animePr.GetLength(0);
-		animePr = AddEndKoma(animePr);
-	}
-
-	// Base00Player.SetAnimeDt は animMax で先頭へ戻す前にその行を読むので、空きのコマを1つ足す
-	static int[,] AddEndKoma(int[,] pr) {
-		int[,] add = new int[pr.GetLength(0) + 1, pr.GetLength(1)];
-		System.Array.Copy(pr, add, pr.Length);
-		return add;
+		animMax = animePr.GetLength(0) - 1;	// 空きのコマの前まで
 	}
 
 	// 表は呼ばれる度に作るので、前もって用意するものはない

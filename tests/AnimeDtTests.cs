@@ -44,7 +44,7 @@ public class AnimeDtTests
 			Action check = () => {
 				Assert.Equal(19, pr.GetLength(1));	// Base00Player.5 が 0-18 列を読む
 				Assert.InRange(lp, 0, pr.GetLength(0) - 1);
-				for (int i = 0; i < pr.GetLength(0); i++) {
+				for (int i = 0; i < pr.GetLength(0) - 1; i++) {	// 最後は空きのコマ
 					Assert.True(pr[i, 0] > 0 && pr[i, 13] > 0 && pr[i, 14] > 0, t.Name);	// コマ時間と食らい判定
 				}
 			};
@@ -58,7 +58,7 @@ public class AnimeDtTests
 			}
 			an.NewAnimeDmDt(_K.enActDm.ead_death, ref pr, ref lp);
 			// 敵キャラのプレイヤーは死亡の9,10コマ目を縮め（Base00Player.10）、プレイヤーは dead[] 10コマ
-			Assert.True(t == typeof(AnimeDt_Player) ? pr.GetLength(0) == 10 : pr.GetLength(0) > 10, t.Name);
+			Assert.True(t == typeof(AnimeDt_Player) ? pr.GetLength(0) == 11 : pr.GetLength(0) > 11, t.Name);
 			int fr9 = pr[9, 0];
 			pr[9, 0] /= 10;
 			an.NewAnimeDmDt(_K.enActDm.ead_death, ref pr, ref lp);
@@ -70,9 +70,9 @@ public class AnimeDtTests
 		int[,] dash = null;
 		int dlp = 0;
 		Make<AnimeDt_Enemy05Abo>().NewAnimeMvDt(_K.enActMv.eam_elbow, ref dash, ref dlp);
-		Assert.Equal(4, dash.GetLength(0));
+		Assert.Equal(5, dash.GetLength(0));	// 4コマ目は読まれてから戻る
 		Make<AnimeDt_Enemy23Ex05>().NewAnimeMvDt(_K.enActMv.eam_headbutt, ref dash, ref dlp);
-		Assert.Equal(4, dash.GetLength(0));
+		Assert.Equal(5, dash.GetLength(0));
 	}
 
 	[Fact]
