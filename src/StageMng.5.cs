@@ -274,7 +274,7 @@ public partial class StageMng : MonoBehaviour
                     inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_S, false));
                 bool conStart2P = inputK.GetConfedButtonDown((int)GetInputConfigedButton(
                     Konst._K.enInputButton.eib_D, true), true, Konst._K.enInputButton.eib_D,
-                    inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_S, false));
+                    inputK.GetKeyboardKeyCode(Konst._K.enInputKBButton.eik_S, true));
                 if (GetDenyInput(0) == false && conStart1P == true)
                 {
                     conStart2P = false;
