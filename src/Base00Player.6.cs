@@ -928,6 +928,14 @@ public partial class Base00Player:MonoBehaviour
 			if ( smokeHit_f == true || cSmokeHit_f == true ) {
 				dm = Konst._K.enActDm.ead_groggy;
 			}
+			else if ( myDt.a_charTypeNo == Konst._K.enEnemyTypeNo.eet_ply ) {		//ビリー・ジミーの技（2PHit）は敵が受ける時と同じ
+				if ( myDt.a_charState == Konst._K.enActMv.eam_punchA ) {
+					dm = Konst._K.enActDm.ead_dam1_f;
+				}
+				else if ( myDt.a_charState == Konst._K.enActMv.eam_punchB || myDt.a_charState == Konst._K.enActMv.eam_kick ) {
+					dm = Konst._K.enActDm.ead_groggy;
+				}
+			}
 			else if ( itemHit_f == false ) {
 				switch ( this.refObj.SetPersonDamageReactionFromEnemy( this.personNo, myDt.a_charState, myDt.a_charTypeNo, itemNo ) ) {
 				case Konst._K.enEnmAtkDmType.eef_Kubifuri:	dm = Konst._K.enActDm.ead_dam1_f;	break;
@@ -958,7 +966,7 @@ public partial class Base00Player:MonoBehaviour
 		float spd = 30.0f;
 		float hgt = 5.0f;
 
-		if ( itemDam_f == false ) {
+		if ( itemDam_f == false && this.refObj.personRefDt[this.personNo].a_charTypeNo != Konst._K.enEnemyTypeNo.eet_ply ) {
 			RefereeObj.PersonRefDt myDt = this.refObj.personRefDt[this.personNo];
 			//掴みから投げ・蹴り上げられたら掴んでいた相手の技
 			if ( myDt.predatorNo >= 0 && ( myDt.a_charState == Konst._K.enActMv.eam_grpThrow || myDt.a_charState == Konst._K.enActMv.eam_grpUKick ) ) {
