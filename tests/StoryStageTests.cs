@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Konst;
+using UnityEngine;
+using Xunit;
+
+// A story stage played as the start builds it (Stage01-1), stepped with keys; the game's own state read back.
+// Person 0 is 1P; the wave-1 enemies take the free slots 1 and 2 (Williams, Rowper), wave 2 slots 3 and 4.
+public class StagePlay
+{
+	protected Start start;
+
+	protected static RefereeObj Ref { get { return GameObject.Find("RefereeObject").GetComponent<RefereeObj>(); } }
+	protected static keepingDt KDt { get { return Resources.Load<keepingDt>("keepingDt"); } }
+	protected static StageMng Stage { get { return GameObject.Find("Stage").GetComponent<StageMng>(); } }
+	protected static RefereeObj.PersonRefDt P(int no) { return Ref.personRefDt[no]; }
+	protected static int Score { get { return KDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P); } }
+
+	protected void Play(params string[] keys)
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "story-" + Guid.NewGuid().ToString("N")));
+		SecuredPlayerPrefs.Reload();
+		start = new Start("Stage01-1", keys);
+	}
+
+	// Steps until the condition holds (false after max frames).
+	protected bool RunUntil(Func<bool> cond, int max)
+	{
+		for (int i = 0; i < max; i++) {
+			if (cond()) return true;
+			start.Step();
+		}
+		return cond();
+	}
+
+	// The action and damage states a person goes through in n frames.
+	protected HashSet<string> Watch(int person, int n)
+	{
+		HashSet<string> seen = new HashSet<string>();
+		for (int i = 0; i < n; i++) {
+			start.Step();
+			seen.Add(P(person).charState.ToString());
+			seen.Add(P(person).charDamage.ToString());
+		}
+		return seen;
+	}
+
+	// Places an enemy (set up what keys would take long to reach): its position and the one it moves from.
+	protected static void Put(int person, float x, float z = 200f)
+	{
+		object enm = P(person).enmObj;
+		foreach (string f in new[] { "posNow", "posReal" }) {
+			object pos = typeof(Base01Enemy).GetField(f, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(enm);
+			pos.GetType().GetField("x").SetValue(pos, x);
+			pos.GetType().GetField("z").SetValue(pos, z);
+		}
+	}
+}
+
+// The jobs of a story stage (JOBS.md 5.4-5.10).
+public class StoryStageTests : StagePlay
+{
+	[Fact]
+	public void PlayerWalksJumpsCrouchesAndDoesTheCommandSpecials()
+	{
+		Play("0 LeftArrow", "12", "14 UpArrow", "20", "22 Z", "24 Z LeftArrow", "26", "40 C", "42", "50 X", "52", "91 Z", "93");
+		start.Run(12);
+		Assert.Equal(_K.enActMv.eam_walk, P(0).charState);
+		Assert.True(P(0).posX < 520f);
+		start.Run(8);
+		Assert.True(P(0).posZ > 250f);	// up the screen
+		HashSet<string> seen = Watch(0, 30);
+		Assert.Contains("eam_headbutt", seen);	// A, then A held with forward
+		float top = 0f;
+		for (int i = 0; i < 40; i++) {
+			start.Step();
+			top = Math.Max(top, P(0).posY);
+			seen.Add(P(0).charState.ToString());
+		}
+		Assert.True(top > 250f);
+		Assert.Contains("eam_ryubi", seen);		// B high in a jump
+		seen = Watch(0, 20);
+		Assert.Contains("eam_crouch", seen);	// landing
+		Assert.Contains("eam_tensatu", seen);	// A while crouching
+		Assert.Equal(120f, P(0).posY);
+	}
+
+	[Fact]
+	public void AttacksHitAnEnemyThatReelsFliesFallsAndDiesForPoints()
+	{
+		Play("0 LeftArrow", "12", "30 Z", "32", "44 X", "46", "58 Z", "60");
+		PlayerAtkPoints pts = Resources.Load<PlayerAtkPoints>("PlayerAtkPoints");
+		start.Run(28);
+		Put(1, 395f);	// in front of 1P, who faces left
+		HashSet<string> seen = Watch(1, 12);
+		Assert.Contains("ead_dam1_f", seen);	// punch A reels
+		Assert.Equal(18 - pts.playerAtkPowerBilly[0], P(1).stamina);
+		Assert.Equal(pts.playerAtkPoints[0], Score);
+		seen = Watch(1, 50);
+		Assert.Contains("ead_groggy", seen);	// the kick empties the stamina and stuns (no points on an empty enemy)
+		Assert.Contains("ead_fly1_f", seen);	// finisher A throws it
+		Assert.True(RunUntil(() => P(1).charDamage == _K.enActDm.ead_death, 40));	// lands with no stamina
+		Assert.False(P(1).use_f);
+		Assert.Equal(pts.playerAtkPoints[0] + pts.playerAtkPoints[3], Score);
+	}
+
+	[Fact]
+	public void PlayerGrabsAGroggyEnemyKneesAndThrowsIt()
+	{
+		Play("30 X", "32", "44 RightArrow", "52", "56 Z", "58", "72 C", "74");
+		start.Run(30);
+		Put(1, 760f);
+		start.Run(18);
+		Assert.Equal(_K.enActDm.ead_groggy, P(1).charDamage);	// kicked
+		Assert.True(RunUntil(() => P(0).charState == _K.enActMv.eam_graspPr, 10));	// walked into it
+		Assert.Equal(1, P(0).preyNo);
+		Assert.Equal(0, P(1).predatorNo);
+		HashSet<string> seen = Watch(0, 20);
+		Assert.Contains("eam_grasp", seen);
+		Assert.Contains("eam_grpAtkA", seen);
+		Assert.Equal(1, P(0).graspingAtkTimes);
+		Assert.True(P(1).stamina < 6);
+		seen = Watch(1, 30);
+		Assert.Contains("ead_grpThrow", seen);
+		Assert.Contains("ead_grpFlyB", seen);	// thrown over the shoulder
+		Assert.True(RunUntil(() => P(1).charDamage == _K.enActDm.ead_death, 30));
+	}
+
+	[Fact]
+	public void WeaponsArePickedUpSwungThrownAndEnemiesThrowTheirs()
+	{
+		Play("10 Z", "12", "31 Z", "33", "60 X", "62");
+		start.Run(30);
+		RefereeObj.ItemRefDt bat = Ref.itemRefDt[0];
+		Assert.Equal(_K.enItemState.eis_Possessed, bat.itemState);
+		Assert.Equal(0, P(0).possessingItemSNo);
+		Put(1, 760f);
+		HashSet<string> seen = Watch(1, 20);
+		Assert.Contains("ead_fly1_f", seen);	// the swung bat
+		Assert.Equal(18 - Resources.Load<PlayerAtkPoints>("PlayerAtkPoints").playerAtkPowerBilly[20], P(1).stamina);
+		Assert.True(RunUntil(() => bat.itemState == _K.enItemState.eis_Move, 40));	// B throws it
+		Assert.Equal(0, bat.throwerNo);
+		Assert.Equal(-1, P(0).possessingItemSNo);
+		Assert.True(RunUntil(() => bat.itemState == _K.enItemState.eis_Stay, 60));
+		Assert.True(bat.posX > 900f);
+		// Rowper kicks out a boomerang from its belt
+		Put(2, 500f);
+		Predicate<RefereeObj.ItemRefDt> boomerang = t => t.use_f && t.itemTypeNo == _K.enItemName.ein_S_Boomerang && t.throwerNo == 2;
+		Assert.True(RunUntil(() => Array.Exists(Ref.itemRefDt, boomerang), 200));
+		Assert.InRange(Array.Find(Ref.itemRefDt, boomerang).posX - P(2).posX, -200f, 200f);	// from the thrower's hand
+	}
+
+	[Fact]
+	public void EnemiesHurtThePlayerWhoLosesLivesThenTheContinueRunsOutToTheTitle()
+	{
+		Play();
+		start.Run(30);
+		Put(1, 760f);
+		Assert.True(RunUntil(() => P(0).stamina < 128, 100));
+		P(0).stamina = 5;
+		Assert.True(RunUntil(() => KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P) == 2, 300));	// knocked out: a life less
+		Assert.Equal(128, P(0).stamina);
+		KDt.SetKeepingDt(_K.enKeepingDt.ekd_rst1P, -1);
+		P(0).stamina = 5;
+		Assert.True(RunUntil(() => Ref.playerRefDt[0].continueWaitTime_f, 300));
+		Assert.Equal(3, KDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
+		Assert.True(RunUntil(() => Engine.ActiveScene == "Scene00-Title", 300 + 120 + 40));	// no continue taken
+	}
+
+	[Fact]
+	public void EnemiesComeByWaveTargetThePlayerApproachAndAttack()
+	{
+		Play();
+		start.Run(20);
+		Assert.NotEqual(_K.enActMv.eam_init, P(1).charState);	// wave 1 enters
+		Assert.NotEqual(_K.enActMv.eam_init, P(2).charState);
+		Assert.Equal(_K.enActMv.eam_init, P(3).charState);		// wave 2 waits for its area
+		float far = P(1).posX - P(0).posX;
+		Assert.True(RunUntil(() => P(1).tgDist[0].x != 0, 40));
+		Assert.Equal(0, P(1).tgID);
+		Assert.True(RunUntil(() => P(1).posX - P(0).posX < 200f, 200));
+		Assert.True(far > 1000f);
+		HashSet<string> seen = Watch(1, 90);
+		Assert.True(seen.Overlaps(new[] { "eam_punchA", "eam_punchB", "eam_kick" }));
+		Assert.True(P(0).stamina < 128);
+	}
+
+	[Fact]
+	public void CameraFollowsTheAreaAdvancesWhenAWaveDiesAndTheStageEnds()
+	{
+		List<string> keys = new List<string>();
+		foreach (int f in new[] { 30, 120, 540, 630 }) keys.AddRange(new[] { (f + 1) + " X", (f + 3).ToString(), (f + 15) + " Z", (f + 17).ToString() });
+		keys.AddRange(new[] { "250 RightArrow", "520" });
+		Play(keys.ToArray());
+		Camera cam = GameObject.Find("Main Camera").GetComponent<Camera>();
+		for (int enemy = 1; enemy <= 2; enemy++) {
+			start.Run(enemy == 1 ? 30 : 120 - start.Frame);
+			Put(enemy, P(0).posX + 110f);	// kicked, then finisher A
+		}
+		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 1, 250 - start.Frame));
+		Assert.Equal(1120f, cam.transform.position.x);
+		Assert.Equal(_K.enActMv.eam_init, P(3).charState);
+		start.Run(520 - start.Frame);	// walked right: the camera follows into area 1 and wave 2 comes
+		Assert.True(cam.transform.position.x > 2500f);
+		Assert.NotEqual(_K.enActMv.eam_init, P(3).charState);
+		for (int enemy = 3; enemy <= 4; enemy++) {
+			start.Run((enemy == 3 ? 540 : 630) - start.Frame);
+			Put(enemy, P(0).posX + 110f);
+		}
+		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 2, 200));
+		Assert.True(RunUntil(() => Engine.ActiveScene == "Stage01-2", 200));
+	}
+}
