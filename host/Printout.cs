@@ -31,6 +31,21 @@ public static class Printout
 				sb.Append(" | ").Append(p.personTypeNo == _K.enPersonTypeNo.ept_Enm ? "E" + i + " " + p.charTypeNo : p.personTypeNo.ToString())
 					.Append(" (").Append(p.posX).Append(',').Append(p.posY).Append(',').Append(p.posZ).Append(") ")
 					.Append(p.charState).Append(' ').Append(p.charDamage).Append(" st ").Append(p.stamina);
+				if (p.personTypeNo != _K.enPersonTypeNo.ept_Enm && i < refObj.playerRefDt.Length)
+				{
+					RefereeObj.PlayerRefDt pl = refObj.playerRefDt[i];
+					if (pl.continueWaitTime_f && pl.continueWaitTime_dc > 0) sb.Append(" continue ").Append(pl.continueWaitTime_dc);
+					if (pl.gameOverTime_dc > 0) sb.Append(" game over ").Append(pl.gameOverTime_dc);
+				}
+			}
+			// items and weapons: kind, state, who holds or threw it, position
+			foreach (RefereeObj.ItemRefDt t in refObj.itemRefDt)
+			{
+				if (t == null || !t.use_f) continue;
+				sb.Append(" | ").Append(t.itemTypeNo).Append(' ').Append(t.itemState);
+				if (t.possessorNo >= 0) sb.Append(" held by ").Append(t.possessorNo);
+				else if (t.throwerNo >= 0 && t.itemState == _K.enItemState.eis_Move) sb.Append(" thrown by ").Append(t.throwerNo);
+				sb.Append(" (").Append(t.posX).Append(',').Append(t.posY).Append(',').Append(t.posZ).Append(')');
 			}
 		}
 		return sb.ToString();
