@@ -181,7 +181,7 @@ public static partial class Scenes
 	}
 
 	// An item object: its kind, hit rectangles, how it flies when thrown (dots a frame: knives and stars fly
-	// straight, the boomerang slows and comes back, the rest are lobbed and bounce once) and blank sprites.
+	// straight, the rest are lobbed and bounce once) and blank sprites.
 	static GameObject ItemObject(GameObject go, _K.enItemName type)
 	{
 		Obj(go, typeof(SpriteRenderer), typeof(Base02Item));
@@ -189,9 +189,9 @@ public static partial class Scenes
 		item.itemTypeNo = type;
 		item.coRectX = -8; item.coRectY = 0; item.coRectW = 16; item.coRectH = 8;
 		item.atkRect = new Rect(0f, 0f, 16f, 8f);
-		bool straight_f = type == _K.enItemName.ein_S_Knife || type == _K.enItemName.ein_C_Knife || type == _K.enItemName.ein_C_Shuriken || type == _K.enItemName.ein_C_Aura;
+		bool straight_f = type == _K.enItemName.ein_S_Knife || type == _K.enItemName.ein_S_Boomerang || type == _K.enItemName.ein_C_Knife
+			|| type == _K.enItemName.ein_C_Shuriken || type == _K.enItemName.ein_C_Aura;
 		item.itemThrowPr = straight_f ? new Base02Item.ItemThrowProp { spdX = 4f }
-			: type == _K.enItemName.ein_S_Boomerang ? new Base02Item.ItemThrowProp { spdX = 4f, decelX = 1f }
 			: new Base02Item.ItemThrowProp { boundTs = 1, spdX = 3f, spdY = 2f, grvY = 11.75f, bound_cef = 0.5f, boundInitVy = 6f, reflect_cef = 0.5f };
 		item.spriteDt = new Base02Item.SpriteData[8];
 		for (int i = 0; i < item.spriteDt.Length; i++) item.spriteDt[i] = new Base02Item.SpriteData { sprite = new Sprite(type + "_" + i), centerX = 8, bottom = 14 };
