@@ -15,10 +15,11 @@ public static class Printout
 		sb.Append(" | menu ").Append(kDt.GetGameMenu()).Append(' ').Append(kDt.GetGameMode());
 		GameObject stage = GameObject.Find("Stage");
 		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
-		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo()).Append(Menus(stgMng, kDt));
+		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo());
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
+		if (stgMng != null) sb.Append(Menus(stgMng, kDt));
 		GameObject referee = GameObject.Find("RefereeObject");
 		RefereeObj refObj = referee == null ? null : referee.GetComponent<RefereeObj>();
 		if (refObj != null && refObj.personRefDt != null)
