@@ -18,11 +18,11 @@ public static class Printout
 		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo());
 		GameObject cam = GameObject.Find("Main Camera");
 		if (stgMng != null && cam != null) sb.Append(" camera ").Append(cam.transform.position.x).Append(',').Append(cam.transform.position.y);
-		if (stgMng != null) sb.Append(Menus(stgMng, kDt));
-		if (stgMng != null) sb.Append(Scenes.ModesState(stgMng, kDt, GameObject.Find("RefereeObject").GetComponent<RefereeObj>()));
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
+		if (stgMng != null) sb.Append(Menus(stgMng, kDt));
+		if (stgMng != null) sb.Append(Scenes.ModesState(stgMng, kDt, GameObject.Find("RefereeObject").GetComponent<RefereeObj>()));
 		GameObject referee = GameObject.Find("RefereeObject");
 		RefereeObj refObj = referee == null ? null : referee.GetComponent<RefereeObj>();
 		if (refObj != null && refObj.personRefDt != null)
