@@ -107,7 +107,7 @@ public class ModesTests
 		Start s = Begin();
 		ToStory(s, 1);
 		Assert.Equal(_K.enGameMode.egm_2P, KDt().GetGameMode());
-		// 2P walks on I J K L: down to 1P's depth; 1P steps up beside and punches, which does not hurt 2P here
+		// 1P steps up to 2P's depth and punches: in this mode that does not hurt 2P
 		float x2 = Player(1).posNow.x;
 		Hold(s, 6, KeyCode.UpArrow);
 		s.Run(10);
@@ -120,7 +120,7 @@ public class ModesTests
 		Assert.True(Stg().pauseDt.pausing_f && Stg().pauseDt.pause2P_f);
 		Press(s, KeyCode.F);
 		Assert.False(Stg().pauseDt.pausing_f);
-		// the camera sits between the two as they walk on
+		// both walk on (2P on L): the camera sits between them
 		Hold(s, 60, KeyCode.RightArrow, KeyCode.L);
 		Hold(s, 20, KeyCode.L);
 		float mid = (Player(0).posNow.x + Player(1).posNow.x) / 2;
