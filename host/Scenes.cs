@@ -19,7 +19,6 @@ public static partial class Scenes
 
 	public static void Register()
 	{
-		Engine.DefaultSheetSize = 2048;
 		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(stage, StoryStage); });
 		RegisterScreens();
 		RegisterModes();

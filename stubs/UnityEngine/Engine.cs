@@ -19,7 +19,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<string, Func<GameObject>> prefabMakers = new Dictionary<string, Func<GameObject>>();
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-		static readonly Dictionary<string, int> sheetSizes = new Dictionary<string, int>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static int building, creatingPrefab, nextOrder;
 		static bool resetting;
@@ -31,19 +30,12 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get; internal set; }
 
-		/// <summary>Sprites in a sheet of Resources.LoadAll when no size is registered for its path.</summary>
-		public static int DefaultSheetSize = 512;
-
-		/// <summary>As Unity does: an exception in a script is logged and the frame goes on (else it is thrown).</summary>
-		public static bool LogExceptions;
+		/// <summary>Sprites in a sheet of Resources.LoadAll (blank; enough for the indices the game reads).</summary>
+		public const int SheetSize = 2048;
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		public static void RegisterPrefab(string path, Func<GameObject> make) { prefabMakers[path] = make; }
-
-		public static void RegisterSheet(string path, int sprites) { sheetSizes[path] = sprites; }
-
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>Loads a scene at once (the start's first scene).</summary>
 		public static void LoadScene(string name)
@@ -113,7 +105,6 @@ namespace UnityEngine
 			scenes.Clear();
 			prefabMakers.Clear();
 			prefabs.Clear();
-			sheetSizes.Clear();
 			Resources.Forget();
 			Input.Hold(new KeyCode[0]);
 			Input.NextFrame();
@@ -229,12 +220,6 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		internal static int SheetSize(string path)
-		{
-			int n;
-			return sheetSizes.TryGetValue(path, out n) ? n : DefaultSheetSize;
-		}
-
 		// Calls a message method (Awake, Start, Update, ...) declared on the object's class or a base class.
 		internal static void Message(object target, string method)
 		{
@@ -252,11 +237,7 @@ namespace UnityEngine
 			}
 			if (m == null) return;
 			try { m.Invoke(target, null); }
-			catch (TargetInvocationException e)
-			{
-				if (!LogExceptions) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				Debug.LogError(e.InnerException.ToString());
-			}
+			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 		}
 	}
 }

@@ -39,11 +39,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate(original, ((GameObject)(Object)original).transform.position, Quaternion.identity);
-		}
-
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -63,8 +58,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

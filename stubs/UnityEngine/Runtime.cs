@@ -36,13 +36,11 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); } }
 		public static int frameCount { get { return Engine.FrameCount; } }
-		public static float time { get { return Engine.FrameCount * deltaTime; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
 	}
 
@@ -65,7 +63,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !before.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !held.Contains(key) && before.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static bool GetButtonDown(string buttonName) { return false; }
 		public static string[] GetJoystickNames() { return (string[])pads.Clone(); }
@@ -103,7 +100,7 @@ namespace UnityEngine
 
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
-			int n = typeof(T) == typeof(Sprite) ? Engine.SheetSize(path) : 0;
+			int n = typeof(T) == typeof(Sprite) ? Engine.SheetSize : 0;
 			T[] all = new T[n];
 			for (int i = 0; i < n; i++) all[i] = (T)(Object)new Sprite(path + "_" + i);
 			return all;
