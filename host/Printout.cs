@@ -23,6 +23,7 @@ public static class Printout
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
 		if (stgMng != null) sb.Append(Menus(stgMng, kDt));
 		if (stgMng != null) sb.Append(Scenes.ModesState(stgMng, kDt, GameObject.Find("RefereeObject").GetComponent<RefereeObj>()));
+		sb.Append(Scenes.OnlineState());
 		GameObject referee = GameObject.Find("RefereeObject");
 		RefereeObj refObj = referee == null ? null : referee.GetComponent<RefereeObj>();
 		if (refObj != null && refObj.personRefDt != null)

@@ -18,13 +18,15 @@ public static class Program
 			if (args[i] == "--scene") scene = args[i + 1];
 			else if (args[i] == "--keys") keysFile = args[i + 1];
 			else if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
-			else { Console.Error.WriteLine("usage: host [--scene NAME] [--keys FILE] [--frames N]"); return 2; }
+			else if (args[i] == "--fps") Scenes.OnlineFps = int.Parse(args[i + 1]);
+			else { Console.Error.WriteLine("usage: host [--scene NAME] [--keys FILE] [--frames N] [--fps N]"); return 2; }
 		}
 		Start start = new Start(scene, keysFile == null ? new string[0] : File.ReadAllLines(keysFile));
 		while (start.Frame < frames && !Engine.QuitRequested)
 		{
 			start.Step();
 			if (start.Frame % 30 == 0) Console.WriteLine(Printout.State(start.Frame));
+			if (Scenes.AfterStep()) Console.WriteLine(Printout.State(start.Frame));	// online: each 30th lock-step frame
 		}
 		if (Engine.QuitRequested) Console.WriteLine("frame " + start.Frame + ": the game quit");
 		return 0;

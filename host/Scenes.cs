@@ -23,6 +23,7 @@ public static partial class Scenes
 		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(stage, StoryStage); });
 		RegisterScreens();
 		RegisterModes();
+		RegisterOnline();
 		foreach (string item in new[] { "Item02_S_Boomerang", "Item19_C_Smoke", "Item20_C_Shuriken", "Item21_C_Knife", "Item22_C_FireBottle", "Item23_C_Dynamite", "Item24_C_Grenade", "Item25_C_Aura" })
 		{
 			_K.enItemName type = (_K.enItemName)Enum.Parse(typeof(_K.enItemName), "ein_" + item.Substring(7));

@@ -219,6 +219,7 @@ public class BlackBelt : MonoBehaviour
 	void SetStageChange ()
 	{
 		if ( transitionStageName != string.Empty ) {
+			SingletonMonoBehaviour<NetworkManager>.Instance.SceneLoadWait();	//通信中は相手のロード完了を待つ
 			Application.LoadLevel( transitionStageName );
 		} else if ( normalFlow_f ) {
 			stgMng.ChangeSceneDtForNormalFlow();

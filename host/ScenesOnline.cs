@@ -1,0 +1,88 @@
+// Online play: the online scenes, the frames kept to real time while the game is online (two games on one
+// machine step at the same pace, as Unity does at Application.targetFrameRate 30), and the printout's online
+// part: the connection's state, host or client, the seed, and the lock-step frames played in this scene.
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static readonly Stopwatch clock = new Stopwatch();
+	static long dueTicks;
+	static byte lastFrame;
+
+	/// <summary>Real frames a second while online (0: as fast as the machine goes).</summary>
+	public static int OnlineFps = 30;
+
+	/// <summary>Lock-step frames played since this scene's session began.</summary>
+	public static int Steps { get; private set; }
+
+	// The network singleton as the first scene holds it (kept from scene to scene), with its Inspector values:
+	// the seconds without the partner's input (or with another area) before the session ends, and the
+	// seconds between two area checks.
+	static void RegisterOnline()
+	{
+		NetworkManager nm = Obj("NetworkManager", typeof(NetworkSessionTimer), typeof(LogWriter), typeof(NetworkPlayerManager), typeof(NetworkEnemyManager),
+			typeof(NetworkItemManager), typeof(NetworkGimmickManager), typeof(NetworkManager)).GetComponent<NetworkManager>();
+		Set(nm, "disConnectLimit", 10f);
+		Set(nm, "checkInterval", 1f);
+	}
+
+	static NetworkManager Net()
+	{
+		GameObject go = GameObject.Find("NetworkManager");
+		return go == null ? null : go.GetComponent<NetworkManager>();
+	}
+
+	public static string NetState()
+	{
+		NetworkManager nm = Net();
+		return nm == null ? "MAX_NUM" : Field(nm, "state").ToString();
+	}
+
+	/// <summary>After each frame: counts the lock-step frames, and waits for the frame's time while online.
+	/// True when this frame passed a 30th lock-step frame.</summary>
+	public static bool AfterStep()
+	{
+		string state = NetState();
+		bool printed = false;
+		if (state == "GAME_SESSION")
+		{
+			byte now = InputReceiver.Instance.frameCount;
+			int before = Steps;
+			Steps += (byte)(now - lastFrame);
+			lastFrame = now;
+			printed = Steps / 30 != before / 30;
+		}
+		else
+		{
+			Steps = 0;
+			lastFrame = 0;
+		}
+		if (state == "MAX_NUM" || OnlineFps <= 0)
+		{
+			clock.Reset();
+			return printed;
+		}
+		if (!clock.IsRunning)
+		{
+			clock.Start();
+			dueTicks = 0;
+		}
+		dueTicks += Stopwatch.Frequency / OnlineFps;
+		long wait = (dueTicks - clock.ElapsedTicks) * 1000 / Stopwatch.Frequency;
+		if (wait > 0) Thread.Sleep((int)wait);
+		return printed;
+	}
+
+	public static string OnlineState()
+	{
+		NetworkManager nm = Net();
+		string state = NetState();
+		if (nm == null || state == "MAX_NUM" && !InputReceiver.Instance.discon2P) return "";
+		keepingDt kDt = Resources.Load<keepingDt>("keepingDt");
+		return " | online " + state + " " + kDt.onlineState + ((bool)Field(nm, "lobbyHost") ? " host" : " client") + " seed " + Field(nm, "networkSeed")
+			+ (state == "GAME_SESSION" ? " step " + Steps : "") + (InputReceiver.Instance.discon2P ? " partner gone" : "");
+	}
+}
