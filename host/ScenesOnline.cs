@@ -12,8 +12,9 @@ public static partial class Scenes
 	static long dueTicks;
 	static byte lastFrame;
 
-	/// <summary>Real frames a second while online (0: as fast as the machine goes).</summary>
+	/// <summary>Real frames a second while online (30 unless the start is given one: then from the first frame).</summary>
 	public static int OnlineFps = 30;
+	public static bool PaceAlways;
 
 	/// <summary>Lock-step frames played since this scene's session began.</summary>
 	public static int Steps { get; private set; }
@@ -27,6 +28,20 @@ public static partial class Scenes
 			typeof(NetworkItemManager), typeof(NetworkGimmickManager), typeof(NetworkManager)).GetComponent<NetworkManager>();
 		Set(nm, "disConnectLimit", 10f);
 		Set(nm, "checkInterval", 1f);
+		Engine.RegisterScene("VersusLobby", delegate { Build("VersusLobby", VersusLobby); });
+		foreach (string name in new[] { "OnLineSelect", "CoopLobby", "MatchingDuelSearch" })
+		{
+			Engine.RegisterScene(name, delegate { Build(name, delegate { Obj("AIMain").SetActive(false); }); });
+		}
+	}
+
+	// The online duel's character select: the duel's select, and the panels that hide the partner's side
+	// until both have chosen.
+	static void VersusLobby()
+	{
+		DuelSelect();
+		Obj("Hidden");
+		Obj("Hidden2P");
 	}
 
 	static NetworkManager Net()
@@ -60,7 +75,7 @@ public static partial class Scenes
 			Steps = 0;
 			lastFrame = 0;
 		}
-		if (state == "MAX_NUM" || OnlineFps <= 0)
+		if (state == "MAX_NUM" && !PaceAlways || OnlineFps <= 0)
 		{
 			clock.Reset();
 			return printed;
@@ -80,9 +95,19 @@ public static partial class Scenes
 	{
 		NetworkManager nm = Net();
 		string state = NetState();
-		if (nm == null || state == "MAX_NUM" && !InputReceiver.Instance.discon2P) return "";
+		if (nm == null || state == "MAX_NUM" && !nm.disconnectMatch && !InputReceiver.Instance.discon2P) return "";
 		keepingDt kDt = Resources.Load<keepingDt>("keepingDt");
-		return " | online " + state + " " + kDt.onlineState + ((bool)Field(nm, "lobbyHost") ? " host" : " client") + " seed " + Field(nm, "networkSeed")
-			+ (state == "GAME_SESSION" ? " step " + Steps : "") + (InputReceiver.Instance.discon2P ? " partner gone" : "");
+		GameObject stage = GameObject.Find("Stage");
+		bool[] decided = stage == null ? null : (bool[])Field(stage.GetComponent<StageMng>(), "duelSelectDecided_f");
+		string select = "";
+		if (Application.loadedLevelName == "VersusLobby" && decided != null && decided.Length == 2)
+		{
+			select = " | select " + Field(stage.GetComponent<StageMng>(), "selectDuelMode") + " 1P " + kDt.GetPlayerTypeFromUseChrNoDuel(false) + (decided[0] ? " decided" : "")
+				+ " 2P " + kDt.GetPlayerTypeFromUseChrNoDuel(true) + (decided[1] ? " decided" : "");
+		}
+		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
+		if (stgMng != null && stgMng.onlinePauseDt.pausing_f) select += " | online pause " + stgMng.onlinePauseDt.mode;
+		return select + " | online " + state + " " + kDt.onlineState + ((bool)Field(nm, "lobbyHost") ? " host" : " client") + " seed " + Field(nm, "networkSeed")
+			+ (state == "GAME_SESSION" ? " step " + Steps : "") + (state == "MAX_NUM" && nm.disconnectMatch ? " ended" : "") + (InputReceiver.Instance.discon2P ? " partner gone" : "");
 	}
 }

@@ -735,7 +735,7 @@ public partial class RefereeObj : MonoBehaviour
 
 		bltObj.ChangedSpOnlineDisConnected(disConncter, syncDis);
 
-		if( kDt.GetGameMenu () == Konst._K.enGameMenu.egm_OnlineDuel && Application.loadedLevelName == "Duel01-Battle" ) {
+		if( kDt.GetGameMenu () == Konst._K.enGameMenu.egm_OnlineDuel && Application.loadedLevelName == "Duel01Battle" ) {
 			bltObj.SetDuelWinLoseDisplay();
 		}
 	}

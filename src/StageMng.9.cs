@@ -5,7 +5,7 @@ public partial class StageMng : MonoBehaviour {
 	private void SetOnLineDuelCharSelectMode(bool pausing_f,bool input_f, bool inputB_f, bool inputC_f,
 	                                         bool inputA2P_f, bool inputB2P_f, bool inputC2P_f,Vector2 inputAxes){
 		if(bltObj.fadeTime_dc <= 1){
-			if(selectDuelMode == enDuelCharMode.edm_Select){
+			if(selectDuelMode == enDuelCharMode.edm_Init){
 				kDt.InitKeepingDt ();
 				kDt.SetInitDt ();
 				refObj.InitPlayerDt ();
