@@ -2,7 +2,7 @@
 // machine step at the same pace, as Unity does at Application.targetFrameRate 30), and the printout's online
 // part: the connection's state, host or client, the seed, and the lock-step frames played in this scene.
 using System.Diagnostics;
-using System.Reflection;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 
@@ -91,23 +91,30 @@ public static partial class Scenes
 		return printed;
 	}
 
+	// The connection (and the title's online menu), the online duel's select (each side sees the partner's
+	// choice only once both have decided) and the online pause, which only the side that opened it sees.
 	public static string OnlineState()
 	{
 		NetworkManager nm = Net();
 		string state = NetState();
-		if (nm == null || state == "MAX_NUM" && !nm.disconnectMatch && !InputReceiver.Instance.discon2P) return "";
 		keepingDt kDt = Resources.Load<keepingDt>("keepingDt");
 		GameObject stage = GameObject.Find("Stage");
-		bool[] decided = stage == null ? null : (bool[])Field(stage.GetComponent<StageMng>(), "duelSelectDecided_f");
-		string select = "";
+		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
+		bool menu = Application.loadedLevelName == "Scene00-Title" && kDt.GetGameMenu() == Konst._K.enGameMenu.egm_Online;
+		if (nm == null || stgMng == null || state == "MAX_NUM" && !nm.disconnectMatch && !InputReceiver.Instance.discon2P && !menu) return "";
+		StringBuilder sb = new StringBuilder();
+		bool[] decided = (bool[])Field(stgMng, "duelSelectDecided_f");
 		if (Application.loadedLevelName == "VersusLobby" && decided != null && decided.Length == 2)
 		{
-			select = " | select " + Field(stage.GetComponent<StageMng>(), "selectDuelMode") + " 1P " + kDt.GetPlayerTypeFromUseChrNoDuel(false) + (decided[0] ? " decided" : "")
-				+ " 2P " + kDt.GetPlayerTypeFromUseChrNoDuel(true) + (decided[1] ? " decided" : "");
+			sb.Append(" | select ").Append(Field(stgMng, "selectDuelMode")).Append(" 1P ").Append(kDt.GetPlayerTypeFromUseChrNoDuel(false)).Append(decided[0] ? " decided" : "")
+				.Append(" 2P ").Append(kDt.GetPlayerTypeFromUseChrNoDuel(true)).Append(decided[1] ? " decided" : "");
 		}
-		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
-		if (stgMng != null && stgMng.onlinePauseDt.pausing_f) select += " | online pause " + stgMng.onlinePauseDt.mode;
-		return select + " | online " + state + " " + kDt.onlineState + ((bool)Field(nm, "lobbyHost") ? " host" : " client") + " seed " + Field(nm, "networkSeed")
-			+ (state == "GAME_SESSION" ? " step " + Steps : "") + (state == "MAX_NUM" && nm.disconnectMatch ? " ended" : "") + (InputReceiver.Instance.discon2P ? " partner gone" : "");
+		if (stgMng.onlinePauseDt.pausing_f) sb.Append(" | online pause ").Append(stgMng.onlinePauseDt.mode);
+		sb.Append(" | online ").Append(state).Append(' ').Append(kDt.onlineState).Append((bool)Field(nm, "lobbyHost") ? " host" : " client")
+			.Append(" seed ").Append(Field(nm, "networkSeed"));
+		if (state == "GAME_SESSION") sb.Append(" step ").Append(Steps);
+		if (state == "MAX_NUM" && nm.disconnectMatch) sb.Append(" ended");
+		if (InputReceiver.Instance.discon2P) sb.Append(" partner gone");
+		return sb.ToString();
 	}
 }
