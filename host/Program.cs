@@ -2,6 +2,7 @@
 // Loads "Scene00-Title" (or NAME), runs N frames (default 900) at 30 a second or until the game quits,
 // with the keys of FILE (lines "FRAME KEY...": the keys held from that frame on), and prints the game's
 // state every 30th frame.
+// --fps N keeps the frames to N a second from the first, as Unity does (online play between two starts).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,14 +20,15 @@ public static class Program
 			else if (args[i] == "--keys") keysFile = args[i + 1];
 			else if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
 			else if (args[i] == "--fps") { Scenes.OnlineFps = int.Parse(args[i + 1]); Scenes.PaceAlways = true; }
-			else { Console.Error.WriteLine("usage: host [--scene NAME] [--keys FILE] [--frames N] [--fps N]"); return 2; }
+			else { Console.Error.WriteLine("usage: host [--scene NAME] [--keys FILE] [--frames N]"); return 2; }
 		}
 		Start start = new Start(scene, keysFile == null ? new string[0] : File.ReadAllLines(keysFile));
 		while (start.Frame < frames && !Engine.QuitRequested)
 		{
 			start.Step();
+			bool online30 = Scenes.AfterStep();
 			if (start.Frame % 30 == 0) Console.WriteLine(Printout.State(start.Frame));
-			if (Scenes.AfterStep()) Console.WriteLine(Printout.State(start.Frame));	// online: each 30th lock-step frame
+			if (online30 && start.Frame % 30 != 0) Console.WriteLine(Printout.State(start.Frame));	// online: each 30th lock-step frame
 		}
 		if (Engine.QuitRequested) Console.WriteLine("frame " + start.Frame + ": the game quit");
 		return 0;
