@@ -20,7 +20,7 @@ public static class Program
 			else if (args[i] == "--keys") keysFile = args[i + 1];
 			else if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
 			else if (args[i] == "--fps") { Scenes.OnlineFps = int.Parse(args[i + 1]); Scenes.PaceAlways = true; }
-			else { Console.Error.WriteLine("usage: host [--scene NAME] [--keys FILE] [--frames N]"); return 2; }
+			else { Console.Error.WriteLine("usage: host [--scene NAME] [--keys FILE] [--frames N] [--fps N]"); return 2; }
 		}
 		Start start = new Start(scene, keysFile == null ? new string[0] : File.ReadAllLines(keysFile));
 		while (start.Frame < frames && !Engine.QuitRequested)

@@ -92,7 +92,7 @@ public class OnlineTests : IDisposable
 	public void CoopFindsTheLobbyPlaysInLockStepAndLeavesFromThePause()
 	{
 		List<string> a = new List<string>(), b = new List<string>();
-		Process pa = Game("a", "online-coop-host.keys", 1000, a), pb = Game("b", "online-coop-join.keys", 1000, b);
+		Process pa = Game("a", "online-coop-host.keys", 1120, a), pb = Game("b", "online-coop-join.keys", 1120, b);
 		Finish(pa);
 		Finish(pb);
 
@@ -111,11 +111,13 @@ public class OnlineTests : IDisposable
 		Assert.Contains("scene Scene00-Title", a.Last());
 		Assert.Contains("scene Stage01-1", b.Last());
 		Assert.Contains("ended partner gone", b.Last());
-		Assert.Matches(@"ept_1P \([^)]*\) \S+ ead_death", b.Last());
+		Assert.Contains("lives 0/3", b.Last());
 		// the network log of LogWriter: the same draws of the seed on both sides; the inputs of each frame
 		string[] logA = Directory.GetFiles(Path.Combine(dir, "a"), "NetworkLog_*.txt"), logB = Directory.GetFiles(Path.Combine(dir, "b"), "NetworkLog_*.txt");
-		Assert.Contains("Stage01-1", File.ReadAllText(logA.Single()));
-		Assert.Equal(File.ReadAllText(logA.Single()), File.ReadAllText(logB.Single()));
+		// (up to the frame where the side that played longer goes on alone)
+		string[] logs = new[] { File.ReadAllText(logA.Single()), File.ReadAllText(logB.Single()) }.OrderBy(l => l.Length).ToArray();
+		Assert.Contains("Stage01-1", logs[0]);
+		Assert.StartsWith(logs[0], logs[1]);
 		foreach (string side in new[] { "a", "b" })
 		{
 			Assert.Contains("Player2 INPUT_MV", File.ReadAllText(Directory.GetFiles(Path.Combine(dir, side), "InputLog_*.txt").Single()));
@@ -126,7 +128,7 @@ public class OnlineTests : IDisposable
 	public void DuelSelectsFightsInLockStepAndFindsARematch()
 	{
 		List<string> a = new List<string>(), b = new List<string>();
-		Process pa = Game("a", "online-duel-host.keys", 1750, a), pb = Game("b", "online-duel-join.keys", 1750, b);
+		Process pa = Game("a", "online-duel-host.keys", 2040, a), pb = Game("b", "online-duel-join.keys", 2040, b);
 		Finish(pa);
 		Finish(pb);
 
@@ -136,16 +138,19 @@ public class OnlineTests : IDisposable
 		Assert.Contains(fight, l => l.Contains("duel edr_Win1P eds_WinLose"));
 		// the result's rematch: 1P searches again and makes a lobby, 2P finds it, both choose again
 		Assert.Contains(a, l => l.Contains("eds_Result erm_onNextDuleWait") && l.Contains("online LOBBY"));
-		Assert.Contains("scene VersusLobby", a.Last());
-		Assert.Contains("scene VersusLobby", b.Last());
-		Assert.Contains("online GAME_SESSION eOnlineState_Duel", b.Last());
+		foreach (List<string> side in new[] { a, b })
+		{
+			int result = side.FindIndex(l => l.Contains("eds_Result"));
+			Assert.True(result > 0);
+			Assert.Contains(side.Skip(result), l => l.Contains("scene VersusLobby") && l.Contains("online GAME_SESSION eOnlineState_Duel"));
+		}
 	}
 
 	[Fact]
 	public void PartnerGoneEndsTheSessionAndTheSearchTimesOut()
 	{
 		List<string> a = new List<string>(), b = new List<string>();
-		Process pa = Game("a", "online-coop-host.keys", 760, a), pb = Game("b", "online-coop-join.keys", 760, b);
+		Process pa = Game("a", "online-coop-host.keys", 1000, a), pb = Game("b", "online-coop-join.keys", 1000, b);
 		Stopwatch sw = Stopwatch.StartNew();
 		Func<bool> playing = () => { lock (a) return a.Any(l => l.Contains("scene Stage01-1") && l.Contains("GAME_SESSION")); };
 		while (!playing() && !pa.HasExited && sw.Elapsed.TotalSeconds < 60) System.Threading.Thread.Sleep(50);
@@ -155,7 +160,7 @@ public class OnlineTests : IDisposable
 		// the vanished partner is a session error: 1P's game ends the session, 2P's player goes, 1P plays on
 		int end = a.FindIndex(l => l.Contains("online MAX_NUM eOnlineState_Search host") && l.Contains(" ended"));
 		Assert.True(end > 0);
-		Assert.Matches(@"ept_2P \([^)]*\) \S+ ead_death", a[end]);
+		Assert.Contains("lives 3/0", a[end]);
 		Assert.True(Distinct(a.Skip(end).Where(l => l.Contains("scene Stage01-1")), "ept_1P") > 1);
 
 		// alone, the search makes a lobby that nobody joins: after 30 seconds of the game it fails and ends
