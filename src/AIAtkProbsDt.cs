@@ -66,7 +66,7 @@ public class AIAtkProbsDt : ScriptableObject {
 	public int[,] enmAtPrbEx05Dash = NewPrb( dashPrbDt );
 
 	// 抽選の待ち [(タイプ-1) * 6 + 脳タイプ, Konst._K.enEAPDrawAdd, 乱数]
-	public int[,,] enmAtPrbDrawAdd = NewDrawAdd();
+	public int[,,] enmAtPrbDrawAdd = Funk._F.Rep( ( (int)Konst._K.enEnemyTypeNo.eet_ply - 1 ) * BRAIN_NUM , drawAddDt );
 
 	// 重みを 脳タイプ と 列 ぶん並べる
 	private static int[,] NewPrb( int[,] dt )
@@ -76,16 +76,6 @@ public class AIAtkProbsDt : ScriptableObject {
 		for ( int y = 0; y < r.GetLength( 0 ); y++ )
 			for ( int x = 0; x < COL_NUM; x++ )
 				r[ y , x ] = dt[ y / RANGE_NUM % inputNum , y % RANGE_NUM ];
-		return r;
-	}
-
-	private static int[,,] NewDrawAdd()
-	{
-		int[,,] r = new int[ ( (int)Konst._K.enEnemyTypeNo.eet_ply - 1 ) * BRAIN_NUM , drawAddDt.GetLength( 0 ) , drawAddDt.GetLength( 1 ) ];
-		for ( int a = 0; a < r.GetLength( 0 ); a++ )
-			for ( int b = 0; b < r.GetLength( 1 ); b++ )
-				for ( int c = 0; c < r.GetLength( 2 ); c++ )
-					r[ a , b , c ] = drawAddDt[ b , c ];
 		return r;
 	}
 }

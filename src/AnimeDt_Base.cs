@@ -166,15 +166,14 @@ public class AnimeDt_Base : MonoBehaviour {
 	// 持ったアイテムの位置：大物（柱・Xアイテム）は幅64ドット、箱・ドラム・岩(L)以上は頭上に担ぐ
 	static int GetItemLeftToCenter(int itemTNo_I) {
 		_K.enItemName item = (_K.enItemName)(itemTNo_I + 1);
-		bool large_f = item == _K.enItemName.ein_H_MetalPillar || (item >= _K.enItemName.ein_X_Container && item <= _K.enItemName.ein_X_Tire);
-		int half = large_f ? 32 : 16;
+		int half = Base02Item.GetItemSize(item) / 2;
 		return IsCarryItem(itemTNo_I) ? half : half - 8;	// 手持ちは体の8ドット前
 	}
 	static bool IsCarryItem(int itemTNo_I) {
 		_K.enItemName item = (_K.enItemName)(itemTNo_I + 1);
 		return item >= _K.enItemName.ein_L_Box && item <= _K.enItemName.ein_X_Tire;
 	}
-	static int GetItemHoldY(int itemTNo_I) {
+	protected static int GetItemHoldY(int itemTNo_I) {
 		return IsCarryItem(itemTNo_I) ? 32 : 14;
 	}
 

@@ -30,10 +30,7 @@ public class AnimeDt_Player : AnimeDt_Base {
 		if (throwDt != _K.enItemThrowDt.eit_posInitY) {
 			return false;
 		}
-		int posInitY = 0, dmy = 0;
-		float dmyF = 0f;
-		SetThrowItemDt(itemName, ref posInitY, ref dmy, ref dmyF, ref dmyF, ref dmyF);
-		value = posInitY;
+		value = GetItemHoldY((int)itemName - 1);
 		return true;
 	}
 }

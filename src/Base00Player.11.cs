@@ -34,7 +34,7 @@ public partial class Base00Player : MonoBehaviour {
 		public bool edge_f;//エッジ
 		public bool ladder_f;//梯子
 	}
-	private class mapchip {
+	public class mapchip {
 		public float center; //現在地の高さ
 		public float east;   //この地区の東
 		public float west;   //この地区の西

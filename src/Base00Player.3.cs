@@ -752,83 +752,12 @@ public partial class Base00Player : MonoBehaviour {
 	//足元のマップチップから床の高さ、周りの高さ・壁・梁を取得
 	void GetFloorDt()
 	{
-		int xMax = stgMng.mapChipMax_X - 1;
-		int zmMax = stgMng.mapChipMax_Z - 1;
-		int mapX = Mathf.FloorToInt(ChangeDotScale(posNow.x) / TEQ_SPEEDX_SOBUT);
-		int mapZm = Mathf.FloorToInt(ChangeDotScale(posNow.z) / TEQ_SPEEDX_SOBUT);
-		int arrZ = zmMax - mapZm;
-		bool inMap_f = (mapX >= 0 && mapZm >= 0 && mapX <= xMax && mapZm <= zmMax);
-		if (inMap_f == false) {
-			floorHeight = stgMng.lowestFloor * 5 - 600;		//マップ外は奈落
-			mapChip.beam_f = false;
-			mapChip.ladder_f = false;
-			mapChip.edge_f = false;
-		} else {
-			floorHeight = (stgMng.GetMapChipHeight(mapX, arrZ) * 8 + stgMng.lowestFloor) * 5;
-			mapChip.beam_f = stgMng.GetMapChipProp(mapX, arrZ, Konst._K.enMapChipProp.emp_beam);
-			mapChip.ladder_f = stgMng.GetMapChipProp(mapX, arrZ, Konst._K.enMapChipProp.emp_ladder);
-			mapChip.edge_f = stgMng.GetMapChipProp(mapX, arrZ, Konst._K.enMapChipProp.emp_edge);
-			//AI・アイテムが同じ床か見る用
-			refObj.personRefDt[personNo].fl_Beam_f = mapChip.beam_f;
-			refObj.personRefDt[personNo].fl_Ladder_f = mapChip.ladder_f;
-			refObj.personRefDt[personNo].fl_Height = stgMng.GetMapChipHeight(mapX, arrZ);
-		}
-		mapChip.center = floorHeight;
-
-		//東西南北（マップ外は越えられない高さ）
-		bool east_f = (inMap_f && mapX + 1 <= xMax);
-		bool west_f = (inMap_f && mapX - 1 >= 0);
-		bool south_f = (inMap_f && arrZ + 1 <= zmMax);
-		bool north_f = (inMap_f && arrZ - 1 >= 0);
-		mapChip.east = 4995;
-		mapChip.west = 4995;
-		mapChip.south = 4995;
-		mapChip.north = 4995;
-		if (east_f) {
-			mapChip.east = (stgMng.GetMapChipHeight(mapX + 1, arrZ) * 8 + stgMng.lowestFloor) * 5;
-			mapChip.eastEdge_f = stgMng.GetMapChipProp(mapX + 1, arrZ, Konst._K.enMapChipProp.emp_edge);
-		}
-		if (west_f) {
-			mapChip.west = (stgMng.GetMapChipHeight(mapX - 1, arrZ) * 8 + stgMng.lowestFloor) * 5;
-			mapChip.westEdge_f = stgMng.GetMapChipProp(mapX - 1, arrZ, Konst._K.enMapChipProp.emp_edge);
-		}
-		if (south_f) {
-			mapChip.south = (stgMng.GetMapChipHeight(mapX, arrZ + 1) * 8 + stgMng.lowestFloor) * 5;
-			mapChip.southEdge_f = stgMng.GetMapChipProp(mapX, arrZ + 1, Konst._K.enMapChipProp.emp_edge);
-			mapChip.southBeam_f = stgMng.GetMapChipProp(mapX, arrZ + 1, Konst._K.enMapChipProp.emp_beam);
-		}
-		if (north_f) {
-			mapChip.north = (stgMng.GetMapChipHeight(mapX, arrZ - 1) * 8 + stgMng.lowestFloor) * 5;
-			mapChip.northEdge_f = stgMng.GetMapChipProp(mapX, arrZ - 1, Konst._K.enMapChipProp.emp_edge);
-			mapChip.northBeam_f = stgMng.GetMapChipProp(mapX, arrZ - 1, Konst._K.enMapChipProp.emp_beam);
-		}
-		//斜め
-		mapChip.NEast = 4995;
-		mapChip.NWest = 4995;
-		mapChip.SEast = 4995;
-		mapChip.SWest = 4995;
-		if (north_f && east_f)	mapChip.NEast = (stgMng.GetMapChipHeight(mapX + 1, arrZ - 1) * 8 + stgMng.lowestFloor) * 5;
-		if (north_f && west_f)	mapChip.NWest = (stgMng.GetMapChipHeight(mapX - 1, arrZ - 1) * 8 + stgMng.lowestFloor) * 5;
-		if (south_f && east_f)	mapChip.SEast = (stgMng.GetMapChipHeight(mapX + 1, arrZ + 1) * 8 + stgMng.lowestFloor) * 5;
-		if (south_f && west_f)	mapChip.SWest = (stgMng.GetMapChipHeight(mapX - 1, arrZ + 1) * 8 + stgMng.lowestFloor) * 5;
-		inChipX = mapX;
-		inChipZ = mapZm;
+		floorHeight = stgMng.GetFloorDt(ChangeDotScale(posNow.x), ChangeDotScale(posNow.z), mapChip, refObj.personRefDt[personNo], out inChipX, out inChipZ);
 	}
 
 	//梁の上で落下中なら、手前の床の奥行へ高さごと移す
 	void SetBeamFloorSpDt( ref float _nowHeight )
 	{
-		int chipMaxZ = stgMng.mapChipMax_Z - 1;
-		int plMposX = Mathf.FloorToInt(ChangeDotScale(posNow.x) / TEQ_SPEEDX_SOBUT);
-		int plMposZ = Mathf.FloorToInt(ChangeDotScale(posNow.z) / TEQ_SPEEDX_SOBUT);
-		int floorHeightNo_Front = stgMng.GetBeamFloorFrontMChip(plMposX, chipMaxZ - plMposZ);
-
-		if (_nowHeight <= floorHeight && floorHeightNo_Front > 0) {
-			float trgFloorHeight = (plMposZ - floorHeightNo_Front) * TEQ_SPEEDX_SOBUT;
-			float diffOfHeight = posNow.z - trgFloorHeight;
-			posNow.y += diffOfHeight;
-			_nowHeight += diffOfHeight;
-			posNow.z = trgFloorHeight;
-		}
+		stgMng.SetBeamFloorSpDt(ChangeDotScale(posNow.x), ChangeDotScale(posNow.z), floorHeight, ref posNow.y, ref posNow.z, ref _nowHeight);
 	}
 }

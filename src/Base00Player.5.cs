@@ -680,18 +680,9 @@ public partial class Base00Player : MonoBehaviour
 
 		//攻撃・食らい矩形をワールド座標で設定（左向きは左右反転）
 		private void SetRectPlayerMv (float flip, float posNowYZ) {
-				rectAt1 = GetRectFromAnimePr (3, flip, posNowYZ);
-				rectAt2 = GetRectFromAnimePr (7, flip, posNowYZ);
-				rectDm1 = GetRectFromAnimePr (11, flip, posNowYZ);
-				rectDm2 = GetRectFromAnimePr (15, flip, posNowYZ);
-		}
-
-		private Rect GetRectFromAnimePr (int col, float flip, float posNowYZ) {
-				float width = animePr [animIndex, col + 2] * 5;
-				float x = animePr [animIndex, col] * 5 + posNow.x;
-				if (flip < 0) {
-						x = posNow.x - (width + animePr [animIndex, col] * 5);
-				}
-				return new Rect (x, animePr [animIndex, col + 1] * 5 + posNowYZ, width, animePr [animIndex, col + 3] * 5);
+				rectAt1 = refObj.GetAnimeRect (animePr, animIndex, 3, posNow.x, posNowYZ, flip);
+				rectAt2 = refObj.GetAnimeRect (animePr, animIndex, 7, posNow.x, posNowYZ, flip);
+				rectDm1 = refObj.GetAnimeRect (animePr, animIndex, 11, posNow.x, posNowYZ, flip);
+				rectDm2 = refObj.GetAnimeRect (animePr, animIndex, 15, posNow.x, posNowYZ, flip);
 		}
 }

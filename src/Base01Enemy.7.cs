@@ -884,20 +884,10 @@ public partial class Base01Enemy : MonoBehaviour
     //説明：攻撃・食らい矩形をワールド座標で設定（左向きは左右反転）
     private void SetRectPlayerMv(float flip, float posNowYZ)
     {
-        rectAt1 = GetRectFromAnimePr(3, flip, posNowYZ);
-        rectAt2 = GetRectFromAnimePr(7, flip, posNowYZ);
-        rectDm1 = GetRectFromAnimePr(11, flip, posNowYZ);
-        rectDm2 = GetRectFromAnimePr(15, flip, posNowYZ);
-    }
-
-    private Rect GetRectFromAnimePr(int col, float flip, float posNowYZ)
-    {
-        float width = animePr[animIndex, col + 2] * 5f;
-        float x = animePr[animIndex, col] * 5f + posNow.x;
-        if (flip < 0f) {
-            x = posNow.x - (width + animePr[animIndex, col] * 5f);
-        }
-        return new Rect(x, animePr[animIndex, col + 1] * 5f + posNowYZ, width, animePr[animIndex, col + 3] * 5f);
+        rectAt1 = refObj.GetAnimeRect(animePr, animIndex, 3, posNow.x, posNowYZ, flip);
+        rectAt2 = refObj.GetAnimeRect(animePr, animIndex, 7, posNow.x, posNowYZ, flip);
+        rectDm1 = refObj.GetAnimeRect(animePr, animIndex, 11, posNow.x, posNowYZ, flip);
+        rectDm2 = refObj.GetAnimeRect(animePr, animIndex, 15, posNow.x, posNowYZ, flip);
     }
 
     //説明：プレイヤーの攻撃矩形が食らい矩形に重なったか（X・Y、奥行きは±10）。当てたプレイヤーを返す
@@ -918,9 +908,8 @@ public partial class Base01Enemy : MonoBehaviour
             for (int i = 0; i < 2; i++) {
                 for (int j = 0; j < 2; j++) {
                     if (rectAt[i].width != 0 && rectDm[j].width != 0 && rectDm[j].height != 0
-                        && refObj.CheckRect(rectAt[i].x, rectAt[i].width, rectDm[j].x, rectDm[j].width)
-                        && refObj.CheckRect(rectAt[i].y, rectAt[i].height, rectDm[j].y, rectDm[j].height)
-                        && refObj.CheckRect(pl.glbPos.z - 10f, 20f, posNow.z - 10f, 20f)) {
+                        && refObj.CheckRects(rectAt[i].x, rectAt[i].y, pl.glbPos.z, rectAt[i].width, rectAt[i].height,
+                            rectDm[j].x, rectDm[j].y, posNow.z, rectDm[j].width, rectDm[j].height)) {
                         hit_f = true;
                         attackerNo = p;
                     }

@@ -163,28 +163,6 @@ public partial class Base01Enemy : MonoBehaviour {
 		public bool ladder_f;
 	}
 
-	private class mapchip {
-		public float center;
-		public float east;
-		public float west;
-		public float south;
-		public float north;
-		public float NEast;
-		public float NWest;
-		public float SEast;
-		public float SWest;
-		public bool beam_f;
-		public bool ladder_f;
-		public bool edge_f;
-		public float ladderHi;
-		public float ladderLow;
-		public bool ladderLowBeam_f;
-		public float ladderLowZm_n;
-		public bool eastEdge_f, westEdge_f, southEdge_f, northEdge_f;
-		public bool eastBeam_f, westBeam_f, southBeam_f, northBeam_f;
-
-	}
-
 	//	反転状態のデータを一時的に保存
 	private class SerialReverseDt {
 		public int tgID;

@@ -220,7 +220,7 @@ public partial class Base01Enemy : MonoBehaviour
 	public float	 posRealCameraX, posRealCameraY;
 
 	// マップチップ保存
-	private mapchip	mapChip = new mapchip();
+	private Base00Player.mapchip	mapChip = new Base00Player.mapchip();	//床の情報（プレイヤーと同じ形、StageMng.GetFloorDtが入れる）
 	private pos		posAddJump = new pos();
 	private pos		posAddMove = new pos();
 	private pos		posAddJumpBuffer = new pos();	// 浮遊用

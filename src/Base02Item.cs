@@ -2617,14 +2617,14 @@ public class Base02Item : MonoBehaviour {
 		}
 	}
 
-		int GetItemSize(Konst._K.enItemName itemTNo){
+		public static int GetItemSize(Konst._K.enItemName itemTNo){
 		int returnNum = 32;
 		if(IsExtraItem(itemTNo)){
 			returnNum = 64;
 			}
 		return returnNum;
 		}
-	bool IsExtraItem(Konst._K.enItemName itemTNo) {
+	static bool IsExtraItem(Konst._K.enItemName itemTNo) {
 	bool returnState;
 	switch(itemTNo){
 	case Konst._K.enItemName.ein_X_Container:

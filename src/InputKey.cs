@@ -1114,7 +1114,7 @@ public class InputKey : MonoBehaviour
 		return returnInt;
 	}
 
-	public void SetPadIDFromConfigedButton (ref int inputID, int setPadID)
+	public static void SetPadIDFromConfigedButton (ref int inputID, int setPadID)
 	{
 		//350を基準にIDを編集
 		int editID = inputID - 350;

@@ -245,11 +245,15 @@ public partial class RefereeObj : MonoBehaviour
     /// </summary>
     private Base01Enemy GetBsEnemy(Konst._K.enEnemyTypeNo _enemyType)
     {
-        Base01Enemy[] bse = {
+        return bseByType[(int)_enemyType];
+    }
+    private Base01Enemy[] bseByType;    //敵の種類順（InitCharacterAnmieObjectで作る）
+    private void SetBsEnemyByType()
+    {
+        bseByType = new Base01Enemy[] {
             null, bse01Wil, bse02Row, bse03Ldn, bse04Ldm, bse05Abo, bse06Jff, bse07Brn, bse08Chn, bse09Msn, bse10Cdy,
             bse11Jak, bse12Csy, bse13Snn, bse14Asd, bse15Ymz, bse16Sen, bse17Aym, bse18Kdn, bse19Ex01, bse20Ex02,
             bse21Ex03, bse22Ex04, bse23Ex05, bse24Ex06, bse25Ex07, bse26Ex08, bse27Ex09, bse28Ex10, bse29Ex11, bse30Ex12 };
-        return bse[(int)_enemyType];
     }
 
     /// <summary>
@@ -266,5 +270,18 @@ public partial class RefereeObj : MonoBehaviour
     public Sprite SetSpriteDmEnemys(Konst._K.enEnemyTypeNo _enemyType, Konst._K.enActDm stateActDm, int animIndex, ref int animMax)
     {
         return GetBsEnemy(_enemyType).SetSpriteEnemysDm(stateActDm, animIndex, ref animMax);
+    }
+
+    /// <summary>
+    /// アニメパターンの矩形（colから x,y,幅,高さ）をワールド座標で取得（左向きは左右反転）
+    /// </summary>
+    public Rect GetAnimeRect(int[,] animePr, int animIndex, int col, float posX, float posYZ, float flip)
+    {
+        float width = animePr[animIndex, col + 2] * 5f;
+        float x = animePr[animIndex, col] * 5f + posX;
+        if (flip < 0f) {
+            x = posX - (width + animePr[animIndex, col] * 5f);
+        }
+        return new Rect(x, animePr[animIndex, col + 1] * 5f + posYZ, width, animePr[animIndex, col + 3] * 5f);
     }
 }

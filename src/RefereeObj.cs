@@ -317,6 +317,7 @@ public partial class RefereeObj : MonoBehaviour
 		SetBsEnemy (ref bse28Ex10, "enemy28_Ex10");
 		SetBsEnemy (ref bse29Ex11, "enemy29_Ex11");
 		SetBsEnemy (ref bse30Ex12, "enemy30_Ex12");
+		SetBsEnemyByType ();
 
 		// Seach GameObject
 		if (GameObject.Find("PlayerSprite") != null) {
@@ -406,7 +407,7 @@ public partial class RefereeObj : MonoBehaviour
 	}
 	//---------------------------------------------
 	//---------------------------------------------
-	private bool CheckRects(
+	public bool CheckRects(
 		float aPosX,
 		float aPosY,
 		float aPosZ,

@@ -3,7 +3,7 @@ using UnityEngine;
 // ---------------------------------------------------------------
 // ステージギミックのアニメ（Stageの子、水しぶきのプレハブ）
 // オフラインはUpdate、オンラインはNetworkGimmickManagerのManualUpdateで動き、
-// 種類に応じてStageMngのギミック（コンベア・ギア・点滅床・リフト・船・復活地点）と攻撃判定を動かす
+// 種類に応じてStageMngのギミック（コンベア・ギア・点滅床・リフト・船）と攻撃判定を動かす
 // ---------------------------------------------------------------
 public class StGmkAnm : MonoBehaviour
 {
@@ -19,7 +19,6 @@ public class StGmkAnm : MonoBehaviour
 	public int atkPosZ = 0;						// 攻撃ギミックの奥行き
 	public int atkWidth = 0;					// 攻撃ギミックの当たりの大きさ
 	public int atkHeight = 0;
-	public bool recoverPoint_f = false;			// プレイヤーが復活地点を通ったか見る
 
 	int anm_c = 0;
 	int time_c = 0;
@@ -132,13 +131,6 @@ public class StGmkAnm : MonoBehaviour
 				refObj.SetDestroyGimmickAtkDt( ref gimmickAliveID );
 			}
 			break;
-		}
-
-		if ( recoverPoint_f ) {
-			for ( int p = 0; p < 2; p++ ) {
-				stgMng.SetRecoverPointFlag( Mathf.FloorToInt( refObj.personRefDt[p].posX / 40f ),
-					stgMng.GetMapDtArrZ( Mathf.FloorToInt( refObj.personRefDt[p].posZ / 40f ) ) );
-			}
 		}
 	}
 }

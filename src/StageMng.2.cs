@@ -1035,4 +1035,90 @@ public partial class StageMng : MonoBehaviour {
 			bltObj.SetFadeOutNextStage (false);
 		}
 	}
+
+	//足元のマップチップから床の高さ、周りの高さ・壁・梁を mapChip へ入れ、床の高さを返す（プレイヤー・敵共通）
+	//_dotX,_dotZ：ドット単位の位置　_person：床の上ならAI・アイテムが同じ床か見る用に入れる　_chipX,_chipZ：いるマップチップ
+	public float GetFloorDt(float _dotX, float _dotZ, Base00Player.mapchip mapChip, RefereeObj.PersonRefDt _person, out int _chipX, out int _chipZ)
+	{
+		int xMax = mapChipMax_X - 1;
+		int zmMax = mapChipMax_Z - 1;
+		int mapX = Mathf.FloorToInt(_dotX / 40);
+		int mapZm = Mathf.FloorToInt(_dotZ / 40);
+		int arrZ = zmMax - mapZm;
+		float floorHeight;
+		bool inMap_f = (mapX >= 0 && mapZm >= 0 && mapX <= xMax && mapZm <= zmMax);
+		if (inMap_f == false) {
+			floorHeight = lowestFloor * 5 - 600;		//マップ外は奈落
+			mapChip.beam_f = false;
+			mapChip.ladder_f = false;
+			mapChip.edge_f = false;
+		} else {
+			floorHeight = (GetMapChipHeight(mapX, arrZ) * 8 + lowestFloor) * 5;
+			mapChip.beam_f = GetMapChipProp(mapX, arrZ, Konst._K.enMapChipProp.emp_beam);
+			mapChip.ladder_f = GetMapChipProp(mapX, arrZ, Konst._K.enMapChipProp.emp_ladder);
+			mapChip.edge_f = GetMapChipProp(mapX, arrZ, Konst._K.enMapChipProp.emp_edge);
+			//AI・アイテムが同じ床か見る用
+			_person.fl_Beam_f = mapChip.beam_f;
+			_person.fl_Ladder_f = mapChip.ladder_f;
+			_person.fl_Height = GetMapChipHeight(mapX, arrZ);
+		}
+		mapChip.center = floorHeight;
+
+		//東西南北（マップ外は越えられない高さ）
+		bool east_f = (inMap_f && mapX + 1 <= xMax);
+		bool west_f = (inMap_f && mapX - 1 >= 0);
+		bool south_f = (inMap_f && arrZ + 1 <= zmMax);
+		bool north_f = (inMap_f && arrZ - 1 >= 0);
+		mapChip.east = 4995;
+		mapChip.west = 4995;
+		mapChip.south = 4995;
+		mapChip.north = 4995;
+		if (east_f) {
+			mapChip.east = (GetMapChipHeight(mapX + 1, arrZ) * 8 + lowestFloor) * 5;
+			mapChip.eastEdge_f = GetMapChipProp(mapX + 1, arrZ, Konst._K.enMapChipProp.emp_edge);
+		}
+		if (west_f) {
+			mapChip.west = (GetMapChipHeight(mapX - 1, arrZ) * 8 + lowestFloor) * 5;
+			mapChip.westEdge_f = GetMapChipProp(mapX - 1, arrZ, Konst._K.enMapChipProp.emp_edge);
+		}
+		if (south_f) {
+			mapChip.south = (GetMapChipHeight(mapX, arrZ + 1) * 8 + lowestFloor) * 5;
+			mapChip.southEdge_f = GetMapChipProp(mapX, arrZ + 1, Konst._K.enMapChipProp.emp_edge);
+			mapChip.southBeam_f = GetMapChipProp(mapX, arrZ + 1, Konst._K.enMapChipProp.emp_beam);
+		}
+		if (north_f) {
+			mapChip.north = (GetMapChipHeight(mapX, arrZ - 1) * 8 + lowestFloor) * 5;
+			mapChip.northEdge_f = GetMapChipProp(mapX, arrZ - 1, Konst._K.enMapChipProp.emp_edge);
+			mapChip.northBeam_f = GetMapChipProp(mapX, arrZ - 1, Konst._K.enMapChipProp.emp_beam);
+		}
+		//斜め
+		mapChip.NEast = 4995;
+		mapChip.NWest = 4995;
+		mapChip.SEast = 4995;
+		mapChip.SWest = 4995;
+		if (north_f && east_f)	mapChip.NEast = (GetMapChipHeight(mapX + 1, arrZ - 1) * 8 + lowestFloor) * 5;
+		if (north_f && west_f)	mapChip.NWest = (GetMapChipHeight(mapX - 1, arrZ - 1) * 8 + lowestFloor) * 5;
+		if (south_f && east_f)	mapChip.SEast = (GetMapChipHeight(mapX + 1, arrZ + 1) * 8 + lowestFloor) * 5;
+		if (south_f && west_f)	mapChip.SWest = (GetMapChipHeight(mapX - 1, arrZ + 1) * 8 + lowestFloor) * 5;
+		_chipX = mapX;
+		_chipZ = mapZm;
+		return floorHeight;
+	}
+
+	//梁の上で落下中なら、手前の床の奥行へ高さごと移す（プレイヤー・敵共通。_dotX,_dotZ：ドット単位の位置）
+	public void SetBeamFloorSpDt(float _dotX, float _dotZ, float _floorHeight, ref float _posY, ref float _posZ, ref float _nowHeight)
+	{
+		int chipMaxZ = mapChipMax_Z - 1;
+		int mposX = Mathf.FloorToInt(_dotX / 40);
+		int mposZ = Mathf.FloorToInt(_dotZ / 40);
+		int floorHeightNo_Front = GetBeamFloorFrontMChip(mposX, chipMaxZ - mposZ);
+
+		if (_nowHeight <= _floorHeight && floorHeightNo_Front > 0) {
+			float trgFloorHeight = (mposZ - floorHeightNo_Front) * 40.0f;
+			float diffOfHeight = _posZ - trgFloorHeight;
+			_posY += diffOfHeight;
+			_nowHeight += diffOfHeight;
+			_posZ = trgFloorHeight;
+		}
+	}
 }

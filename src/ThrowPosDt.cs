@@ -29,22 +29,12 @@ public class ThrowPosDt : ScriptableObject {
 	};
 
 	// 投げたもの [投げた人の Konst._K.enEnemyTypeNo, Konst._K.enItemName, Konst._K.enItemAtkDt]
-	public int[,,] itemAtk = NewItemAtk();
+	public int[,,] itemAtk = Funk._F.Rep( (int)Konst._K.enEnemyTypeNo.eet_ply , itemAtkDt );
 
 	// 投げられ相手の位置を取る
 	public void GetGraspedPos( Konst._K.enEnemyTypeNo charType , Konst._K.enGraspedRelease release , ref float posW , ref float posH )
 	{
 		posW = graspedPosDt[ (int)release , 0 ];
 		posH = graspedPosDt[ (int)release , 1 ];
-	}
-
-	private static int[,,] NewItemAtk()
-	{
-		int[,,] dt = new int[ (int)Konst._K.enEnemyTypeNo.eet_ply , itemAtkDt.GetLength( 0 ) , itemAtkDt.GetLength( 1 ) ];
-		for ( int t = 0; t < dt.GetLength( 0 ); t++ )
-			for ( int i = 0; i < dt.GetLength( 1 ); i++ )
-				for ( int k = 0; k < dt.GetLength( 2 ); k++ )
-					dt[ t , i , k ] = itemAtkDt[ i , k ];
-		return dt;
 	}
 }

@@ -42,8 +42,8 @@ public class enemyAtkDt : ScriptableObject {
 	};
 
 	// ダメージ量 [タイプ-1, Lv, Konst._K.enEnmAtkPow, Konst._K.enEnmAtkDt]
-	public float[,,,] enmAtkDt = Rep( ENM_TYPE_NUM, ENM_LV_NUM, atkDt );
-	public int[,,,] enmPlayableAtkDt = Rep( ENM_TYPE_NUM, ENM_LV_NUM, playableAtkDt );
+	public float[,,,] enmAtkDt = Funk._F.Rep( ENM_TYPE_NUM, ENM_LV_NUM, atkDt );
+	public int[,,,] enmPlayableAtkDt = Funk._F.Rep( ENM_TYPE_NUM, ENM_LV_NUM, playableAtkDt );
 
 	// 敵の攻撃で飛ばされる (速さX, 高さY) [Konst._K.enEnmAtkDmType]
 	public float[,] enmFlyOrbitDt = new float[,] {
@@ -56,12 +56,12 @@ public class enemyAtkDt : ScriptableObject {
 	};
 
 	// ジャンプ [タイプ, 脳タイプ, Konst._K.enEnmJumpType, Konst._K.enEnmJumpConst]
-	public float[,,,] enemyJumpConst = Rep( ENM_TYPE_NUM + 1, BRAIN_NUM, jumpDt );
+	public float[,,,] enemyJumpConst = Funk._F.Rep( ENM_TYPE_NUM + 1, BRAIN_NUM, jumpDt );
 
 	// 通常攻撃を受けた側の硬直追加フレーム [タイプ-1, Lv, enEnmNormalAtkMv(PA, PB, KA)]
-	public int[,,] normalAtkDamageTimeDt = Rep( ENM_TYPE_NUM, ENM_LV_NUM, new int[] { 2, 2, 3 } );
+	public int[,,] normalAtkDamageTimeDt = Funk._F.Rep( ENM_TYPE_NUM, ENM_LV_NUM, new int[] { 2, 2, 3 } );
 	// 通常攻撃から次の行動に移れるまでのフレーム [タイプ-1, 脳タイプ, (punchA, punchB, kick)]
-	public int[,,] normalAtkCancelTimeDt = Rep( ENM_TYPE_NUM, BRAIN_NUM, new int[] { 4, 4, 6 } );
+	public int[,,] normalAtkCancelTimeDt = Funk._F.Rep( ENM_TYPE_NUM, BRAIN_NUM, new int[] { 4, 4, 6 } );
 
 	// ボスの攻撃力 (%) [Konst._K.enBossAtkPow]
 	public int[] bossAtkMag = new int[] {
@@ -86,25 +86,4 @@ public class enemyAtkDt : ScriptableObject {
 		{ 4, 12, 16, 1 }, { 4, 12, 16, 1 }, { 4, 12, 16, 1 }, { 4, 12, 16, 1 },
 		{ 4, 12, 16, 1 }, { 4, 12, 16, 1 }, { 4, 12, 16, 1 }, { 4, 12, 16, 1 }
 	};
-
-	// 同じデータを二つの添字ぶん並べる
-	private static T[,,,] Rep<T>( int n0 , int n1 , T[,] dt )
-	{
-		T[,,,] r = new T[ n0 , n1 , dt.GetLength( 0 ) , dt.GetLength( 1 ) ];
-		for ( int a = 0; a < n0; a++ )
-			for ( int b = 0; b < n1; b++ )
-				for ( int c = 0; c < dt.GetLength( 0 ); c++ )
-					for ( int d = 0; d < dt.GetLength( 1 ); d++ )
-						r[ a , b , c , d ] = dt[ c , d ];
-		return r;
-	}
-	private static T[,,] Rep<T>( int n0 , int n1 , T[] dt )
-	{
-		T[,,] r = new T[ n0 , n1 , dt.Length ];
-		for ( int a = 0; a < n0; a++ )
-			for ( int b = 0; b < n1; b++ )
-				for ( int c = 0; c < dt.Length; c++ )
-					r[ a , b , c ] = dt[ c ];
-		return r;
-	}
 }

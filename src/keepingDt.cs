@@ -367,21 +367,18 @@ public class keepingDt : ScriptableObject {
 	// 設定したパッドが別の番号で繋がっている時, その番号に付け替える
 	public void SetReplaceConfedPadDt(int padID, bool set2P_f) {
 		if (set2P_f) {
-			keyButtonA2P = GetPadReplaced(keyButtonA2P, padID); keyButtonB2P = GetPadReplaced(keyButtonB2P, padID);
-			keyButtonC2P = GetPadReplaced(keyButtonC2P, padID); keyButtonS2P = GetPadReplaced(keyButtonS2P, padID);
-			keyButtonHB2P = GetPadReplaced(keyButtonHB2P, padID); keyButtonSV2P = GetPadReplaced(keyButtonSV2P, padID);
-			keyButtonEL2P = GetPadReplaced(keyButtonEL2P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonA2P, padID); InputKey.SetPadIDFromConfigedButton(ref keyButtonB2P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonC2P, padID); InputKey.SetPadIDFromConfigedButton(ref keyButtonS2P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonHB2P, padID); InputKey.SetPadIDFromConfigedButton(ref keyButtonSV2P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonEL2P, padID);
 			SetPadReplaced(padID, keyButtonU2P, keyButtonD2P, keyButtonL2P, keyButtonR2P);
 		} else {
-			keyButtonA1P = GetPadReplaced(keyButtonA1P, padID); keyButtonB1P = GetPadReplaced(keyButtonB1P, padID);
-			keyButtonC1P = GetPadReplaced(keyButtonC1P, padID); keyButtonS1P = GetPadReplaced(keyButtonS1P, padID);
-			keyButtonHB1P = GetPadReplaced(keyButtonHB1P, padID); keyButtonSV1P = GetPadReplaced(keyButtonSV1P, padID);
-			keyButtonEL1P = GetPadReplaced(keyButtonEL1P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonA1P, padID); InputKey.SetPadIDFromConfigedButton(ref keyButtonB1P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonC1P, padID); InputKey.SetPadIDFromConfigedButton(ref keyButtonS1P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonHB1P, padID); InputKey.SetPadIDFromConfigedButton(ref keyButtonSV1P, padID);
+			InputKey.SetPadIDFromConfigedButton(ref keyButtonEL1P, padID);
 			SetPadReplaced(padID, keyButtonU1P, keyButtonD1P, keyButtonL1P, keyButtonR1P);
 		}
-	}
-	static int GetPadReplaced(int button, int padID) {
-		return 350 + padID * 20 + (button - 350) % 20;
 	}
 	static void SetPadReplaced(int padID, params KeyButton[] dirs) {
 		foreach (KeyButton kb in dirs) {

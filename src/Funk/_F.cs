@@ -63,7 +63,35 @@ namespace Funk {
 			return vec = work;
 		}
 
-
+		// 同じデータを添字ぶん並べる（データ表の初期化用）
+		public static T[,,,] Rep<T>( int n0 , int n1 , T[,] dt )
+		{
+			T[,,,] r = new T[ n0 , n1 , dt.GetLength( 0 ) , dt.GetLength( 1 ) ];
+			for ( int a = 0; a < n0; a++ )
+				for ( int b = 0; b < n1; b++ )
+					for ( int c = 0; c < dt.GetLength( 0 ); c++ )
+						for ( int d = 0; d < dt.GetLength( 1 ); d++ )
+							r[ a , b , c , d ] = dt[ c , d ];
+			return r;
+		}
+		public static T[,,] Rep<T>( int n0 , int n1 , T[] dt )
+		{
+			T[,,] r = new T[ n0 , n1 , dt.Length ];
+			for ( int a = 0; a < n0; a++ )
+				for ( int b = 0; b < n1; b++ )
+					for ( int c = 0; c < dt.Length; c++ )
+						r[ a , b , c ] = dt[ c ];
+			return r;
+		}
+		public static T[,,] Rep<T>( int n0 , T[,] dt )
+		{
+			T[,,] r = new T[ n0 , dt.GetLength( 0 ) , dt.GetLength( 1 ) ];
+			for ( int a = 0; a < n0; a++ )
+				for ( int b = 0; b < dt.GetLength( 0 ); b++ )
+					for ( int c = 0; c < dt.GetLength( 1 ); c++ )
+						r[ a , b , c ] = dt[ b , c ];
+			return r;
+		}
 	}
 
 }
