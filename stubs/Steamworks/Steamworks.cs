@@ -78,8 +78,6 @@ namespace Steamworks
 
 		internal DispatchDelegate func;
 
-		internal void Invoke(object param) { func((T)param); }
-
 		public static Callback<T> Create(DispatchDelegate func)
 		{
 			Callback<T> cb = new Callback<T> { func = func };
@@ -99,7 +97,7 @@ namespace Steamworks
 		internal static readonly Dictionary<string, int> stats = new Dictionary<string, int>();
 		internal static readonly HashSet<string> achievements = new HashSet<string>();
 		internal static Socket udp;
-		static readonly List<KeyValuePair<object, object>> due = new List<KeyValuePair<object, object>>();
+		static readonly List<Action> due = new List<Action>();
 		static readonly Dictionary<ulong, object> results = new Dictionary<ulong, object>();
 		static readonly List<WeakReference> listeners = new List<WeakReference>();
 		static ulong nextCall = 1;
@@ -146,7 +144,7 @@ namespace Steamworks
 		internal static void Await<T>(SteamAPICall_t h, CallResult<T> cr)
 		{
 			object r;
-			if (results.TryGetValue(h.m_SteamAPICall, out r)) { results.Remove(h.m_SteamAPICall); due.Add(new KeyValuePair<object, object>(cr, r)); }
+			if (results.TryGetValue(h.m_SteamAPICall, out r)) { results.Remove(h.m_SteamAPICall); due.Add(delegate { cr.Deliver(r); }); }
 		}
 
 		// as in Steamworks.NET, a callback that the game no longer holds stops being called
@@ -158,7 +156,7 @@ namespace Steamworks
 			foreach (WeakReference w in listeners)
 			{
 				Callback<T> cb = w.Target as Callback<T>;
-				if (cb != null) due.Add(new KeyValuePair<object, object>(cb, param));
+				if (cb != null) due.Add(delegate { cb.func(param); });
 			}
 		}
 
@@ -173,13 +171,9 @@ namespace Steamworks
 			}
 			ulong[] asking = new ulong[SteamNetworking.asked.Count];
 			SteamNetworking.asked.CopyTo(asking);
-			KeyValuePair<object, object>[] now = due.ToArray();
+			Action[] now = due.ToArray();
 			due.Clear();
-			foreach (KeyValuePair<object, object> d in now)
-			{
-				d.Key.GetType().GetMethod(d.Key.GetType().GetGenericTypeDefinition() == typeof(Callback<>) ? "Invoke" : "Deliver",
-					System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(d.Key, new[] { d.Value });
-			}
+			foreach (Action d in now) d();
 			// a session request left unanswered drops the packets held from that peer (its next packet asks again)
 			foreach (ulong id in asking)
 			{
@@ -254,9 +248,14 @@ namespace Steamworks
 					l.limit = int.Parse(head[1]);
 					foreach (string m in lines[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
 					{
-						if (SteamClient.PortOf(ulong.Parse(m)) != 0) l.members.Add(ulong.Parse(m));
+						ulong member = ulong.Parse(m);
+						if (SteamClient.PortOf(member) != 0) l.members.Add(member);
 					}
-					for (int i = 2; i < lines.Length - 1; i++) l.data[lines[i].Split('\t')[0]] = lines[i].Split('\t')[1];
+					for (int i = 2; i < lines.Length - 1; i++)
+					{
+						string[] kv = lines[i].Split('\t');
+						l.data[kv[0]] = kv[1];
+					}
 				}
 				bool changed = edit != null && edit(l);
 				if (l.members.Count > 0 && !l.members.Contains(l.owner)) l.owner = l.members[0];
@@ -349,8 +348,9 @@ namespace Steamworks
 				return true;
 			});
 			EChatRoomEnterResponse response = EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
-			if (l != null) response = l.members.Contains(me) ? EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess : EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
-			if (l != null && l.members.Contains(me)) joined[steamIDLobby.m_SteamID] = l.members;
+			bool inside = l != null && l.members.Contains(me);
+			if (l != null) response = inside ? EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess : EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
+			if (inside) joined[steamIDLobby.m_SteamID] = l.members;
 			return SteamClient.Call(new LobbyEnter_t { m_ulSteamIDLobby = steamIDLobby.m_SteamID, m_EChatRoomEnterResponse = (uint)response });
 		}
 
@@ -414,10 +414,12 @@ namespace Steamworks
 			return true;
 		}
 
+		static readonly byte[] rx = new byte[65536];
+
 		// Queues the datagrams that have come in; a packet from a peer without a session asks for one.
 		internal static void Drain()
 		{
-			byte[] d = new byte[65536];
+			byte[] d = rx;
 			while (SteamClient.udp != null && SteamClient.udp.Available > 0)
 			{
 				int n = SteamClient.udp.Receive(d);
@@ -446,8 +448,7 @@ namespace Steamworks
 
 		public static bool SendP2PPacket(CSteamID steamIDRemote, byte[] pubData, uint cubData, EP2PSend eP2PSendType, int nChannel = 0)
 		{
-			if (!sessions.ContainsKey(steamIDRemote.m_SteamID)) sessions[steamIDRemote.m_SteamID] = false;
-			asked.Remove(steamIDRemote.m_SteamID);
+			AcceptP2PSessionWithUser(steamIDRemote);
 			return Datagram(steamIDRemote, (byte)nChannel, pubData, cubData);
 		}
 

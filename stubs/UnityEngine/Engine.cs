@@ -164,14 +164,19 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
 			{
-				if (b.enabledCalled) { b.enabledCalled = false; Message(b, "OnDisable"); }
+				Disable(b);
 			}
+		}
+
+		static void Disable(MonoBehaviour b)
+		{
+			if (b.enabledCalled) { b.enabledCalled = false; Message(b, "OnDisable"); }
 		}
 
 		internal static void EnabledChanged(MonoBehaviour b)
 		{
 			if (b.enabled) { if (b.awoken) Wake(b); }
-			else if (b.enabledCalled) { b.enabledCalled = false; Message(b, "OnDisable"); }
+			else Disable(b);
 		}
 
 		internal static void Destroy(Object o)
@@ -204,7 +209,7 @@ namespace UnityEngine
 		{
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b == null || !b.awoken || resetting) return;
-			if (b.enabledCalled) { b.enabledCalled = false; Message(b, "OnDisable"); }
+			Disable(b);
 			Message(b, "OnDestroy");
 		}
 

@@ -294,7 +294,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite { get; set; }
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 
 	public class Sprite : Object
