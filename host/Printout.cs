@@ -1,6 +1,5 @@
 // The start's printout: one line of the game's own state (scene; players and enemies from the referee:
 // position, action and damage state, stamina; score, lives and credits from the kept state; menu).
-using System.Reflection;
 using System.Text;
 using Konst;
 using UnityEngine;
@@ -21,11 +20,11 @@ public static class Printout
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));
-		if (stgMng != null) sb.Append(Menus(stgMng, kDt));
-		if (stgMng != null) sb.Append(Scenes.ModesState(stgMng, kDt, GameObject.Find("RefereeObject").GetComponent<RefereeObj>()));
-		sb.Append(Scenes.OnlineState());
 		GameObject referee = GameObject.Find("RefereeObject");
 		RefereeObj refObj = referee == null ? null : referee.GetComponent<RefereeObj>();
+		if (stgMng != null) sb.Append(Menus(stgMng, kDt, refObj));
+		if (stgMng != null) sb.Append(Scenes.ModesState(stgMng, kDt, refObj));
+		sb.Append(Scenes.OnlineState(stgMng, kDt));
 		if (refObj != null && refObj.personRefDt != null)
 		{
 			for (int i = 0; i < refObj.personRefDt.Length; i++)
@@ -56,10 +55,10 @@ public static class Printout
 	}
 
 	// The title's menus (and the saved clear), the page of a cut-scene screen, the pause, the mission clear, the scene faded to.
-	static string Menus(StageMng stgMng, keepingDt kDt)
+	static string Menus(StageMng stgMng, keepingDt kDt, RefereeObj refObj)
 	{
 		StringBuilder sb = new StringBuilder();
-		string mode = Private(stgMng, "selectTitleMode").ToString();
+		string mode = Scenes.Field(stgMng, "selectTitleMode").ToString();
 		if (Application.loadedLevelName == "Scene00-Title")
 		{
 			sb.Append(" | title ").Append(mode).Append(" lang ").Append(kDt.usingLang).Append(" mission ").Append(kDt.missionSelect)
@@ -70,17 +69,11 @@ public static class Printout
 			if (mode == "est_TitleOption") sb.Append(" | option ").Append(kDt.optState).Append(' ').Append(kDt.clearDtState)
 				.Append(" how to play ").Append(kDt.htpDtState_f).Append(" retro BGM ").Append(kDt.bgmRetro_f);
 		}
-		else if (stgMng.IsSceneScreen()) sb.Append(" | page ").Append(Private(stgMng, "sceneScPageNo"));
+		else if (stgMng.IsSceneScreen()) sb.Append(" | page ").Append(Scenes.Field(stgMng, "sceneScPageNo"));
 		if (stgMng.pauseDt.pausing_f) sb.Append(" | paused ").Append(stgMng.pauseDt.mode);
-		RefereeObj refObj = GameObject.Find("RefereeObject").GetComponent<RefereeObj>();
 		if (refObj.cmnDt.missionClear_f) sb.Append(" | mission clear");
 		BlackBelt bltObj = GameObject.Find("BlackBelt").GetComponent<BlackBelt>();
 		if (bltObj.transitionStageName != string.Empty) sb.Append(" | to ").Append(bltObj.transitionStageName);
 		return sb.ToString();
-	}
-
-	static object Private(object o, string field)
-	{
-		return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 	}
 }

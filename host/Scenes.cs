@@ -19,7 +19,7 @@ public static partial class Scenes
 
 	public static void Register()
 	{
-		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(stage, StoryStage); });
+		foreach (string stage in Stages) Engine.RegisterScene(stage, delegate { Build(StoryStage, true); });
 		RegisterScreens();
 		RegisterModes();
 		RegisterOnline();
@@ -34,25 +34,21 @@ public static partial class Scenes
 		}
 	}
 
-	static void Build(string name, Action scene)
+	// A scene: the common objects, the scene's own, then InitAfterAllLoad; fight: a scene where the enemies fight.
+	static void Build(Action scene, bool fight)
 	{
 		made.Clear();
-		Common();
+		Common(fight);
 		scene();
 		Obj("InitAfterAllLoad", typeof(InitAfterAllLoad));
 	}
 
 	// The objects every scene has; the singletons only where no earlier scene kept them.
-	static void Common()
+	static void Common(bool fight)
 	{
 		if (GameObject.Find("SoundObjects") == null) Obj("SoundObjects", typeof(SoundPlayer), typeof(SingletonDataLoad), typeof(SingletonSpriteLoad));
 		if (GameObject.Find("InputReceiver") == null) Obj("InputReceiver", typeof(InputReceiver));
 		if (GameObject.Find("RandomSeedManager") == null) Obj("RandomSeedManager", typeof(RandomSeedManager));
-		if (GameObject.Find("NetworkManager") == null)
-		{
-			Obj("NetworkManager", typeof(NetworkSessionTimer), typeof(LogWriter), typeof(NetworkPlayerManager), typeof(NetworkEnemyManager),
-				typeof(NetworkItemManager), typeof(NetworkGimmickManager), typeof(NetworkManager));
-		}
 		Obj("BlackBelt", typeof(BlackBelt));
 		RefereeObj refObj = Obj("RefereeObject", typeof(RefereeObj)).GetComponent<RefereeObj>();
 		refObj.soAiAtkProbsDt = Resources.Load<AIAtkProbsDt>("AIAtkProbsDt");
@@ -61,7 +57,7 @@ public static partial class Scenes
 		refObj.soPlayerAtkPoint = Resources.Load<PlayerAtkPoints>("PlayerAtkPoints");
 		refObj.soEnmBoxDt = Resources.Load<enemyBoxDt>("enemyBoxDt");
 		Obj("Stage", typeof(StageMng));
-		if (!Engine.ActiveScene.StartsWith("Scene")) Obj("AIMain", typeof(AIMain));	// the fights only
+		if (fight) Obj("AIMain", typeof(AIMain));	// the enemies' AI, the fights only
 		Obj("Main Camera", typeof(Camera)).transform.position = new Vector3(960f, 540f, -10f);
 		Obj("Char", typeof(InputKey));
 		NetworkWaitAnimation wait = Obj("WaitAnimation", typeof(NetworkWaitAnimation)).GetComponent<NetworkWaitAnimation>();
@@ -106,12 +102,14 @@ public static partial class Scenes
 		}
 	}
 
-	// An enemy of the stage's wave (EnemyStatus.areaNo) that comes in from the wave's far position.
-	static GameObject Enemy(_K.enEnemyTypeNo type, int wave, int inWave, float x, float z)
+	// An enemy of the stage's wave (EnemyStatus.areaNo) that comes in from the wave's far position; numbered (on the
+	// story stages): its object's name carries the wave and its place in the wave.
+	static GameObject Enemy(_K.enEnemyTypeNo type, int wave, int inWave, float x, float z, bool numbered = true)
 	{
 		ePlayBaseDt baseDt = Resources.Load<ePlayBaseDt>("ePlayBaseDt");
 		int e = (int)type - 1;
-		GameObject go = EnemyObject("Char/EnemyPrefabs/" + baseDt.enemyObjName[e] + "_" + wave + "_" + inWave + "/" + baseDt.enemyObjChildName[e], type);
+		string name = baseDt.enemyObjName[e] + (numbered ? "_" + wave + "_" + inWave : "");
+		GameObject go = EnemyObject("Char/EnemyPrefabs/" + name + "/" + baseDt.enemyObjChildName[e], type);
 		go.transform.position = new Vector3(x, 24f, z);
 		EnemyStatus st = go.GetComponent<EnemyStatus>();
 		st.areaNo = wave;
@@ -213,6 +211,12 @@ public static partial class Scenes
 	public static void Set(object target, string field, object value)
 	{
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	// A field's value, private ones included (the printout's and the tests' reads of the game's state).
+	public static object Field(object o, string field)
+	{
+		return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 	}
 
 	static Sprite[] Blank(string name, int n)

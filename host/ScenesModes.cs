@@ -1,6 +1,5 @@
 // The scenes of the other modes: the survival tower's floor, the duel's character select and its battle
 // (JOBS.md section 2; StageMng.4.cs InitSceneDuel, StageMng.11.cs SetDuelStage, InitSurvivalDt.cs).
-using System.Reflection;
 using System.Text;
 using Konst;
 using UnityEngine;
@@ -9,9 +8,9 @@ public static partial class Scenes
 {
 	static void RegisterModes()
 	{
-		Engine.RegisterScene("Stage00-0Survival", delegate { Build("Stage00-0Survival", Survival); });
-		Engine.RegisterScene("Duel00CharSelect", delegate { Build("Duel00CharSelect", DuelSelect); });
-		Engine.RegisterScene("Duel01Battle", delegate { Build("Duel01Battle", DuelBattle); });
+		Engine.RegisterScene("Stage00-0Survival", delegate { Build(Survival, true); });
+		Engine.RegisterScene("Duel00CharSelect", delegate { Build(DuelSelect, false); });
+		Engine.RegisterScene("Duel01Battle", delegate { Build(DuelBattle, true); });
 	}
 
 	// A floor of the tower: one enemy object of each of the 30 characters, put away until InitSurvivalDt
@@ -22,16 +21,10 @@ public static partial class Scenes
 	{
 		Players();
 		Obj("Char/EnemyPrefabs", typeof(InitSurvivalDt));
-		ePlayBaseDt baseDt = Resources.Load<ePlayBaseDt>("ePlayBaseDt");
 		for (int e = 0; e < 30; e++)
 		{
-			GameObject go = EnemyObject("Char/EnemyPrefabs/" + baseDt.enemyObjName[e] + "/" + baseDt.enemyObjChildName[e], (_K.enEnemyTypeNo)(e + 1));
-			go.transform.position = new Vector3(960f, 24f, 200f);
-			EnemyStatus st = go.GetComponent<EnemyStatus>();
-			st.areaNo = 1;
-			st.areaInNo = e + 1;
-			st.farPos = _K.enFarPosType.efp_Type1;
-			st.personDtIndex = e + 2;
+			GameObject go = Enemy((_K.enEnemyTypeNo)(e + 1), 1, e + 1, 960f, 200f, false);
+			go.GetComponent<EnemyStatus>().personDtIndex = e + 2;
 			go.GetComponent<Base01Enemy>().personNo = e + 2;
 			go.SetActive(false);
 		}
@@ -40,7 +33,6 @@ public static partial class Scenes
 	// The duel's character select: the two players' panels, the faces of the characters, the cursors.
 	static void DuelSelect()
 	{
-		Obj("AIMain").SetActive(false);		// no fight here
 		Obj("Stage/DuelPlayersSelect", typeof(SpriteSceneDuel));
 		foreach (string p in new[] { "Player1", "Player2" })
 		{
@@ -85,17 +77,8 @@ public static partial class Scenes
 				.Append(SecuredPlayerPrefs.GetInt("saveDtKeySurvivalFloor", 0));
 			if (refObj.survivalResultState != _K.enSurvivalResultState.ess_non) sb.Append(' ').Append(refObj.survivalResultState);
 		}
-		bool[] decided = (bool[])Field(stgMng, "duelSelectDecided_f");
-		if (scene == "Duel00CharSelect" && decided != null)
-		{
-			sb.Append(" | select ").Append(Field(stgMng, "selectDuelMode"));
-			for (int p = 0; p < 2; p++)
-			{
-				sb.Append(p == 0 ? " 1P " : " 2P ").Append(kDt.GetPlayerTypeFromUseChrNoDuel(p == 1)).Append(' ').Append(kDt.GetPlayerLv(p == 1))
-					.Append(decided[p] ? " decided" : "");
-			}
-		}
-		if (scene == "Duel01Battle") sb.Append(" | duel ").Append(refObj.duelResult).Append(' ').Append(refObj.duelResultState).Append(' ').Append(Field(stgMng, "duelResultMenu"));
+		if (scene == "Duel00CharSelect") sb.Append(DuelSelectState(stgMng, kDt, true));
+		if (scene == "Duel01Battle") sb.Append(" | duel ").Append(refObj.duelResult).Append(' ').Append(refObj.duelResultState).Append(' ').Append(stgMng.duelResultMenu);
 		if (refObj.personRefDt != null)
 		{
 			for (int p = 0; p < 2; p++)
@@ -108,8 +91,19 @@ public static partial class Scenes
 		return sb.ToString();
 	}
 
-	static object Field(object o, string field)
+	// The duel's character select once it is set up: the mode, each side's character (with levels: and its level)
+	// and whether it is decided.
+	static string DuelSelectState(StageMng stgMng, keepingDt kDt, bool levels)
 	{
-		return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+		bool[] decided = (bool[])Field(stgMng, "duelSelectDecided_f");
+		if (decided == null || decided.Length != 2) return "";
+		StringBuilder sb = new StringBuilder(" | select ").Append(Field(stgMng, "selectDuelMode"));
+		for (int p = 0; p < 2; p++)
+		{
+			sb.Append(p == 0 ? " 1P " : " 2P ").Append(kDt.GetPlayerTypeFromUseChrNoDuel(p == 1));
+			if (levels) sb.Append(' ').Append(kDt.GetPlayerLv(p == 1));
+			if (decided[p]) sb.Append(" decided");
+		}
+		return sb.ToString();
 	}
 }

@@ -11,6 +11,7 @@ public static partial class Scenes
 	static readonly Stopwatch clock = new Stopwatch();
 	static long dueTicks;
 	static byte lastFrame;
+	static NetworkManager net;		// made at Register, kept from scene to scene
 
 	/// <summary>Real frames a second while online (30 unless the start is given one: then from the first frame).</summary>
 	public static int OnlineFps = 30;
@@ -24,14 +25,14 @@ public static partial class Scenes
 	// seconds between two area checks.
 	static void RegisterOnline()
 	{
-		NetworkManager nm = Obj("NetworkManager", typeof(NetworkSessionTimer), typeof(LogWriter), typeof(NetworkPlayerManager), typeof(NetworkEnemyManager),
+		net = Obj("NetworkManager", typeof(NetworkSessionTimer), typeof(LogWriter), typeof(NetworkPlayerManager), typeof(NetworkEnemyManager),
 			typeof(NetworkItemManager), typeof(NetworkGimmickManager), typeof(NetworkManager)).GetComponent<NetworkManager>();
-		Set(nm, "disConnectLimit", 10f);
-		Set(nm, "checkInterval", 1f);
-		Engine.RegisterScene("VersusLobby", delegate { Build("VersusLobby", VersusLobby); });
+		Set(net, "disConnectLimit", 10f);
+		Set(net, "checkInterval", 1f);
+		Engine.RegisterScene("VersusLobby", delegate { Build(VersusLobby, false); });
 		foreach (string name in new[] { "OnLineSelect", "CoopLobby", "MatchingDuelSearch" })
 		{
-			Engine.RegisterScene(name, delegate { Build(name, delegate { Obj("AIMain").SetActive(false); }); });
+			Engine.RegisterScene(name, delegate { Build(delegate { }, false); });
 		}
 	}
 
@@ -44,16 +45,9 @@ public static partial class Scenes
 		Obj("Hidden2P");
 	}
 
-	static NetworkManager Net()
-	{
-		GameObject go = GameObject.Find("NetworkManager");
-		return go == null ? null : go.GetComponent<NetworkManager>();
-	}
-
 	public static string NetState()
 	{
-		NetworkManager nm = Net();
-		return nm == null ? "MAX_NUM" : Field(nm, "state").ToString();
+		return net == null ? "MAX_NUM" : Field(net, "state").ToString();
 	}
 
 	/// <summary>After each frame: counts the lock-step frames, and waits for the frame's time while online.
@@ -93,27 +87,18 @@ public static partial class Scenes
 
 	// The connection (and the title's online menu), the online duel's select (each side sees the partner's
 	// choice only once both have decided) and the online pause, which only the side that opened it sees.
-	public static string OnlineState()
+	public static string OnlineState(StageMng stgMng, keepingDt kDt)
 	{
-		NetworkManager nm = Net();
 		string state = NetState();
-		keepingDt kDt = Resources.Load<keepingDt>("keepingDt");
-		GameObject stage = GameObject.Find("Stage");
-		StageMng stgMng = stage == null ? null : stage.GetComponent<StageMng>();
 		bool menu = Application.loadedLevelName == "Scene00-Title" && kDt.GetGameMenu() == Konst._K.enGameMenu.egm_Online;
-		if (nm == null || stgMng == null || state == "MAX_NUM" && !nm.disconnectMatch && !InputReceiver.Instance.discon2P && !menu) return "";
+		if (net == null || stgMng == null || state == "MAX_NUM" && !net.disconnectMatch && !InputReceiver.Instance.discon2P && !menu) return "";
 		StringBuilder sb = new StringBuilder();
-		bool[] decided = (bool[])Field(stgMng, "duelSelectDecided_f");
-		if (Application.loadedLevelName == "VersusLobby" && decided != null && decided.Length == 2)
-		{
-			sb.Append(" | select ").Append(Field(stgMng, "selectDuelMode")).Append(" 1P ").Append(kDt.GetPlayerTypeFromUseChrNoDuel(false)).Append(decided[0] ? " decided" : "")
-				.Append(" 2P ").Append(kDt.GetPlayerTypeFromUseChrNoDuel(true)).Append(decided[1] ? " decided" : "");
-		}
+		if (Application.loadedLevelName == "VersusLobby") sb.Append(DuelSelectState(stgMng, kDt, false));
 		if (stgMng.onlinePauseDt.pausing_f) sb.Append(" | online pause ").Append(stgMng.onlinePauseDt.mode);
-		sb.Append(" | online ").Append(state).Append(' ').Append(kDt.onlineState).Append((bool)Field(nm, "lobbyHost") ? " host" : " client")
-			.Append(" seed ").Append(Field(nm, "networkSeed"));
+		sb.Append(" | online ").Append(state).Append(' ').Append(kDt.onlineState).Append((bool)Field(net, "lobbyHost") ? " host" : " client")
+			.Append(" seed ").Append(Field(net, "networkSeed"));
 		if (state == "GAME_SESSION") sb.Append(" step ").Append(Steps);
-		if (state == "MAX_NUM" && nm.disconnectMatch) sb.Append(" ended");
+		if (state == "MAX_NUM" && net.disconnectMatch) sb.Append(" ended");
 		if (InputReceiver.Instance.discon2P) sb.Append(" partner gone");
 		return sb.ToString();
 	}

@@ -13,8 +13,8 @@ public static partial class Scenes
 
 	static void RegisterScreens()
 	{
-		Engine.RegisterScene("Scene00-Title", delegate { Build("Scene00-Title", Title); });
-		foreach (string screen in Screens) Engine.RegisterScene(screen, delegate { Build(screen, delegate { CutScene(screen); }); });
+		Engine.RegisterScene("Scene00-Title", delegate { Build(Title, false); });
+		foreach (string screen in Screens) Engine.RegisterScene(screen, delegate { Build(delegate { CutScene(screen); }, false); });
 	}
 
 	// The sheet of pictures (SceneScreecObject) and the picture shown (Stage/SceneScreen), on every screen.

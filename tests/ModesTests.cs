@@ -62,6 +62,12 @@ public class ModesTests
 		Press(s, KeyCode.Z);
 		for (int i = 0; i < downs; i++) Press(s, KeyCode.DownArrow);
 		Press(s, KeyCode.Z);
+		ThroughStartScreen(s);
+	}
+
+	// From the player select's choice through the three pages of Scene01-Start to the first stage, faded in.
+	static void ThroughStartScreen(Start s)
+	{
 		Until(s, () => In("Scene01-Start"), 60);
 		Until(s, () => Application.loadedLevelName == "Stage01-1", 300, KeyCode.Z);
 		Until(s, () => In("Stage01-1"), 40);
@@ -186,9 +192,7 @@ public class ModesTests
 		Press(s, KeyCode.LeftArrow);
 		Assert.Equal(_K.enEnemyTypeNo.eet_Chi, KDt().GetPlayerTypeFromUseChrNo(false));
 		Press(s, KeyCode.Z);
-		Until(s, () => In("Scene01-Start"), 60);
-		Until(s, () => Application.loadedLevelName == "Stage01-1", 300, KeyCode.Z);
-		Until(s, () => In("Stage01-1"), 40);
+		ThroughStartScreen(s);
 		Base00Player chin = Player(0);
 		Assert.True(chin.charDebug_f);
 		Assert.Equal(_K.enEnemyTypeNo.eet_Chi, chin.charDebugType);

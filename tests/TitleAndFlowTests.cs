@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Konst;
 using UnityEngine;
 using Xunit;
@@ -56,18 +55,14 @@ public class TitleAndFlowTests : IDisposable
 	static T Find<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
 	static StageMng Stg() { return Find<StageMng>("Stage"); }
 	static keepingDt KDt() { return Resources.Load<keepingDt>("keepingDt"); }
-	static object Private(object o, string field)
-	{
-		return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-	}
-	static string TitleMode() { return Private(Stg(), "selectTitleMode").ToString(); }
+	static string TitleMode() { return Scenes.Field(Stg(), "selectTitleMode").ToString(); }
 
 	// The last wave of the stage falls: the stage's own countdown then moves to the last area.
 	static void EndStage()
 	{
 		StageMng stgMng = Stg();
-		stgMng.stgAreaNo = (int)Private(stgMng, "stageAreaMax") - 2;
-		typeof(StageMng).GetField("allDeadWait_dc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(stgMng, 1);
+		stgMng.stgAreaNo = stgMng.stageAreaMax - 2;
+		Scenes.Set(stgMng, "allDeadWait_dc", 1);
 	}
 
 	[Fact]
