@@ -27,7 +27,7 @@ public static class Program
 		{
 			start.Step();
 			bool online30 = Scenes.AfterStep();
-			if (start.Frame % 30 == 0 || online30) Console.WriteLine(Printout.State(start.Frame));	// online also at each 30th lock-step frame
+			if (start.Frame % 30 == 0 || online30) Console.WriteLine(Printout.State(start.Frame));	// online also at the first and each 30th lock-step frame
 		}
 		if (Engine.QuitRequested) Console.WriteLine("frame " + start.Frame + ": the game quit");
 		return 0;

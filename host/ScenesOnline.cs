@@ -51,7 +51,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>After each frame: counts the lock-step frames, and waits for the frame's time while online.
-	/// True when this frame passed a 30th lock-step frame.</summary>
+	/// True when this frame began the scene's session or passed a 30th lock-step frame.</summary>
 	public static bool AfterStep()
 	{
 		string state = NetState();
@@ -62,7 +62,7 @@ public static partial class Scenes
 			int before = Steps;
 			Steps += (byte)(now - lastFrame);
 			lastFrame = now;
-			printed = Steps / 30 != before / 30;
+			printed = before == 0 && Steps > 0 || Steps / 30 != before / 30;	// and the scene's first lock-step frame
 		}
 		else
 		{

@@ -9,9 +9,16 @@ using Xunit;
 // Online play as two players have it: the game keeps one player's state in statics (the singletons, the
 // engine's world, the Steam client), so each test starts two games (host processes) with their own saves and
 // network logs, one loopback folder between them, the keys of host/keys/online-*.keys, and reads their printouts.
+// The two games meet in real time: the other test classes, which xunit runs beside each other, would take the
+// machine's cores from them (a game that falls behind its frames catches up in a burst, and its keys and the
+// frame-counted time-outs shift against the other's), so this class runs alone, after them.
+[CollectionDefinition("Online", DisableParallelization = true)]
+public class OnlineCollection { }
+
+[Collection("Online")]
 public class OnlineTests : IDisposable
 {
-	const int Fps = 120;
+	const int Fps = 60;	// the pace the keys are made for (README)
 	readonly string dir = Path.Combine(Path.GetTempPath(), "online-" + Guid.NewGuid());
 	readonly List<Process> started = new List<Process>();
 
