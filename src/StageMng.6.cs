@@ -76,6 +76,7 @@ public partial class StageMng : MonoBehaviour {
 		if (StartInput || (Bcontinue && onlinePauseDt.mode == enOnlinePauseMode.eopm_continue) || (AEntry && onlinePauseDt.mode == enOnlinePauseMode.eopm_continue)) {
 			onlinePauseDt.pausing_f = false;
 			onlinePauseDt.pausedInput_f = true;
+			SingletonMonoBehaviour<InputReceiver>.Instance.onlinePause = false;
 
 		}
 
@@ -100,6 +101,7 @@ public partial class StageMng : MonoBehaviour {
 		} else if (StartInput && onlinePauseDt.mode == enOnlinePauseMode.eopm_disconnected) {
 			onlinePauseDt.pausing_f = false;
 			onlinePauseDt.pausedInput_f = true;
+			SingletonMonoBehaviour<InputReceiver>.Instance.onlinePause = false;
 			pauseDt.pausing_f = false;
 			onlinePauseDt.mode = enOnlinePauseMode.eopm_continue;
 

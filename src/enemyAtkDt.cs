@@ -18,7 +18,7 @@ public class enemyAtkDt : ScriptableObject {
 	// 敵の攻撃 [Konst._K.enEnmAtkPow, Konst._K.enEnmAtkDt(ダメージ量, 受けた側の反応 enEnmAtkDmType)] : 全タイプ・全Lv共通
 	private static readonly float[,] atkDt = new float[,] {
 		{ 8f, KBF }, { 10f, KBF }, { 12f, NRM },				// punchA, punchB, kick
-		{ 16f, NRM }, { 16f, SP4 }, { 14f, THR },				// ryubi, bakuma, tensatu
+		{ 16f, NRM }, { 16f, SP4 }, { 14f, NRM },				// ryubi, bakuma, tensatu
 		{ 12f, NRM }, { 12f, NRM }, { 12f, NRM }, { 14f, NRM },	// jkick, headbutt, elbow, sobut
 		{ 8f, SP3 }, { 10f, SP5 }, { 16f, THR },				// grpAtkA, grpAtkB, grpThrow
 		{ 16f, SP2 }, { 16f, NRM }, { 16f, SP1 }				// spinhead, finA, finB
@@ -26,7 +26,7 @@ public class enemyAtkDt : ScriptableObject {
 	// プレイヤーが使う敵キャラの攻撃 (並びは atkDt と同じ)
 	private static readonly int[,] playableAtkDt = new int[,] {
 		{ 8, (int)KBF }, { 10, (int)KBF }, { 12, (int)NRM },
-		{ 20, (int)NRM }, { 20, (int)SP4 }, { 18, (int)THR },
+		{ 20, (int)NRM }, { 20, (int)SP4 }, { 18, (int)NRM },
 		{ 14, (int)NRM }, { 14, (int)NRM }, { 16, (int)NRM }, { 16, (int)NRM },
 		{ 8, (int)SP3 }, { 10, (int)SP5 }, { 16, (int)THR },
 		{ 18, (int)SP2 }, { 20, (int)NRM }, { 20, (int)SP1 }

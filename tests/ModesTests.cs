@@ -203,5 +203,12 @@ public class ModesTests
 		Until(s, () => wil.stamina < st, 400, KeyCode.Z);
 		Assert.StartsWith("punch", chin.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(KDt().GetKeepingDt(_K.enKeepingDt.ekd_scr1P) > 0);
+		// knocked down, Chin attacks as he gets up (tensatu): the enemy it hits flies, with no grasper behind the hit
+		Until(s, () => Ref().personRefDt[0].charDamage == _K.enActDm.ead_awake, 1500);
+		RefereeObj.PersonRefDt me = Ref().personRefDt[0];
+		StagePlay.Put(2, me.posX + 40f * me.dirX, me.posZ);	// in front of him
+		Hold(s, 2, KeyCode.Z);
+		Assert.Equal(_K.enActMv.eam_tensatu, me.charState);
+		Until(s, () => Ref().personRefDt[2].a_charState == _K.enActMv.eam_tensatu && Ref().personRefDt[2].charDamage == _K.enActDm.ead_fly1_f, 30);
 	}
 }

@@ -113,8 +113,10 @@ public class OnlineTests : IDisposable
 		List<string> stage = SameSteps(a, b, "Stage01-1");
 		Assert.True(stage.Count >= 8);
 		Assert.True(Distinct(stage, "ept_1P") > 2 && Distinct(stage, "ept_2P") > 2);
-		// 1P leaves from the online pause for the title; 2P plays on alone, 1P's player gone
-		Assert.Contains(a, l => l.Contains("| online pause eopm_exitGame"));
+		// 1P pauses, continues and walks on; then leaves from the online pause for the title; 2P plays on alone, 1P's player gone
+		int paused = a.FindIndex(l => l.Contains("| online pause eopm_continue")), exit = a.FindIndex(l => l.Contains("| online pause eopm_exitGame"));
+		Assert.True(paused > 0 && exit > paused);
+		Assert.True(Distinct(a.Skip(paused).Take(exit - paused), "ept_1P") > 1);
 		Assert.Contains("scene Scene00-Title", a.Last());
 		Assert.Contains("scene Stage01-1", b.Last());
 		Assert.Contains("ended partner gone", b.Last());

@@ -48,7 +48,7 @@ public class StagePlay
 	}
 
 	// Places an enemy (set up what keys would take long to reach): its position and the one it moves from.
-	protected static void Put(int person, float x, float z = 200f)
+	internal static void Put(int person, float x, float z = 200f)
 	{
 		object enm = P(person).enmObj;
 		foreach (string f in new[] { "posNow", "posReal" }) {
