@@ -17,6 +17,8 @@ public static class Printout
 		if (stgMng != null) sb.Append(" area ").Append(stgMng.GetStgAreaNo());
 		GameObject cam = GameObject.Find("Main Camera");
 		if (stgMng != null && cam != null) sb.Append(" camera ").Append(cam.transform.position.x).Append(',').Append(cam.transform.position.y);
+		GameObject heri = GameObject.Find("Stage/HeriObjectsM2") ?? GameObject.Find("Stage/HeriObjectsM8");
+		if (heri != null) sb.Append(" helicopter ").Append(heri.transform.position.y);
 		sb.Append(" | score ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_scr2P))
 			.Append(" lives ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P)).Append('/').Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_rst2P))
 			.Append(" credits ").Append(kDt.GetKeepingDt(_K.enKeepingDt.ekd_crd));

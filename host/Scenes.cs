@@ -77,6 +77,33 @@ public static partial class Scenes
 		Enemy(_K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);
 		Item(_K.enItemName.ein_M_Bat, 700f, 200f);
 		if (Application.loadedLevelName == "Stage11-4") Obj("m11_4", typeof(SpriteRenderer), typeof(StageDt11_4));	// the road of the loop stage
+		if (Application.loadedLevelName == "Stage02-1" || Application.loadedLevelName == "Stage08-4") HeriStage();
+	}
+
+	// Missions 2 and 8 end with a helicopter (StageMng.SetSceneScreenHeriM2/M8, its Inspector timings in frames and dots a
+	// second) on the last screen of their stage data (StageMng.12.cs), and have waves beyond wave 2: Stage02-1 one enemy
+	// in each of waves 3-5 (areas 3-5 move on their waves), Stage08-4 in wave 6 (area 5) and in wave 10 after the helicopter.
+	static void HeriStage()
+	{
+		StageMng stgMng = Obj("Stage").GetComponent<StageMng>();
+		Obj("SceneScreecObject", typeof(SceneScreen));	// the sheet of pictures of Jake and Casey
+		if (Application.loadedLevelName == "Stage02-1")
+		{
+			for (int wave = 3; wave <= 5; wave++) Enemy(_K.enEnemyTypeNo.eet_Wil, wave, 1, 1920f * wave, 200f);
+			Obj("Stage/HeriObjectsM2").transform.position = new Vector3(11200f, 700f, 0f);	// over the right of area 5's screen
+			Obj("Stage/HeriObjectsM2/Hericopter", typeof(SpriteRenderer));
+			Obj("Stage/HeriObjectsM2/Jake", typeof(SpriteRenderer));
+			stgMng.scHeriM2Dt = new StageMng.SceneHeriM2Dt { upSpeed = 60f, frHover = 4, hoverShiftTimes = 2, frStand = 30, frEmbarkation = 30, frWaitFlight = 30, frWaitGameClear = 60 };
+			return;
+		}
+		Enemy(_K.enEnemyTypeNo.eet_Wil, 6, 1, 11000f, 200f);
+		Enemy(_K.enEnemyTypeNo.eet_Row, 10, 1, 18700f, 200f);
+		Obj("Stage/HeriObjectsM8").transform.position = new Vector3(15000f, 800f, 0f);	// over the right of area 7's screen
+		Obj("Stage/HeriObjectsM8/Hericopter", typeof(SpriteRenderer));
+		Obj("Stage/HeriObjectsM8/OnHeriCas", typeof(SpriteRenderer));
+		Obj("Stage/OutHeriCas", typeof(SpriteRenderer)).transform.position = new Vector3(14000f, 200f, 0f);	// Casey before she jumps in
+		stgMng.scHeriM8Dt = new StageMng.SceneHeriM8Dt { upSpeed = 60f, frHover = 4, hoverShiftTimes = 2, frWaitJumpToHeri = 30, posJumpToHeriX = 3000,
+			posJumpToHeriY = 160, spdJumpToHeriX = 120f, spdJumpToHeriY = 72f, frWaitInToHeri = 20, frWaitFlight = 30, frWaitGameClear = 60 };
 	}
 
 	// Char/PlayerObject/PlayerSprite and PlayerSprite2, each with the enemy characters it may play as.

@@ -942,7 +942,7 @@ public partial class StageMng : MonoBehaviour
 				waveNo = Mathf.Max(waveNo, enmSt.areaNo);
 			}
 		}
-		int areaNo = waveNo + 1;
+		int areaNo = waveNo + 1 + this.GetHeriStageAddAreaNo(stgNo);
 		this.mapChipMax_X = STG_SCREEN_CHIP_X * areaNo + STG_MARGIN_CHIP_X * 2;
 		this.mapChipMax_Z = STG_CHIP_Z;
 		this.lowestFloor = STG_LOWEST_FLOOR;
@@ -971,5 +971,6 @@ public partial class StageMng : MonoBehaviour
 				this.SetFarPosDt(Konst._K.enFarPosType.efp_Type1 + i, arrL, arrL - 3, 2, arrL - 3, 4, arrL - 3, 6, arrR, arrR + 3, 2, arrR + 3, 4, arrR + 3, 6);
 			}
 		}
+		this.SetHeriStageDts(stgNo, ref posX);
 	}
 }

@@ -11,6 +11,7 @@ using Xunit;
 public class StagePlay
 {
 	protected Start start;
+	protected string scene = "Stage01-1";
 
 	protected static RefereeObj Ref { get { return GameObject.Find("RefereeObject").GetComponent<RefereeObj>(); } }
 	protected static keepingDt KDt { get { return Resources.Load<keepingDt>("keepingDt"); } }
@@ -22,7 +23,7 @@ public class StagePlay
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "story-" + Guid.NewGuid().ToString("N")));
 		SecuredPlayerPrefs.Reload();
-		start = new Start("Stage01-1", keys);
+		start = new Start(scene, keys);
 	}
 
 	// Steps until the condition holds (false after max frames).

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+// The two stages that end with their helicopter (SetSceneScreenHeriM2/M8), in the plain layout of InitStageDts:
+// the areas and the gimmick tiles their code moves on (SetForceAddAreaNo) and the doors that open (SetAddStgAreaNo).
+public partial class StageMng : MonoBehaviour
+{
+	// Areas beyond one a wave: Stage02-1's helicopter pad after its last wave (area 6), where SetSceneScreenHeriM2 clears the
+	// mission (IsMissionClear wants mission 2 at area stageAreaMax, past the last area that SetAddStgAreaNo goes to).
+	private int GetHeriStageAddAreaNo(Konst._K.enStageSeq stgNo)
+	{
+		return stgNo == Konst._K.enStageSeq.ess_02_1 ? 1 : 0;
+	}
+
+	private void SetHeriStageDts(Konst._K.enStageSeq stgNo, ref int posX)
+	{
+		switch (stgNo)
+		{
+		case Konst._K.enStageSeq.ess_02_1:
+			// area 5 (the last wave) moves on tile 2 at the right of its screen to the pad on the same screen (area 6)
+			this.stageAreaDt[6] = this.stageAreaDt[5];
+			this.SetHeriStageTiles(2, 5, 1, STG_CHIP_Z - 2, 2);
+			break;
+		case Konst._K.enStageSeq.ess_08_4:
+			// area 0 moves on at once: the stage starts on area 1's screen
+			posX += STG_SCREEN_CHIP_X * 40;
+			// areas 1-4 move on tiles 7-10 across the floor, 5 on wave 6, 6 on door 6 in the back wall (opens at area 6),
+			// 7 on tile 17 before door 16 (opens to a beam at area 7) to the helicopter on the same screen (area 8),
+			// 8 after the helicopter, 9 on the last wave (10)
+			for (int area = 1; area <= 4; area++)
+			{
+				this.SetHeriStageTiles(area + 6, area, 1, STG_CHIP_Z - 2, 2);
+			}
+			this.SetMapGimmickDt(6, this.SetHeriStageTiles(6, 6, 0, 0, 8), 0, 8);
+			this.SetMapGimmickDt(16, this.SetHeriStageTiles(17, 7, 1, 1, 8), 0, 8);
+			this.stageAreaDt[8] = this.stageAreaDt[7];
+			break;
+		}
+	}
+
+	// Tiles of gimmick gmNo on the rows z0..z1 (0: the back wall, 1..8: the floor), wid chips at the right end of area's screen
+	// before the 2 chips that a player does not reach (80 dots short of the camera's edge); their first chip.
+	private int SetHeriStageTiles(int gmNo, int area, int z0, int z1, int wid)
+	{
+		int arrX = STG_MARGIN_CHIP_X + STG_SCREEN_CHIP_X * (area + 1) - 2 - wid;
+		for (int z = z0; z <= z1; z++)
+		{
+			for (int x = arrX; x < arrX + wid; x++)
+			{
+				this.stageMapDt[z, x].gimmickNo = gmNo;
+			}
+		}
+		return arrX;
+	}
+}
