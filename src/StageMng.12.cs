@@ -38,7 +38,7 @@ public partial class StageMng : MonoBehaviour
 	}
 
 	// Tiles of gimmick gmNo on the rows z0..z1 (0: the back wall, 1..8: the floor), wid chips at the right end of area's screen
-	// before the 2 chips that a player does not reach (80 dots short of the camera's edge); their first chip.
+	// before the 2 chips that a player does not reach (16 dots inside the camera's edge, Base00Player.3.cs); their first chip.
 	private int SetHeriStageTiles(int gmNo, int area, int z0, int z1, int wid)
 	{
 		int arrX = STG_MARGIN_CHIP_X + STG_SCREEN_CHIP_X * (area + 1) - 2 - wid;
