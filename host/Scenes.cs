@@ -76,6 +76,26 @@ public static partial class Scenes
 		Enemy(_K.enEnemyTypeNo.eet_Wil, 2, 1, 2700f, 160f);
 		Enemy(_K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);
 		Item(_K.enItemName.ein_M_Bat, 700f, 200f);
+		if (Application.loadedLevelName == "Stage01-1")
+		{
+			// up the screen from 1P: a knife, a drum to lift overhead, a grenade
+			Item(_K.enItemName.ein_S_Knife, 560f, 330f);
+			Item(_K.enItemName.ein_L_Drum, 480f, 330f);
+			Item(_K.enItemName.ein_E_Grenade, 400f, 330f);
+		}
+		// boxes (not in Stage01-1: as a stage starts, each box draws its contents from the random numbers all share): box 17
+		// holds item 19 (enemyBoxDt: box type 19), a stick that enemies of area 1 may pick up; box 18, of area 1 as the
+		// enemy it lets out, holds the Williams (box type 1) whose inItemID names it
+		if (Application.loadedLevelName == "Stage03-1")
+		{
+			Base02Item box = Item(_K.enItemName.ein_X_Box, 440f, 330f).GetComponent<Base02Item>();
+			box.itemNo = 17; box.includeObj_f = true; box.boxTypeNo = _K.enIncludeBoxNo.includeBoxNo19;
+			Base02Item stick = Item(_K.enItemName.ein_M_MetalStick, 440f, 330f).GetComponent<Base02Item>();
+			stick.itemNo = 19; stick.inBoxNo = 17; stick.areaNo = 1;
+			box = Item(_K.enItemName.ein_X_Box, 300f, 330f).GetComponent<Base02Item>();
+			box.itemNo = 18; box.includeObj_f = true; box.boxTypeNo = _K.enIncludeBoxNo.includeBoxNo01; box.areaNo = 1;
+			Enemy(_K.enEnemyTypeNo.eet_Wil, 1, 3, 300f, 330f).GetComponent<EnemyStatus>().inItemID = 18;
+		}
 		if (Application.loadedLevelName == "Stage11-4") Obj("m11_4", typeof(SpriteRenderer), typeof(StageDt11_4));	// the road of the loop stage
 	}
 
@@ -167,7 +187,7 @@ public static partial class Scenes
 	}
 
 	// An item object: its kind, hit rectangles, how it flies when thrown (dots a frame: knives and stars fly
-	// straight, the rest are lobbed and bounce once) and blank sprites.
+	// straight, the rest are lobbed and bounce once) and blank sprites (a bomb's blast shows the tenth).
 	static GameObject ItemObject(GameObject go, _K.enItemName type)
 	{
 		Obj(go, typeof(SpriteRenderer), typeof(Base02Item));
@@ -179,7 +199,7 @@ public static partial class Scenes
 			|| type == _K.enItemName.ein_C_Shuriken || type == _K.enItemName.ein_C_Aura;
 		item.itemThrowPr = straight_f ? new Base02Item.ItemThrowProp { spdX = 4f }
 			: new Base02Item.ItemThrowProp { boundTs = 1, spdX = 3f, spdY = 2f, grvY = 11.75f, bound_cef = 0.5f, boundInitVy = 6f, reflect_cef = 0.5f };
-		item.spriteDt = new Base02Item.SpriteData[8];
+		item.spriteDt = new Base02Item.SpriteData[10];
 		for (int i = 0; i < item.spriteDt.Length; i++) item.spriteDt[i] = new Base02Item.SpriteData { sprite = new Sprite(type + "_" + i), centerX = 8, bottom = 14 };
 		return go;
 	}

@@ -6,7 +6,7 @@ public class enemyBoxDt : ScriptableObject {
 	public int[,] boxGroupNo = new int[ (int)Konst._K.enIncludeBoxNo.includeBoxNoMAX , (int)Konst._K.enIncludeGroup.includeGroupMAX ];
 
 	// 背景物の中身 [Konst._K.enIncludeBoxNo, 組, 中身(INCLUDE_BOX_MAX), Konst._K.enIncludeBoxProp(アイテム番号, 敵タイプ, 敵Lv)]
-	// 00 と 19 は空、01 - 18 は敵タイプ(Wil - Kod)が Lv00 でひとり入っている
+	// 00 は空、01 - 18 は敵タイプ(Wil - Kod)が Lv00 でひとり、19 はステージのアイテム 19 番が入っている
 	public int[,,,] boxDt = NewBoxDt();
 
 	private static int[,,,] NewBoxDt()
@@ -16,6 +16,7 @@ public class enemyBoxDt : ScriptableObject {
 		{
 			r[ b , 0 , 0 , (int)Konst._K.enIncludeBoxProp.ibp_enmType ] = b;
 		}
+		r[ 19 , 0 , 0 , (int)Konst._K.enIncludeBoxProp.ibp_itemNo ] = 19;
 		return r;
 	}
 }

@@ -153,6 +153,45 @@ public class StoryStageTests : StagePlay
 	}
 
 	[Fact]
+	public void ItemsOfEachKindAreThrownCarriedBrokenOpenAndExplode()
+	{
+		string keys = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(keys, "host", "keys"))) keys = Path.GetDirectoryName(keys);
+		keys = Path.Combine(keys, "host", "keys");
+		Play(File.ReadAllLines(Path.Combine(keys, "items.keys")));
+		start.Run(1);
+		Func<_K.enItemName, RefereeObj.ItemRefDt> item = type => Array.Find(Ref.itemRefDt, t => t.use_f && t.itemTypeNo == type);
+		RefereeObj.ItemRefDt knife = item(_K.enItemName.ein_S_Knife), drum = item(_K.enItemName.ein_L_Drum), grenade = item(_K.enItemName.ein_E_Grenade);
+		Assert.True(RunUntil(() => knife.possessorNo == 0, 30));
+		Assert.True(RunUntil(() => knife.itemState == _K.enItemState.eis_Move, 40));
+		float y = knife.posY;
+		start.Run(5);
+		Assert.Equal(y, knife.posY);	// straight
+		Assert.True(RunUntil(() => P(0).charState == _K.enActMv.eam_carryNormal, 30));	// the drum lifted overhead
+		Assert.Same(drum, Ref.itemRefDt[P(0).possessingItemSNo]);
+		Assert.Contains("eam_carryWalk", Watch(0, 15));
+		Assert.True(RunUntil(() => drum.itemState == _K.enItemState.eis_Move && drum.throwerNo == 0, 20));
+		Assert.True(RunUntil(() => drum.itemState == _K.enItemState.eis_Stay, 60));
+		Assert.True(RunUntil(() => grenade.itemState == _K.enItemState.eis_Explosion, 120));	// thrown at the wave
+		Assert.True(RunUntil(() => P(2).charDamage == _K.enActDm.ead_fly1_f, 40));	// Rowper walks into the blast
+		Assert.Equal(_K.enItemState.eis_Explosion, grenade.itemState);
+		Assert.True(P(2).stamina < 18);
+		// boxes: the thrown one breaks and drops its stick; the one let go of lets its Williams out, who takes the stick
+		start = new Start("Stage03-1", File.ReadAllLines(Path.Combine(keys, "boxes.keys")));
+		start.Run(1);
+		RefereeObj.ItemRefDt box = Ref.itemRefDt[17], other = Ref.itemRefDt[18], stick = Ref.itemRefDt[19];
+		Assert.Equal(17, stick.inBoxNo);
+		Assert.Equal(18, P(5).inItemNo);
+		Assert.True(RunUntil(() => box.itemState == _K.enItemState.eis_Explosion, 120));
+		Assert.True(stick.inBoxNo < 0 && stick.itemState == _K.enItemState.eis_Drop);
+		Assert.True(RunUntil(() => other.itemState == _K.enItemState.eis_Drop && other.throwerNo < 0, 60));
+		Assert.True(RunUntil(() => P(5).inItemNo < 0, 30));
+		Assert.True(RunUntil(() => stick.possessorNo == 5, 60));
+		Assert.Equal(19, P(5).possessingItemSNo);
+		Assert.True(RunUntil(() => P(0).stamina < 128, 60));	// swung at 1P
+	}
+
+	[Fact]
 	public void EnemiesHurtThePlayerWhoLosesLivesThenTheContinueRunsOutToTheTitle()
 	{
 		Play();
