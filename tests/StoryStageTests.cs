@@ -188,7 +188,8 @@ public class StoryStageTests : StagePlay
 		Assert.True(RunUntil(() => P(5).inItemNo < 0, 30));
 		Assert.True(RunUntil(() => stick.possessorNo == 5, 60));
 		Assert.Equal(19, P(5).possessingItemSNo);
-		Assert.True(RunUntil(() => P(0).stamina < 128, 60));	// swung at 1P
+		Assert.True(RunUntil(() => P(5).charState == _K.enActMv.eam_itmDefH, 30));	// swings it at 1P
+		Assert.True(RunUntil(() => P(0).stamina < 128, 20));
 	}
 
 	[Fact]
