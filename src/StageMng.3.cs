@@ -922,7 +922,8 @@ public partial class StageMng : MonoBehaviour
 	private const int STG_HEIGHT = 216;			// one screen high
 	private const int STG_START_POS_X = 640;
 	private const int STG_START_POS_Z = 200;
-	private const int STG_GIMMICK_NO = 21;		// empty gimmicks up to the highest number the code names (Stage07-2: 20)
+	private const int STG_GIMMICK_NO = 21;
+	private const int STG_PIT_HEIGHT = -15;		// a pit's floor lies as low as the one off the map (GetFloorDt)		// empty gimmicks up to the highest number the code names (Stage07-2: 20)
 
 	public void InitStageDts(Konst._K.enStageSeq stgNo, ref int posX, ref int posZ)
 	{
@@ -959,6 +960,7 @@ public partial class StageMng : MonoBehaviour
 			}
 		}
 		this.SetInitMapGimmick(STG_GIMMICK_NO);
+		this.InitStageFeatureDts();
 		this.SetInitMapArea(areaNo);
 		for (int i = 0; i < areaNo; i++)
 		{
@@ -969,6 +971,43 @@ public partial class StageMng : MonoBehaviour
 			{
 				// wave i+1 comes in with efp_Type(i+1): 3 chips off either side of the screen, front/middle/back
 				this.SetFarPosDt(Konst._K.enFarPosType.efp_Type1 + i, arrL, arrL - 3, 2, arrL - 3, 4, arrL - 3, 6, arrR, arrR + 3, 2, arrR + 3, 4, arrR + 3, 6);
+			}
+		}
+	}
+
+	// The stage features on the plain layout, where the player reaches them from the start (x 640: chip 16, depth row 4;
+	// rows are stageMapDt's first index, 0 the back wall, 9 the front one).
+	private void InitStageFeatureDts()
+	{
+		switch (Application.loadedLevelName)
+		{
+		case "Stage05-2":
+			// a floor 4 chips high at the back (x 16..23, rows 1..3), its ladder in front (ladderNo 2: GetLadderX's 740..815),
+			// a beam out of its front row to the right, and a pit (no floor) on the left
+			this.SetMapChipsHeight(16, 8, 1, 3, 4);
+			this.SetMapChipsHeight(24, 8, 3, 1, 4);
+			int ladderFloorNo = 0;
+			for (int x = 0; x < 8; x++)
+			{
+				this.stageMapDt[3, 24 + x].beam_f = true;
+			}
+			for (int x = 18; x < 20; x++)
+			{
+				this.stageMapDt[4, x].ladder_f = true;
+				this.SetLadderFloorNo(4, x, ref ladderFloorNo, 0);
+			}
+			this.SetMapChipsHeight(8, 4, 1, 8, STG_PIT_HEIGHT);
+			break;
+		}
+	}
+
+	private void SetMapChipsHeight(int arrX, int widX, int arrZ, int widZ, int height)
+	{
+		for (int z = arrZ; z < arrZ + widZ; z++)
+		{
+			for (int x = arrX; x < arrX + widX; x++)
+			{
+				this.stageMapDt[z, x].height = height;
 			}
 		}
 	}
