@@ -984,30 +984,34 @@ public partial class StageMng : MonoBehaviour
 		case "Stage05-2":
 			// a floor 4 chips high at the back (x 16..23, rows 1..3), its ladder in front (ladderNo 2: GetLadderX's 740..815),
 			// a beam out of its front row to the right, and a pit (no floor) on the left
-			this.SetMapChipsHeight(16, 8, 1, 3, 4);
-			this.SetMapChipsHeight(24, 8, 3, 1, 4);
+			this.SetMapChips(16, 8, 1, 3, chip => chip.height = 4);
+			this.SetMapChips(24, 8, 3, 1, chip => { chip.height = 4; chip.beam_f = true; });
 			int ladderFloorNo = 0;
-			for (int x = 0; x < 8; x++)
-			{
-				this.stageMapDt[3, 24 + x].beam_f = true;
-			}
 			for (int x = 18; x < 20; x++)
 			{
 				this.stageMapDt[4, x].ladder_f = true;
 				this.SetLadderFloorNo(4, x, ref ladderFloorNo, 0);
 			}
-			this.SetMapChipsHeight(8, 4, 1, 8, STG_PIT_HEIGHT);
+			this.SetMapChips(8, 4, 1, 8, chip => chip.height = STG_PIT_HEIGHT);
+			break;
+		// the tile across the floor in the second area (x 2400) that SetForceAddAreaNo moves on from area 1
+		case "Stage06-1":
+		case "Stage10-2":
+			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = 2);
+			break;
+		case "Stage07-2":
+			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = FAR_POS_NO);
 			break;
 		}
 	}
 
-	private void SetMapChipsHeight(int arrX, int widX, int arrZ, int widZ, int height)
+	private void SetMapChips(int arrX, int widX, int arrZ, int widZ, Action<StageMng.mapChipProp> set)
 	{
 		for (int z = arrZ; z < arrZ + widZ; z++)
 		{
 			for (int x = arrX; x < arrX + widX; x++)
 			{
-				this.stageMapDt[z, x].height = height;
+				set(this.stageMapDt[z, x]);
 			}
 		}
 	}

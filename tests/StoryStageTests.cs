@@ -20,9 +20,14 @@ public class StagePlay
 
 	protected void Play(params string[] keys)
 	{
+		PlayIn("Stage01-1", keys);
+	}
+
+	protected void PlayIn(string scene, params string[] keys)
+	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "story-" + Guid.NewGuid().ToString("N")));
 		SecuredPlayerPrefs.Reload();
-		start = new Start("Stage01-1", keys);
+		start = new Start(scene, keys);
 	}
 
 	// Steps until the condition holds (false after max frames).
