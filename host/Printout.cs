@@ -34,6 +34,7 @@ public static class Printout
 				sb.Append(" | ").Append(p.personTypeNo == _K.enPersonTypeNo.ept_Enm ? "E" + i + " " + p.charTypeNo : p.personTypeNo.ToString())
 					.Append(" (").Append(p.posX).Append(',').Append(p.posY).Append(',').Append(p.posZ).Append(") ")
 					.Append(p.charState).Append(' ').Append(p.charDamage).Append(" st ").Append(p.stamina);
+				if (p.splash_f) sb.Append(" splash");
 				if (p.personTypeNo != _K.enPersonTypeNo.ept_Enm && i < refObj.playerRefDt.Length)
 				{
 					RefereeObj.PlayerRefDt pl = refObj.playerRefDt[i];

@@ -76,6 +76,7 @@ public static partial class Scenes
 		Enemy(_K.enEnemyTypeNo.eet_Wil, 2, 1, 2700f, 160f);
 		Enemy(_K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);
 		Item(_K.enItemName.ein_M_Bat, 700f, 200f);
+		Gimmicks();
 		if (Application.loadedLevelName == "Stage11-4") Obj("m11_4", typeof(SpriteRenderer), typeof(StageDt11_4));	// the road of the loop stage
 	}
 

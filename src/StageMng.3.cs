@@ -994,6 +994,20 @@ public partial class StageMng : MonoBehaviour
 			}
 			this.SetMapChips(8, 4, 1, 8, chip => chip.height = STG_PIT_HEIGHT);
 			break;
+		case "Stage06-2":
+			// water a chip below the floor on the left, where a landing splashes
+			this.SetMapChips(8, 4, 1, 8, chip => { chip.height = -2; chip.splash_f = true; });
+			break;
+		case "Stage08-3":
+			// the gimmicks that the start's StGmkAnm objects drive (their tiles on every row where a reader may take the row from
+			// the front or the back): right of the start a conveyor (1) and a blinking floor a chip high in the start's row (2),
+			// left of it a lift (3) and a gear (4)
+			this.SetMapChips(17, 3, 1, 8, chip => chip.gimmickNo = 1);
+			this.SetMapChips(22, 8, 4, 1, chip => { chip.height = 1; chip.gimmickNo = 2; });
+			this.SetMapGimmickDt(2, 22, 4, 8);
+			this.SetMapChips(13, 2, 1, 8, chip => chip.gimmickNo = 3);
+			this.SetMapChips(7, 2, 1, 8, chip => chip.gimmickNo = 4);
+			break;
 		// the tile across the floor in the second area (x 2400) that SetForceAddAreaNo moves on from area 1
 		case "Stage06-1":
 		case "Stage10-2":

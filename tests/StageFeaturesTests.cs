@@ -15,7 +15,7 @@ public class StageFeaturesTests : StagePlay
 	}
 
 	[Fact]
-	public void APitKillsALadderClimbsOntoARaisedFloorAndABeamEnds()
+	public void APitKillsALadderClimbsOntoARaisedFloorABeamEndsAndWaterSplashes()
 	{
 		PlayIn("Stage05-2", KeysFile("floors.keys"));
 		Assert.True(RunUntil(() => KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P) == 2, 60));	// fell into the pit (x 320..479)
@@ -30,6 +30,47 @@ public class StageFeaturesTests : StagePlay
 		Assert.Equal(280f, P(0).posY);	// on the beam's last chip
 		Assert.True(RunUntil(() => P(0).posY == 120f, 20));	// fallen from its end
 		Assert.True(P(0).posX >= 1280f);
+
+		PlayIn("Stage06-2", KeysFile("floors.keys"));	// water where Stage05-2 has its pit: a landing splashes
+		Assert.True(RunUntil(() => P(0).splash_f, 40));
+		int lives = KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P);
+		Assert.True(RunUntil(() => KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P) == lives - 1 && !P(0).splash_f, 90));
+	}
+
+	[Fact]
+	public void AConveyorCarriesAndABlinkingFloorDrops()
+	{
+		PlayIn("Stage08-3", KeysFile("conveyor.keys"));
+		start.Run(8);
+		float x = P(0).posX;
+		start.Run(10);
+		Assert.Equal(_K.enActMv.eam_normal, P(0).charState);
+		Assert.Equal(x + 50f, P(0).posX);	// 5 a frame
+		Assert.True(RunUntil(() => P(0).posY == 160f && P(0).charState != _K.enActMv.eam_jump, 40));	// landed on the floor a chip high
+		x = P(0).posX;
+		Assert.True(RunUntil(() => P(0).posY == 120f, 40));
+		Assert.Equal(x, P(0).posX);
+	}
+
+	[Fact]
+	public void ALiftCarriesAPileHurtsAndAGearThrows()
+	{
+		PlayIn("Stage08-3", KeysFile("lift.keys"));
+		start.Run(10);
+		float low = 999f, high = 0f;
+		for (int i = 0; i < 80; i++)
+		{
+			start.Step();
+			low = Math.Min(low, P(0).posY);
+			high = Math.Max(high, P(0).posY);
+		}
+		Assert.Equal(_K.enActMv.eam_normal, P(0).charState);
+		Assert.True(low <= 130f && high >= 310f);	// the lift's floor from 120 to 320
+		Assert.True(RunUntil(() => P(0).stamina == 128 - 58, 40));	// the pile's blow
+		Assert.True(RunUntil(() => P(0).charDamage == _K.enActDm.ead_normal, 80));
+		Assert.True(RunUntil(() => P(0).charDamage == _K.enActDm.ead_fly1_f, 80));	// thrown by the gear, unhurt
+		Assert.Equal(70, P(0).stamina);
+		Assert.InRange(P(0).posX, 280f, 359f);
 	}
 
 	[Fact]
