@@ -922,8 +922,8 @@ public partial class StageMng : MonoBehaviour
 	private const int STG_HEIGHT = 216;			// one screen high
 	private const int STG_START_POS_X = 640;
 	private const int STG_START_POS_Z = 200;
-	private const int STG_GIMMICK_NO = 21;
-	private const int STG_PIT_HEIGHT = -15;		// a pit's floor lies as low as the one off the map (GetFloorDt)		// empty gimmicks up to the highest number the code names (Stage07-2: 20)
+	private const int STG_GIMMICK_NO = 21;		// empty gimmicks up to the highest number the code names (Stage07-2: 20)
+	private const int STG_PIT_HEIGHT = -15;		// a pit's floor lies as low as the one off the map (GetFloorDt)
 
 	public void InitStageDts(Konst._K.enStageSeq stgNo, ref int posX, ref int posZ)
 	{
@@ -999,13 +999,13 @@ public partial class StageMng : MonoBehaviour
 			this.SetMapChips(8, 4, 1, 8, chip => { chip.height = -2; chip.splash_f = true; });
 			break;
 		case "Stage08-3":
-			// the gimmicks that the start's StGmkAnm objects drive (their tiles on every row where a reader may take the row from
-			// the front or the back): right of the start a conveyor (1) and a blinking floor a chip high in the start's row (2),
-			// left of it a lift (3) and a gear (4)
+			// the gimmicks that the start's StGmkAnm objects drive: right of the start a conveyor across the floor (1) and a
+			// blinking floor a chip high in the start's row (2), left of it a lift in the start's depth (3: its readers take the
+			// row as z / 40, the depth from the front) and a gear across the floor (4)
 			this.SetMapChips(17, 3, 1, 8, chip => chip.gimmickNo = 1);
 			this.SetMapChips(22, 8, 4, 1, chip => { chip.height = 1; chip.gimmickNo = 2; });
 			this.SetMapGimmickDt(2, 22, 4, 8);
-			this.SetMapChips(13, 2, 1, 8, chip => chip.gimmickNo = 3);
+			this.SetMapChips(13, 2, 5, 1, chip => chip.gimmickNo = 3);
 			this.SetMapChips(7, 2, 1, 8, chip => chip.gimmickNo = 4);
 			break;
 		// the tile across the floor in the second area (x 2400) that SetForceAddAreaNo moves on from area 1
@@ -1014,7 +1014,7 @@ public partial class StageMng : MonoBehaviour
 			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = 2);
 			break;
 		case "Stage07-2":
-			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = FAR_POS_NO);
+			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = FAR_POS_NO);	// 16, by the name SetForceAddAreaNo gives it
 			break;
 		}
 	}
