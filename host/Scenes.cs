@@ -96,6 +96,7 @@ public static partial class Scenes
 			box.itemNo = 18; box.includeObj_f = true; box.boxTypeNo = _K.enIncludeBoxNo.includeBoxNo01; box.areaNo = 1;
 			Enemy(_K.enEnemyTypeNo.eet_Wil, 1, 3, 300f, 330f).GetComponent<EnemyStatus>().inItemID = 18;
 		}
+		Gimmicks();
 		if (Application.loadedLevelName == "Stage11-4") Obj("m11_4", typeof(SpriteRenderer), typeof(StageDt11_4));	// the road of the loop stage
 		if (Application.loadedLevelName == "Stage02-1" || Application.loadedLevelName == "Stage08-4") HeriStage();
 	}

@@ -923,6 +923,7 @@ public partial class StageMng : MonoBehaviour
 	private const int STG_START_POS_X = 640;
 	private const int STG_START_POS_Z = 200;
 	private const int STG_GIMMICK_NO = 21;		// empty gimmicks up to the highest number the code names (Stage07-2: 20)
+	private const int STG_PIT_HEIGHT = -15;		// a pit's floor lies as low as the one off the map (GetFloorDt)
 
 	public void InitStageDts(Konst._K.enStageSeq stgNo, ref int posX, ref int posZ)
 	{
@@ -959,6 +960,7 @@ public partial class StageMng : MonoBehaviour
 			}
 		}
 		this.SetInitMapGimmick(STG_GIMMICK_NO);
+		this.InitStageFeatureDts();
 		this.SetInitMapArea(areaNo);
 		for (int i = 0; i < areaNo; i++)
 		{
@@ -972,5 +974,60 @@ public partial class StageMng : MonoBehaviour
 			}
 		}
 		this.SetHeriStageDts(stgNo, ref posX);
+	}
+
+	// The stage features on the plain layout, where the player reaches them from the start (x 640: chip 16, depth row 4;
+	// rows are stageMapDt's first index, 0 the back wall, 9 the front one).
+	private void InitStageFeatureDts()
+	{
+		switch (Application.loadedLevelName)
+		{
+		case "Stage05-2":
+			// a floor 4 chips high at the back (x 16..23, rows 1..3), its ladder in front (ladderNo 2: GetLadderX's 740..815),
+			// a beam out of its front row to the right, and a pit (no floor) on the left
+			this.SetMapChips(16, 8, 1, 3, chip => chip.height = 4);
+			this.SetMapChips(24, 8, 3, 1, chip => { chip.height = 4; chip.beam_f = true; });
+			int ladderFloorNo = 0;
+			for (int x = 18; x < 20; x++)
+			{
+				this.stageMapDt[4, x].ladder_f = true;
+				this.SetLadderFloorNo(4, x, ref ladderFloorNo, 0);
+			}
+			this.SetMapChips(8, 4, 1, 8, chip => chip.height = STG_PIT_HEIGHT);
+			break;
+		case "Stage06-2":
+			// water a chip below the floor on the left, where a landing splashes
+			this.SetMapChips(8, 4, 1, 8, chip => { chip.height = -2; chip.splash_f = true; });
+			break;
+		case "Stage08-3":
+			// the gimmicks that the start's StGmkAnm objects drive: right of the start a conveyor across the floor (1) and a
+			// blinking floor a chip high in the start's row (2), left of it a lift in the start's depth (3: its readers take the
+			// row as z / 40, the depth from the front) and a gear across the floor (4)
+			this.SetMapChips(17, 3, 1, 8, chip => chip.gimmickNo = 1);
+			this.SetMapChips(22, 8, 4, 1, chip => { chip.height = 1; chip.gimmickNo = 2; });
+			this.SetMapGimmickDt(2, 22, 4, 8);
+			this.SetMapChips(13, 2, 5, 1, chip => chip.gimmickNo = 3);
+			this.SetMapChips(7, 2, 1, 8, chip => chip.gimmickNo = 4);
+			break;
+		// the tile across the floor in the second area (x 2400) that SetForceAddAreaNo moves on from area 1
+		case "Stage06-1":
+		case "Stage10-2":
+			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = 2);
+			break;
+		case "Stage07-2":
+			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = FAR_POS_NO);	// 16, by the name SetForceAddAreaNo gives it
+			break;
+		}
+	}
+
+	private void SetMapChips(int arrX, int widX, int arrZ, int widZ, Action<StageMng.mapChipProp> set)
+	{
+		for (int z = arrZ; z < arrZ + widZ; z++)
+		{
+			for (int x = arrX; x < arrX + widX; x++)
+			{
+				set(this.stageMapDt[z, x]);
+			}
+		}
 	}
 }

@@ -10,8 +10,7 @@ public class MissionEndTests : StagePlay
 	{
 		string root = AppContext.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(root, "host", "keys"))) root = Path.GetDirectoryName(root);
-		scene = stage;
-		Play(File.ReadAllLines(Path.Combine(root, "host", "keys", file)));
+		PlayIn(stage, File.ReadAllLines(Path.Combine(root, "host", "keys", file)));
 	}
 
 	static float HeriY(string path) { return GameObject.Find(path).transform.position.y; }

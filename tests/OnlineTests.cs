@@ -116,7 +116,7 @@ public class OnlineTests : IDisposable
 		// 1P pauses, continues and walks on; then leaves from the online pause for the title; 2P plays on alone, 1P's player gone
 		int paused = a.FindIndex(l => l.Contains("| online pause eopm_continue")), exit = a.FindIndex(l => l.Contains("| online pause eopm_exitGame"));
 		Assert.True(paused > 0 && exit > paused);
-		Assert.True(Distinct(a.Skip(paused).Take(exit - paused), "ept_1P") > 1);
+		Assert.Contains(a.Skip(paused).Take(exit - paused), l => Regex.IsMatch(l, @"ept_1P \([^)]*\) eam_walk"));
 		Assert.Contains("scene Scene00-Title", a.Last());
 		Assert.Contains("scene Stage01-1", b.Last());
 		Assert.Contains("ended partner gone", b.Last());

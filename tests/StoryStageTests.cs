@@ -11,7 +11,6 @@ using Xunit;
 public class StagePlay
 {
 	protected Start start;
-	protected string scene = "Stage01-1";
 
 	protected static RefereeObj Ref { get { return GameObject.Find("RefereeObject").GetComponent<RefereeObj>(); } }
 	protected static keepingDt KDt { get { return Resources.Load<keepingDt>("keepingDt"); } }
@@ -20,6 +19,11 @@ public class StagePlay
 	protected static int Score { get { return KDt.GetKeepingDt(_K.enKeepingDt.ekd_scr1P); } }
 
 	protected void Play(params string[] keys)
+	{
+		PlayIn("Stage01-1", keys);
+	}
+
+	protected void PlayIn(string scene, params string[] keys)
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "story-" + Guid.NewGuid().ToString("N")));
 		SecuredPlayerPrefs.Reload();
