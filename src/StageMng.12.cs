@@ -42,13 +42,7 @@ public partial class StageMng : MonoBehaviour
 	private int SetHeriStageTiles(int gmNo, int area, int z0, int z1, int wid)
 	{
 		int arrX = STG_MARGIN_CHIP_X + STG_SCREEN_CHIP_X * (area + 1) - 2 - wid;
-		for (int z = z0; z <= z1; z++)
-		{
-			for (int x = arrX; x < arrX + wid; x++)
-			{
-				this.stageMapDt[z, x].gimmickNo = gmNo;
-			}
-		}
+		this.SetMapChips(arrX, wid, z0, z1 - z0 + 1, chip => chip.gimmickNo = gmNo);
 		return arrX;
 	}
 }

@@ -1,24 +1,15 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // Missions 2 and 8 end with their helicopter (StageMng.SetSceneScreenHeriM2/M8), played with the keys files of host/keys.
 public class MissionEndTests : StagePlay
 {
-	void PlayKeysFile(string stage, string file)
-	{
-		string root = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(root, "host", "keys"))) root = Path.GetDirectoryName(root);
-		PlayIn(stage, File.ReadAllLines(Path.Combine(root, "host", "keys", file)));
-	}
-
 	static float HeriY(string path) { return GameObject.Find(path).transform.position.y; }
 
 	[Fact]
 	public void Mission2EndsWithJakesHelicopterOnThePadAfterTheLastWave()
 	{
-		PlayKeysFile("Stage02-1", "mission2.keys");
+		PlayIn("Stage02-1", KeysFile("mission2.keys"));
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 5, 1800));	// waves 1-5 beaten
 		Assert.False(Ref.cmnDt.missionClear_f);
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 6, 400));	// tile 2
@@ -36,7 +27,7 @@ public class MissionEndTests : StagePlay
 	[Fact]
 	public void Mission8EndsAfterCaseysHelicopterAndTheLastWave()
 	{
-		PlayKeysFile("Stage08-4", "mission8.keys");
+		PlayIn("Stage08-4", KeysFile("mission8.keys"));
 		start.Run(30);
 		Assert.Equal(1, Stage.GetStgAreaNo());							// area 0 moves on at once
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 5, 1000));	// tiles 7-10

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Konst;
 using Xunit;
 
@@ -7,13 +6,6 @@ using Xunit;
 // from the stage's start.
 public class StageFeaturesTests : StagePlay
 {
-	static string[] KeysFile(string name)
-	{
-		string root = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(root, "host", "keys"))) root = Path.GetDirectoryName(root);
-		return File.ReadAllLines(Path.Combine(root, "host", "keys", name));
-	}
-
 	[Fact]
 	public void APitKillsALadderClimbsOntoARaisedFloorABeamEndsAndWaterSplashes()
 	{

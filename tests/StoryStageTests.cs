@@ -23,6 +23,14 @@ public class StagePlay
 		PlayIn("Stage01-1", keys);
 	}
 
+	// A keys file of host/keys (found from the tests' folder up).
+	protected static string[] KeysFile(string name)
+	{
+		string root = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(root, "host", "keys"))) root = Path.GetDirectoryName(root);
+		return File.ReadAllLines(Path.Combine(root, "host", "keys", name));
+	}
+
 	protected void PlayIn(string scene, params string[] keys)
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "story-" + Guid.NewGuid().ToString("N")));
@@ -160,10 +168,7 @@ public class StoryStageTests : StagePlay
 	[Fact]
 	public void ItemsOfEachKindAreThrownCarriedBrokenOpenAndExplode()
 	{
-		string keys = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(keys, "host", "keys"))) keys = Path.GetDirectoryName(keys);
-		keys = Path.Combine(keys, "host", "keys");
-		Play(File.ReadAllLines(Path.Combine(keys, "items.keys")));
+		Play(KeysFile("items.keys"));
 		start.Run(1);
 		Func<_K.enItemName, RefereeObj.ItemRefDt> item = type => Array.Find(Ref.itemRefDt, t => t.use_f && t.itemTypeNo == type);
 		RefereeObj.ItemRefDt knife = item(_K.enItemName.ein_S_Knife), drum = item(_K.enItemName.ein_L_Drum), grenade = item(_K.enItemName.ein_E_Grenade);
@@ -182,7 +187,7 @@ public class StoryStageTests : StagePlay
 		Assert.Equal(_K.enItemState.eis_Explosion, grenade.itemState);
 		Assert.True(P(2).stamina < 18);
 		// boxes: the thrown one breaks and drops its stick; the one let go of lets its Williams out, who takes the stick
-		start = new Start("Stage03-1", File.ReadAllLines(Path.Combine(keys, "boxes.keys")));
+		start = new Start("Stage03-1", KeysFile("boxes.keys"));
 		start.Run(1);
 		RefereeObj.ItemRefDt box = Ref.itemRefDt[17], other = Ref.itemRefDt[18], stick = Ref.itemRefDt[19];
 		Assert.Equal(17, stick.inBoxNo);
