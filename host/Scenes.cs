@@ -74,7 +74,7 @@ public static partial class Scenes
 		Enemy(_K.enEnemyTypeNo.eet_Wil, 1, 1, 900f, 160f);
 		Enemy(_K.enEnemyTypeNo.eet_Row, 1, 2, 1100f, 240f);
 		Enemy(_K.enEnemyTypeNo.eet_Wil, 2, 1, 2700f, 160f);
-		Enemy(_K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);
+		Enemy(Application.loadedLevelName == "Stage01-1" ? _K.enEnemyTypeNo.eet_Abo : _K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);	// Abobo grabs a dizzy player
 		Item(_K.enItemName.ein_M_Bat, 700f, 200f);
 		if (Application.loadedLevelName == "Stage01-1")
 		{

@@ -30,7 +30,7 @@ public class AnimeDt_Base : MonoBehaviour {
 		new int[] { 3, 22, 20,  8,    0, 0,  0,  0 },	// AP パンチ
 		new int[] { 3, 12, 22, 12,    0, 0,  0,  0 },	// AK キック
 		new int[] { 2,  4, 18, 14,    0, 0,  0,  0 },	// AJ 跳び蹴り
-		new int[] { 2, 24, 12, 12,    0, 0,  0,  0 },	// AH 頭突き
+		new int[] { 2, 24, 20, 12,    0, 0,  0,  0 },	// AH 頭突き
 		new int[] { 2, 16, 14, 10,    0, 0,  0,  0 },	// AE 肘
 		new int[] { 2,  8, 18, 16,  -20, 8, 18, 16 },	// AS 回転（前後）
 		new int[] { 3, 14, 26, 14,    0, 0,  0,  0 },	// AW 武器を振る
@@ -43,6 +43,8 @@ public class AnimeDt_Base : MonoBehaviour {
 	protected virtual Pal[,] palDt { get { return null; } }		// Lv01～ の色
 	protected virtual Pal[,] palDt2P { get { return null; } }	// 2P同色時（無ければ palDt）
 	protected virtual float[] grpRelDt { get { return grpRelStd; } }
+	// 頭突きで2コマ目から跳ぶ敵（RefereeObj.SetMvDataEnmInputD）は着地まで最後のコマ
+	protected virtual bool headbuttJump_f { get { return false; } }
 
 	// 動作ごとのコマ {ループ先, フレーム数,食らい判定,攻撃判定, …}
 	// コマ数はプレイヤーのスプライト配列（Base00Player.SetInitAnimesSpriteNo）と同じ
@@ -55,11 +57,11 @@ public class AnimeDt_Base : MonoBehaviour {
 		case _K.enActMv.eam_punchB:		return new int[] { 0, 3,BS,A0, 4,BS,AP, 4,BS,A0 };
 		case _K.enActMv.eam_kick:		return new int[] { 0, 3,BS,A0, 5,BS,AK, 4,BS,A0 };
 		case _K.enActMv.eam_ryubi:		return new int[] { 7, 3,BA,A0, 3,BA,AS, 3,BA,AS, 3,BA,AS, 3,BA,AS, 3,BA,AS, 3,BA,AS, 4,BA,A0 };
-		case _K.enActMv.eam_bakuma:		return new int[] { 0, 8,BA,AJ };
-		case _K.enActMv.eam_tensatu:	return new int[] { 0, 3,BC,A0, 5,BA,AJ, 4,BA,A0 };
+		case _K.enActMv.eam_bakuma:		return new int[] { 3, 4,BC,A0, 4,BC,A0, 4,BA,AJ, 8,BA,AJ };	// 敵は2・3コマ目で跳ぶ（RefereeObj.SetPalabOrbit）、着地まで最後のコマ
+		case _K.enActMv.eam_tensatu:	return new int[] { 2, 3,BC,A0, 5,BA,AJ, 4,BA,A0 };	// 2コマ目から跳ぶ敵は着地まで最後のコマ
 		case _K.enActMv.eam_ladder:		return new int[] { 0, 8,BS,A0, 8,BS,A0 };
 		case _K.enActMv.eam_jkick:		return new int[] { 0, 4,BA,AJ };
-		case _K.enActMv.eam_headbutt:	return new int[] { 0, 3,BS,A0, 5,BS,AH, 3,BS,A0 };
+		case _K.enActMv.eam_headbutt:	return headbuttJump_f ? new int[] { 2, 3,BS,A0, 5,BA,AH, 4,BA,AH } : new int[] { 0, 3,BS,A0, 5,BS,AH, 3,BS,A0 };
 		case _K.enActMv.eam_elbow:		return new int[] { 0, 10,BS,AE };
 		case _K.enActMv.eam_sobut:		return new int[] { 3, 3,BA,A0, 4,BA,AH, 4,BA,AH, 4,BA,A0 };
 		case _K.enActMv.eam_spinhead:	return new int[] { 0, 3,BA,AS, 3,BA,AS, 3,BA,AS, 3,BA,AS };

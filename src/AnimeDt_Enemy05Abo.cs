@@ -18,13 +18,13 @@ public class AnimeDt_Enemy05Abo : AnimeDt_Base {
 	protected override Pal[,] palDt { get { return pal; } }
 	protected override Pal[,] palDt2P { get { return pal2P; } }
 
-	// 肘・空中頭突きは突進：4コマ目で先頭に戻る（Base00Player.SetAnimeDt）
+	// 肘・空中頭突きは突進：4コマ目で先頭に戻る（Base00Player.SetAnimeDt）、突進中の追加入力で6コマ目（爪）・7コマ目（蹴り）へ（RefereeObj.SetAttackStateEnm）
 	protected override int[] MvDt(_K.enActMv enActMv) {
 		if (enActMv == _K.enActMv.eam_elbow) {
-			return new int[] { 0, 4,BS,AE, 4,BS,AE, 4,BS,AE, 4,BS,AE };
+			return new int[] { 0, 4,BS,AE, 4,BS,AE, 4,BS,AE, 4,BS,AE, 4,BS,AE, 5,BS,AP, 6,BS,AK };
 		}
 		if (enActMv == _K.enActMv.eam_sobut) {
-			return new int[] { 0, 4,BS,AH, 4,BS,AH, 4,BS,AH, 4,BS,AH };
+			return new int[] { 0, 4,BS,AH, 4,BS,AH, 4,BS,AH, 4,BS,AH, 4,BS,AH, 5,BS,AP, 6,BS,AK };
 		}
 		return base.MvDt(enActMv);
 	}

@@ -16,4 +16,5 @@ public class AnimeDt_Enemy07Brn : AnimeDt_Base {
 	// 体が大きいので掴みから離れる位置が遠い
 	static readonly float[] grpRel = { 34,0, 34,0, 32,0, 2,10, 36,0, 2,0, 34,0, 34,0, 34,0, 34,0 };
 	protected override float[] grpRelDt { get { return grpRel; } }
+	protected override bool headbuttJump_f { get { return true; } }
 }

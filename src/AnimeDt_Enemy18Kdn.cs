@@ -12,4 +12,5 @@ public class AnimeDt_Enemy18Kdn : AnimeDt_Base {
 	};
 	protected override Pal[,] palDt { get { return pal; } }
 	protected override Pal[,] palDt2P { get { return pal2P; } }
+	protected override bool headbuttJump_f { get { return true; } }
 }

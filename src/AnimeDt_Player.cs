@@ -11,6 +11,14 @@ public class AnimeDt_Player : AnimeDt_Base {
 		return base.DmDt(enActDm);
 	}
 
+	// プレイヤーの獏魔脚は bakuma[] の1コマ
+	protected override int[] MvDt(_K.enActMv enActMv) {
+		if (enActMv == _K.enActMv.eam_bakuma) {
+			return new int[] { 0, 8,BA,AJ };
+		}
+		return base.MvDt(enActMv);
+	}
+
 	public void NewAnimeMvDt(_K.enActMv enActMv, ref int[,] animePr, ref int animeLp, ref int animMax) {
 		NewAnimeMvDt(enActMv, ref animePr, ref animeLp);
 		animMax = animePr.GetLength(0) - 1;	// 空きのコマの前まで

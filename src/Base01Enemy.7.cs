@@ -822,7 +822,8 @@ public partial class Base01Enemy : MonoBehaviour
             case Konst._K.enActMv.eam_ryubi:
             case Konst._K.enActMv.eam_bakuma:
             case Konst._K.enActMv.eam_sobut:
-                if (!refObj.IsMvRemain(enemyTypeNo, stateEnmActMv) && animeLp == 0) {
+                //跳ばない敵の技はここで終わる、跳んだ敵は着地まで
+                if (!refObj.IsMvRemain(enemyTypeNo, stateEnmActMv) && (animeLp == 0 || jumpVy == 0f)) {
                     stateEnmActMv = Konst._K.enActMv.eam_normal;
                 }
                 break;

@@ -9,6 +9,7 @@ public class enemyAtkDt : ScriptableObject {
 	private const float NRM = (float)Konst._K.enEnmAtkDmType.eef_huttobi_Normal;
 	private const float THR = (float)Konst._K.enEnmAtkDmType.eef_huttobi_Throw;
 	private const float KBF = (float)Konst._K.enEnmAtkDmType.eef_Kubifuri;
+	private const float KGM = (float)Konst._K.enEnmAtkDmType.eef_Kagami;
 	private const float SP1 = (float)Konst._K.enEnmAtkDmType.eef_huttobi_Special1;
 	private const float SP2 = (float)Konst._K.enEnmAtkDmType.eef_huttobi_Special2;
 	private const float SP3 = (float)Konst._K.enEnmAtkDmType.eef_huttobi_Special3;
@@ -19,7 +20,7 @@ public class enemyAtkDt : ScriptableObject {
 	private static readonly float[,] atkDt = new float[,] {
 		{ 8f, KBF }, { 10f, KBF }, { 12f, NRM },				// punchA, punchB, kick
 		{ 16f, NRM }, { 16f, SP4 }, { 14f, NRM },				// ryubi, bakuma, tensatu
-		{ 12f, NRM }, { 12f, NRM }, { 12f, NRM }, { 14f, NRM },	// jkick, headbutt, elbow, sobut
+		{ 12f, NRM }, { 12f, KGM }, { 12f, NRM }, { 14f, NRM },	// jkick, headbutt (めまい攻撃), elbow, sobut
 		{ 8f, SP3 }, { 10f, SP5 }, { 16f, THR },				// grpAtkA, grpAtkB, grpThrow
 		{ 16f, SP2 }, { 16f, NRM }, { 16f, SP1 }				// spinhead, finA, finB
 	};

@@ -66,13 +66,13 @@ public class AnimeDtTests
 			an.NewAnimeMvDt(_K.enActMv.eam_ryubi, ref pr, ref lp);
 			Assert.True(pr.GetLength(0) >= 8);	// Base01Enemy が7コマ目を見る
 		}
-		// 突進は4コマ目で先頭に戻る
+		// 突進は4コマ目で先頭に戻り、追加入力で先のコマへ飛ぶ（RefereeObj.SetAttackStateEnm: アボ 6,7コマ目、Ex05 10コマ目）
 		int[,] dash = null;
 		int dlp = 0;
 		Make<AnimeDt_Enemy05Abo>().NewAnimeMvDt(_K.enActMv.eam_elbow, ref dash, ref dlp);
-		Assert.Equal(5, dash.GetLength(0));	// 4コマ目は読まれてから戻る
+		Assert.Equal(8, dash.GetLength(0));
 		Make<AnimeDt_Enemy23Ex05>().NewAnimeMvDt(_K.enActMv.eam_headbutt, ref dash, ref dlp);
-		Assert.Equal(5, dash.GetLength(0));
+		Assert.Equal(11, dash.GetLength(0));
 	}
 
 	[Fact]
