@@ -84,6 +84,10 @@ public class DataTablesTests
 						Assert.True(near.Skip(1).Sum() > near[0], name);
 						Assert.True(far.Skip(1).Sum() == 0, name);
 					}
+			// a dizzy player (column groggy, either side): the grabbers only go for the grasp, the others attack as usual
+			bool grabber = name.EndsWith("Abo") || name.EndsWith("Bru") || name.EndsWith("Kdn");
+			int[] dizzy = Weights(tbl, inputs, 0, 0, 0, 11, 4);
+			Assert.Equal(grabber, dizzy[10] > 0 && dizzy.Skip(1).Take(9).Sum() == 0);
 		}
 		// the redraw fires when the countdown reaches 1, so every wait passes through it
 		Assert.Equal(30 * 6, ai.enmAtPrbDrawAdd.GetLength(0));

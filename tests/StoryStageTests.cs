@@ -142,6 +142,20 @@ public class StoryStageTests : StagePlay
 	}
 
 	[Fact]
+	public void AboboHeadbuttsThePlayerDizzyGrabsAndThrowsIt()
+	{
+		Play(KeysFile("grab.keys"));	// wave 2's Abobo is person 4
+		Assert.True(RunUntil(() => P(0).charDamage == _K.enActDm.ead_groggy && P(0).a_charNo == 4, 1500));
+		Assert.Equal(_K.enActMv.eam_headbutt, P(0).a_charState);
+		Assert.True(RunUntil(() => P(4).charState == _K.enActMv.eam_grasp, 60));	// walks up to it and grabs
+		Assert.Equal(0, P(4).preyNo);
+		Assert.Equal(4, P(0).predatorNo);
+		HashSet<string> seen = Watch(0, 30);
+		Assert.Contains("ead_grpThrow", seen);
+		Assert.Contains("ead_grpFlyB", seen);
+	}
+
+	[Fact]
 	public void WeaponsArePickedUpSwungThrownAndEnemiesThrowTheirs()
 	{
 		Play("10 Z", "12", "31 Z", "33", "60 X", "62");
