@@ -241,7 +241,7 @@ public class StoryStageTests : StagePlay
 	public void CameraFollowsTheAreaAdvancesWhenAWaveDiesAndTheStageEnds()
 	{
 		List<string> keys = new List<string>();
-		foreach (int f in new[] { 30, 120, 540, 630 }) keys.AddRange(new[] { (f + 1) + " X", (f + 3).ToString(), (f + 15) + " Z", (f + 17).ToString() });
+		foreach (int f in new[] { 30, 120, 540, 600, 684 }) keys.AddRange(new[] { (f + 1) + " X", (f + 3).ToString(), (f + 15) + " Z", (f + 17).ToString() });
 		keys.AddRange(new[] { "250 RightArrow", "520" });
 		Play(keys.ToArray());
 		Camera cam = GameObject.Find("Main Camera").GetComponent<Camera>();
@@ -255,9 +255,9 @@ public class StoryStageTests : StagePlay
 		start.Run(520 - start.Frame);	// walked right: the camera follows into area 1 and wave 2 comes
 		Assert.True(cam.transform.position.x > 2500f);
 		Assert.NotEqual(_K.enActMv.eam_init, P(3).charState);
-		for (int enemy = 3; enemy <= 4; enemy++) {
-			start.Run((enemy == 3 ? 540 : 630) - start.Frame);
-			Put(enemy, P(0).posX + 110f);
+		foreach (int f in new[] { 540, 600, 684 }) {	// Williams, then Abobo twice (more stamina)
+			start.Run(f - start.Frame);
+			Put(f == 540 ? 3 : 4, P(0).posX + 110f);
 		}
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 2, 200));
 		Assert.True(RunUntil(() => Engine.ActiveScene == "Stage01-2", 200));
