@@ -93,7 +93,7 @@ public class ModesTests
 		Assert.All(drawn, e => Assert.Equal(_K.enSurvivalEnemyLv.ese_Lv0, sv.useEnemyLv[(int)e.enemyTypeNo - 1]));
 		Assert.Equal(1, SecuredPlayerPrefs.GetInt("saveDtKeySurvivalFloor"));
 		// the wave falls, the area moves on, and the floor above is the same scene again
-		Until(s, () => Stg().GetStgAreaNo() == 1, 900, KeyCode.Z);
+		Until(s, () => Stg().GetStgAreaNo() == 1, 900, KeyCode.X);
 		Until(s, () => In("Stage00-0Survival") && KDt().svNumDt.floorNo == 2, 200);
 		Assert.Equal(0, Stg().GetStgAreaNo());
 		Assert.Equal(2, SecuredPlayerPrefs.GetInt("saveDtKeySurvivalFloor"));
