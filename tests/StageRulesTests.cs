@@ -10,10 +10,10 @@ public class StageRulesTests : StagePlay
 	[Fact]
 	public void HitsNeedOverlapInDepthAndLandOncePerAttackOrThrow()
 	{
-		Play("30 X", "32", "50 X", "52");
+		Play("30 X", "32", "42 X", "44");
 		start.Run(30);
 		Put(1, 740f, 260f);	// in reach, but 60 deeper
-		start.Run(20);
+		start.Run(12);
 		Assert.Equal(18, P(1).stamina);
 		Put(1, 740f);
 		start.Run(4);
@@ -23,7 +23,7 @@ public class StageRulesTests : StagePlay
 		// Rowper's kick, then the boomerang from its belt: one hit each
 		Play("0 LeftArrow", "12");
 		start.Run(20);
-		Put(2, 365f);
+		Put(2, 395f);
 		Assert.True(RunUntil(() => P(0).stamina < 116, 30));
 		int hit = P(0).stamina;
 		start.Run(12);
@@ -74,8 +74,8 @@ public class StageRulesTests : StagePlay
 	public void KnockedFlyingArcsAwayLandsDownAndGetsUp()
 	{
 		Play("30 C", "32", "38 Z", "40");
-		start.Run(30);
-		Put(1, 750f);
+		start.Run(40);
+		Put(1, 740f);	// into the jump kick (placed sooner, it attacks 1P first)
 		float x = 0f, top = 0f;
 		Assert.True(RunUntil(() => P(1).charDamage == _K.enActDm.ead_fly1_f, 20));	// the jump kick
 		x = P(1).posX;

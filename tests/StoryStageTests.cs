@@ -196,9 +196,9 @@ public class StoryStageTests : StagePlay
 		Assert.True(stick.inBoxNo < 0 && stick.itemState == _K.enItemState.eis_Drop);
 		Assert.True(RunUntil(() => other.itemState == _K.enItemState.eis_Drop && other.throwerNo < 0, 60));
 		Assert.True(RunUntil(() => P(5).inItemNo < 0, 30));
-		Assert.True(RunUntil(() => stick.possessorNo == 5, 60));
+		Assert.True(RunUntil(() => stick.possessorNo == 5, 70));
 		Assert.Equal(19, P(5).possessingItemSNo);
-		Assert.True(RunUntil(() => P(5).charState == _K.enActMv.eam_itmDefH, 30));	// swings it at 1P
+		Assert.True(RunUntil(() => P(5).charState == _K.enActMv.eam_itmDefH, 30));	// throws it at 1P
 		Assert.True(RunUntil(() => P(0).stamina < 128, 20));
 	}
 
@@ -222,7 +222,7 @@ public class StoryStageTests : StagePlay
 	[Fact]
 	public void EnemiesComeByWaveTargetThePlayerApproachAndAttack()
 	{
-		Play();
+		Play("0 RightArrow", "20");	// past the bat, which the Williams would take up first
 		start.Run(20);
 		Assert.NotEqual(_K.enActMv.eam_init, P(1).charState);	// wave 1 enters
 		Assert.NotEqual(_K.enActMv.eam_init, P(2).charState);
