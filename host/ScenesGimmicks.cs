@@ -7,6 +7,13 @@ public static partial class Scenes
 {
 	static void Gimmicks()
 	{
+		if (Application.loadedLevelName == "Stage12-1")
+		{
+			StGmkAnm elevator = Gimmick("elevator", _K.enGmkType.ecw_elevator, 1, 60, 0);
+			elevator.liftLowest = 400f;	// its floor as shown (y + z) in the row it holds the players to: on the floor, then 200 up
+			elevator.liftHeight = 600f;
+			return;
+		}
 		if (Application.loadedLevelName != "Stage08-3") return;
 		Gimmick("conveyor", _K.enGmkType.ecw_cnv2R, 1, 60, 0);
 		Gimmick("blinking floor", _K.enGmkType.ecw_blkS, 2, 60, 60);

@@ -994,6 +994,9 @@ public partial class StageMng : MonoBehaviour
 				this.SetLadderFloorNo(4, x, ref ladderFloorNo, 0);
 			}
 			this.SetMapChips(8, 4, 1, 8, chip => chip.height = STG_PIT_HEIGHT);
+			// left of the start in the front rows (5..8) a block a chip high, an edge before it in rows 5 and 6
+			this.SetMapChips(13, 1, 5, 4, chip => chip.height = 1);
+			this.SetMapChips(14, 1, 5, 2, chip => chip.edge_f = true);
 			break;
 		case "Stage06-2":
 			// water a chip below the floor on the left, where a landing splashes
@@ -1009,6 +1012,11 @@ public partial class StageMng : MonoBehaviour
 			this.SetMapChips(13, 2, 5, 1, chip => chip.gimmickNo = 3);
 			this.SetMapChips(7, 2, 1, 8, chip => chip.gimmickNo = 4);
 			break;
+		case "Stage12-1":
+			// the elevator's floor (1) left of the start, in the row where the moving elevator holds the players (z 315,
+			// SetHeightFromElevator; its readers take the row as z / 40)
+			this.SetMapChips(13, 2, 7, 1, chip => chip.gimmickNo = 1);
+			break;
 		// the tile across the floor in the second area (x 2400) that SetForceAddAreaNo moves on from area 1
 		case "Stage06-1":
 		case "Stage10-2":
@@ -1016,6 +1024,9 @@ public partial class StageMng : MonoBehaviour
 			break;
 		case "Stage07-2":
 			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = FAR_POS_NO);	// 16, by the name SetForceAddAreaNo gives it
+			// before it the second area's recover point (17: a fall then brings 1P back at its chip 43) and a pit in the start's row
+			this.SetMapChips(54, 2, 1, 8, chip => chip.gimmickNo = 17);
+			this.SetMapChips(56, 2, 4, 1, chip => chip.height = STG_PIT_HEIGHT);
 			break;
 		}
 	}

@@ -7,8 +7,15 @@ using Xunit;
 public class StageFeaturesTests : StagePlay
 {
 	[Fact]
-	public void APitKillsALadderClimbsOntoARaisedFloorABeamEndsAndWaterSplashes()
+	public void APitKillsALadderClimbsOntoARaisedFloorABeamEndsWallsStopAndWaterSplashes()
 	{
+		PlayIn("Stage05-2", KeysFile("walls.keys"));
+		start.Run(30);
+		Assert.Equal(600f, P(0).posX);	// held on the edge's far side, a chip off the block
+		start.Run(30);
+		Assert.Equal(560f, P(0).posX);	// at the block itself where it has no edge
+		Assert.Equal(120f, P(0).posY);
+
 		PlayIn("Stage05-2", KeysFile("floors.keys"));
 		Assert.True(RunUntil(() => KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P) == 2, 60));	// fell into the pit (x 320..479)
 		start.Run(5);
@@ -45,19 +52,23 @@ public class StageFeaturesTests : StagePlay
 	}
 
 	[Fact]
-	public void ALiftCarriesAPileHurtsAndAGearThrows()
+	public void ALiftAndAnElevatorCarryAPileHurtsAndAGearThrows()
 	{
-		PlayIn("Stage08-3", KeysFile("lift.keys"));
-		start.Run(10);
-		float low = 999f, high = 0f;
-		for (int i = 0; i < 80; i++)
+		foreach (string stage in new[] { "Stage12-1", "Stage08-3" })	// the elevator, then the lift
 		{
-			start.Step();
-			low = Math.Min(low, P(0).posY);
-			high = Math.Max(high, P(0).posY);
+			PlayIn(stage, KeysFile("lift.keys"));
+			start.Run(10);
+			float low = 999f, high = 0f;
+			for (int i = 0; i < 80; i++)
+			{
+				start.Step();
+				low = Math.Min(low, P(0).posY);
+				high = Math.Max(high, P(0).posY);
+			}
+			Assert.Equal(_K.enActMv.eam_normal, P(0).charState);
+			Assert.True(low <= 130f && high >= 310f);	// the floor from 120 to 320
+			Assert.Equal(stage == "Stage12-1" ? 315f : 200f, P(0).posZ);	// the moving elevator holds the players in its row
 		}
-		Assert.Equal(_K.enActMv.eam_normal, P(0).charState);
-		Assert.True(low <= 130f && high >= 310f);	// the lift's floor from 120 to 320
 		Assert.True(RunUntil(() => P(0).stamina == 128 - 58, 40));	// the pile's blow
 		Assert.True(RunUntil(() => P(0).charDamage == _K.enActDm.ead_normal, 80));
 		Assert.True(RunUntil(() => P(0).charDamage == _K.enActDm.ead_fly1_f, 80));	// thrown by the gear, unhurt
@@ -66,12 +77,19 @@ public class StageFeaturesTests : StagePlay
 	}
 
 	[Fact]
-	public void ATileInTheSecondAreaMovesTheAreaOn()
+	public void ATileInTheSecondAreaMovesTheAreaOnAndARecoverPointBringsBack()
 	{
 		foreach (string stage in new[] { "Stage10-2", "Stage07-2" })	// the tile's row read from the front, and from the back
 		{
 			PlayIn(stage, KeysFile("stage.keys"));
 			Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 1, 400));
+			if (stage == "Stage07-2")
+			{
+				// over the recover point into the pit: 1P comes back at the point's place (SetRecoverPointArr), not beside the pit
+				Assert.True(RunUntil(() => KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P) == 2, 100));
+				Assert.Equal(1720f, P(0).posX);
+				Assert.Equal(355f, P(0).posZ);
+			}
 			Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 2, 100));
 			Assert.InRange(P(0).posX, 2400f, 2480f);
 		}
