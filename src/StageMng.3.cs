@@ -1024,9 +1024,9 @@ public partial class StageMng : MonoBehaviour
 			break;
 		case "Stage07-2":
 			this.SetMapChips(60, 2, 1, 8, chip => chip.gimmickNo = FAR_POS_NO);	// 16, by the name SetForceAddAreaNo gives it
-			// before it the second area's recover point (17: a fall then brings 1P back at its chip 43) and a pit in the start's row
+			// before it the second area's recover point (17: a fall then brings 1P back at its chip 43) and a pit in the start's row and the one in front
 			this.SetMapChips(54, 2, 1, 8, chip => chip.gimmickNo = 17);
-			this.SetMapChips(56, 2, 4, 1, chip => chip.height = STG_PIT_HEIGHT);
+			this.SetMapChips(56, 2, 4, 2, chip => chip.height = STG_PIT_HEIGHT);
 			break;
 		}
 	}
