@@ -71,10 +71,11 @@ public static partial class Scenes
 	static void StoryStage()
 	{
 		Players();
-		Enemy(_K.enEnemyTypeNo.eet_Wil, 1, 1, 900f, 160f);
-		Enemy(_K.enEnemyTypeNo.eet_Row, 1, 2, 1100f, 240f);
-		Enemy(_K.enEnemyTypeNo.eet_Wil, 2, 1, 2700f, 160f);
-		Enemy(Application.loadedLevelName == "Stage01-1" ? _K.enEnemyTypeNo.eet_Abo : _K.enEnemyTypeNo.eet_Lin, 2, 2, 2900f, 240f);	// Abobo grabs a dizzy player
+		int wave = Application.loadedLevelName == "Stage08-4" ? 2 : 1;	// Stage08-4 leaves area 0 at once: its first wave fights in area 1
+		Enemy(_K.enEnemyTypeNo.eet_Wil, wave, 1, 900f, 160f);
+		Enemy(_K.enEnemyTypeNo.eet_Row, wave, 2, 1100f, 240f);
+		Enemy(_K.enEnemyTypeNo.eet_Wil, wave + 1, 1, 2700f, 160f);
+		Enemy(Application.loadedLevelName == "Stage01-1" ? _K.enEnemyTypeNo.eet_Abo : _K.enEnemyTypeNo.eet_Lin, wave + 1, 2, 2900f, 240f);	// Abobo grabs a dizzy player
 		Item(_K.enItemName.ein_M_Bat, 700f, 200f);
 		if (Application.loadedLevelName == "Stage01-1")
 		{
@@ -117,13 +118,13 @@ public static partial class Scenes
 			stgMng.scHeriM2Dt = new StageMng.SceneHeriM2Dt { upSpeed = 60f, frHover = 4, hoverShiftTimes = 2, frStand = 30, frEmbarkation = 30, frWaitFlight = 30, frWaitGameClear = 60 };
 			return;
 		}
-		Enemy(_K.enEnemyTypeNo.eet_Wil, 6, 1, 11000f, 200f);
-		Enemy(_K.enEnemyTypeNo.eet_Row, 10, 1, 18700f, 200f);
-		Obj("Stage/HeriObjectsM8").transform.position = new Vector3(15000f, 800f, 0f);	// over the right of area 7's screen
+		Enemy(_K.enEnemyTypeNo.eet_Wil, 6, 1, 5240f, 200f);
+		Enemy(_K.enEnemyTypeNo.eet_Row, 10, 1, 5740f, 200f);
+		Obj("Stage/HeriObjectsM8").transform.position = new Vector3(5880f, 800f, 0f);	// over the right of area 7's screen
 		Obj("Stage/HeriObjectsM8/Hericopter", typeof(SpriteRenderer));
 		Obj("Stage/HeriObjectsM8/OnHeriCas", typeof(SpriteRenderer));
-		Obj("Stage/OutHeriCas", typeof(SpriteRenderer)).transform.position = new Vector3(14000f, 200f, 0f);	// Casey before she jumps in
-		stgMng.scHeriM8Dt = new StageMng.SceneHeriM8Dt { upSpeed = 60f, frHover = 4, hoverShiftTimes = 2, frWaitJumpToHeri = 30, posJumpToHeriX = 3000,
+		Obj("Stage/OutHeriCas", typeof(SpriteRenderer)).transform.position = new Vector3(4880f, 200f, 0f);	// Casey before she jumps in
+		stgMng.scHeriM8Dt = new StageMng.SceneHeriM8Dt { upSpeed = 60f, frHover = 4, hoverShiftTimes = 2, frWaitJumpToHeri = 30, posJumpToHeriX = 1176,
 			posJumpToHeriY = 160, spdJumpToHeriX = 120f, spdJumpToHeriY = 72f, frWaitInToHeri = 20, frWaitFlight = 30, frWaitGameClear = 60 };
 	}
 

@@ -913,7 +913,7 @@ public partial class StageMng : MonoBehaviour
 
 	// Stage data: one plain layout for every stage. A flat floor between a front and a back wall, walls at both ends,
 	// and one area a screen wide per wave that the scene's enemies name (EnemyStatus.areaNo 1..n), plus the last area
-	// after the last wave; the areas lie side by side from left to right.
+	// after the last wave; the areas lie side by side from left to right (Stage08-4's overlap, StageMng.12.cs).
 	private const int STG_SCREEN_CHIP_X = 48;	// 384 dots / 8
 	private const int STG_MARGIN_CHIP_X = 4;	// off-screen floor left of the first and right of the last area (far positions)
 	private const int STG_CHIP_Z = 10;			// depth 0 and 9 are walls, 1..8 floor
@@ -944,8 +944,8 @@ public partial class StageMng : MonoBehaviour
 			}
 		}
 		int areaNo = waveNo + 1 + this.GetHeriStageAddAreaNo(stgNo);
-		this.mapChipMax_X = STG_SCREEN_CHIP_X * areaNo + STG_MARGIN_CHIP_X * 2;
-		this.mapChipMax_Z = STG_CHIP_Z;
+		this.mapChipMax_X = this.GetStageAreaChipX(stgNo, areaNo - 1) + STG_SCREEN_CHIP_X + STG_MARGIN_CHIP_X;
+		this.mapChipMax_Z = STG_CHIP_Z + this.GetHeriStageAddRowNo(stgNo);
 		this.lowestFloor = STG_LOWEST_FLOOR;
 		this.stageMapDt = new StageMng.mapChipProp[this.mapChipMax_Z, this.mapChipMax_X];
 		for (int z = 0; z < this.mapChipMax_Z; z++)
@@ -964,7 +964,7 @@ public partial class StageMng : MonoBehaviour
 		this.SetInitMapArea(areaNo);
 		for (int i = 0; i < areaNo; i++)
 		{
-			int arrL = STG_MARGIN_CHIP_X + STG_SCREEN_CHIP_X * i;	// the area's screen: chips arrL..arrR
+			int arrL = this.GetStageAreaChipX(stgNo, i);	// the area's screen: chips arrL..arrR
 			int arrR = arrL + STG_SCREEN_CHIP_X - 1;
 			this.SetMapAreaDt(i, arrL * 8, 0, arrL * 8, 0, STG_HEIGHT, Konst._K.enLimitCheckType.elc_L, Konst._K.enLimitArrowType.ela_R1);
 			if (i < FAR_POS_NO)
@@ -973,7 +973,7 @@ public partial class StageMng : MonoBehaviour
 				this.SetFarPosDt(Konst._K.enFarPosType.efp_Type1 + i, arrL, arrL - 3, 2, arrL - 3, 4, arrL - 3, 6, arrR, arrR + 3, 2, arrR + 3, 4, arrR + 3, 6);
 			}
 		}
-		this.SetHeriStageDts(stgNo, ref posX);
+		this.SetHeriStageDts(stgNo);
 	}
 
 	// The stage features on the plain layout, where the player reaches them from the start (x 640: chip 16, depth row 4;

@@ -31,7 +31,7 @@ public class MissionEndTests : StagePlay
 		start.Run(30);
 		Assert.Equal(1, Stage.GetStgAreaNo());							// area 0 moves on at once
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 5, 1000));	// tiles 7-10
-		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 6, 400));	// wave 6
+		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 6, 500));	// wave 6
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 7, 500));	// door 6 opened and walked into
 		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 8, 300));	// tile 17 before door 16
 		start.Step();

@@ -94,4 +94,20 @@ public class StageFeaturesTests : StagePlay
 			Assert.InRange(P(0).posX, 2400f, 2480f);
 		}
 	}
+
+	[Fact]
+	public void APlayerOutOfStaminaInStage08_4ComesBackAtItsAreasRecoverPointAndPlaysOn()
+	{
+		PlayIn("Stage08-4", KeysFile("life-lost.keys"));
+		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 2, 200));
+		// wave 3 beats 1P where it stands; it comes back at area 2's point (SetRecoverPointArr: chip 46, row 10) on that
+		// area's floor, before: IndexOutOfRange in SetForceAddAreaNo
+		Assert.True(RunUntil(() => KDt.GetKeepingDt(_K.enKeepingDt.ekd_rst1P) == 2, 800));
+		start.Run(30);
+		Assert.Equal(1840f, P(0).posX);
+		Assert.Equal(435f, P(0).posZ);
+		Assert.Equal(128, P(0).stamina);
+		Assert.Equal(2, Stage.GetStgAreaNo());
+		Assert.True(RunUntil(() => Stage.GetStgAreaNo() == 3, 200));	// walks on over tile 8
+	}
 }
