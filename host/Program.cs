@@ -45,10 +45,10 @@ public class Start
 	{
 		foreach (string line in keyLines)
 		{
-			string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
+			string[] parts = line.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);	// '#' starts a comment
+			if (parts.Length == 0) continue;
 			List<KeyCode> held = new List<KeyCode>();
-			for (int i = 1; i < parts.Length && !parts[i].StartsWith("#"); i++) held.Add((KeyCode)Enum.Parse(typeof(KeyCode), parts[i]));
+			for (int i = 1; i < parts.Length; i++) held.Add((KeyCode)Enum.Parse(typeof(KeyCode), parts[i]));
 			keys[int.Parse(parts[0])] = held.ToArray();
 		}
 		Engine.Reset();
