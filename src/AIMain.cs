@@ -400,7 +400,7 @@ public class AIMain : MonoBehaviour
 			{
 				SetInputDt( ref _inputX, ref _inputZ, setSignX, 0 );
 			} else
-			if ( Mathf.Abs( xdNearTg + 160f ) > Mathf.Abs( xd ) )
+			if ( Mathf.Abs( xdNearTg ) + 160f > Mathf.Abs( xd ) )
 			{
 				if ( distanceZ2_f )
 				{
@@ -1082,7 +1082,7 @@ public class AIMain : MonoBehaviour
 			{
 				inRangeX_f = true;
 			}
-			if ( _posPZ - setInput < _posSX )
+			if ( _posPX - setInput < _posSX )
 			{
 				inRangeX2_f = true;
 			}
@@ -1132,7 +1132,7 @@ public class AIMain : MonoBehaviour
 		float df2nd = Mathf.Sqrt( 2f );
 		//
 		float setInput = _dist3rd * ( df2nd - 1f );
-		float d0_2 = _dist3rd;
+		float d0_2 = _dist3rd + allowRangeX;
 		float d0_3 = 120f;
 		bool qdY = IsQdrY( ( int )_nowQdr + 1, false );
 		bool qdX = IsQdrX( ( int )_nowQdr + 1, false );
@@ -2434,8 +2434,8 @@ public class AIMain : MonoBehaviour
 			int setQdrZ = arrZ;
 			int setQdrPX = _pPosX + setQdrX;
 			int setQdrPZ = _pPosZ + setQdrZ;
-			if ( IsQdrX( i + 1, true ) ){ setQdrPX = _pPosX - setQdrX; }
-			if ( IsQdrY( i + 1, true ) ){ setQdrPZ = _pPosZ - setQdrZ; }
+			if ( IsQdrX( ( int )setQdr + 1, true ) ){ setQdrPX = _pPosX - setQdrX; }
+			if ( IsQdrY( ( int )setQdr + 1, true ) ){ setQdrPZ = _pPosZ - setQdrZ; }
 			int _maxNo_Next_i = _maxNo + 1 - i;
 			int _id = -1;
 			float _dist = -1f;
