@@ -149,7 +149,7 @@ public partial class Base00Player : MonoBehaviour {
 		ref int _rectX, ref int _rectY, ref int _rectWidth, ref int _rectHeight, ref int _rectDepth
 	) {
 		if (charDebug_f) {
-			switch ((Konst._K.enEnemyTypeNo)_itemTNo_I) {
+			switch (charDebugType) {
 			//リンゴ
 			case Konst._K.enEnemyTypeNo.eet_Wil:
 				GetComponentInChildren<AnimeDt_Enemy01Wil>().GetItemPossAtDt(_itemTNo_I, _komaNo, ref _spNo, ref _addX, ref _addY, ref _rev, ref _fr, ref _rectX, ref _rectY, ref _rectWidth, ref _rectHeight, ref _rectDepth);
