@@ -52,7 +52,7 @@ public partial class Base00Player : MonoBehaviour
 		stgMng.GetLiftSpeedDt( gNoPos, ref liftAdd, ref adjustZ_f, ref liftTopH);
 		liftTopH = (liftTopH - (zIndex - 1)*8f) * 5f;
 
-		int	gNoZm1			= stgMng.stageMapDt[zIndex-1,xIndex  ].gimmickNo;
+		int	gNoZm1			= ( zIndex > 0 ) ? stgMng.stageMapDt[zIndex-1,xIndex  ].gimmickNo : 0;
 		if( stgMng.stageMatGmDt[gNoZm1].vanishFloorAppear_f && jumpVy<0f )
 		{
 			if( pastHeight<floorHeight && heightEdit<floorHeight )
