@@ -113,7 +113,7 @@ public partial class Base00Player:MonoBehaviour
 			retRev_h *= 5.0f;
 			
 			this.posNow.x = brdt.posX + ( ( retRev_w - brdt.leftToCenter ) * 5.0f ) * flipDir;
-			this.posNow.y = brdt.posY + retRev_h * 5.0f;
+			this.posNow.y = brdt.posY + retRev_h;
 
 			this.SetPosDataNowToReal();
 
@@ -240,7 +240,7 @@ public partial class Base00Player:MonoBehaviour
 				
 				retRev_h *= 5.0f;
 				this.posNow.x = brdt.posX + ( ( retRev_w - brdt.leftToCenter ) * 5.0f ) * flipDir;
-				this.posNow.y = brdt.posY + retRev_h * 5.0f;
+				this.posNow.y = brdt.posY + retRev_h;
 
 				this.SetPosDataNowToReal();
 			}
