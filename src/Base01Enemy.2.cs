@@ -186,7 +186,7 @@ public partial class Base01Enemy : MonoBehaviour {
 
 					if( wallFront_f == true || nextChipFloor_f == true )
 					{
-						nextX  =  ( (nowX + i - 1) * 8.0f + 7.0f ) * 5.0f;
+						nextX  =  ( (nowX + i) * 8.0f + 7.0f ) * 5.0f;
 						break;
 					}
 				}
@@ -225,7 +225,7 @@ public partial class Base01Enemy : MonoBehaviour {
 
 					if( wallFront_f == true || nextChipFloor_f == true )
 					{
-						nextX  =  ( (nowX - i + 1) * 8.0f ) * 5.0f;
+						nextX  =  ( (nowX - i) * 8.0f ) * 5.0f;
 						break;
 					}
 				}
