@@ -305,6 +305,7 @@ public partial class Base01Enemy : MonoBehaviour {
       if(enmCharDebug_f)
         checkConditions_f = refObj.IsNonFlyDamage(personNo, refObj.personRefDt[personNo].a_charState, refObj.personRefDt[personNo].a_charTypeNo, throwItemHitNo);
 
+      Konst._K.enActMv preHitMv = stateEnmActMv;
       stateEnmActMv = Konst._K.enActMv.eam_jump;
 
       //アイテム
@@ -485,7 +486,7 @@ public partial class Base01Enemy : MonoBehaviour {
             }else{
 
               Konst._K.enEnmAtkDmType dupHitFunc = refObj.SetPersonDamageReactionFromEnemy(personNo, refObj.personRefDt[personNo].a_charState, refObj.personRefDt[personNo].a_charTypeNo, throwItemHitNo );
-              if(!sprFallBack_f && stateEnmActMv != Konst._K.enActMv.eam_jump) {
+              if(!sprFallBack_f && preHitMv != Konst._K.enActMv.eam_jump) {
                 switch(dupHitFunc) {
                 case Konst._K.enEnmAtkDmType.eef_Kubifuri:	thFlg = true;
                   SetNewAnimeDmDt(Konst._K.enActDm.ead_dam1_f);
@@ -898,7 +899,7 @@ public partial class Base01Enemy : MonoBehaviour {
       int hitPersonNo = -1;
       hitPersonNo = refObj.personRefDt[personNo].predatorNo;
       int xx = Mathf.FloorToInt(ChangeDotScale(posNow.x) / 40f);
-      int zz = Mathf.FloorToInt(ChangeDotScale(refObj.personRefDt[hitPersonNo].posZ) / 40f);
+      int zz = Mathf.FloorToInt(ChangeDotScale(hitPersonNo >= 0 ? refObj.personRefDt[hitPersonNo].posZ : posNow.z) / 40f);
       int zzz = (stgMng.mapChipMax_Z - 1) - zz;
 
       //掴んでた人の足元
