@@ -674,7 +674,7 @@ public partial class Base01Enemy : MonoBehaviour
 			case Konst._K.enActMv.eam_grpAtkB:
 				if (gsStateenmTyp == Konst._K.enEnemyTypeNo.eet_Bru) {
 					soThrowedDt.GetGraspedPos( enemyTypeNo,  Konst._K.enGraspedRelease.egr_atC, ref gsxDiff, ref gsyDiff);
-					if (stateEnmActDm != Konst._K.enActDm.ead_grpDmC) {
+					if (stateEnmActDm != Konst._K.enActDm.ead_grpDmD) {
 						gFlexChangeDmType_f = true;
 						stateEnmActDm = Konst._K.enActDm.ead_grpDmD;
 						refObj.personRefDt[ predatorID ].graspingAtkTimes += 1;
@@ -931,7 +931,7 @@ public partial class Base01Enemy : MonoBehaviour
 
 
 			int chipX = Mathf.FloorToInt( ChangeDotScale( posNow.x ) / 40f );
-			int chipZ = Mathf.FloorToInt( ChangeDotScale( refObj.personRefDt[predatorID1].posZ ) / 40f );
+			int chipZ = Mathf.FloorToInt( ChangeDotScale( predatorID1 >= 0 ? refObj.personRefDt[predatorID1].posZ : posNow.z ) / 40f );
 			int chipZ1 = stgMng.mapChipMax_Z - 1 - chipZ;
 			
 			float lowestHeightInStage1 = ( stgMng.GetMapChipHeight( chipX, chipZ1 ) * 8 + stgMng.lowestFloor ) * 5;
