@@ -770,6 +770,7 @@ public partial class Base01Enemy : MonoBehaviour
                 case Konst._K.enActDm.ead_groggy:
                 case Konst._K.enActDm.ead_awake:
                 case Konst._K.enActDm.ead_dam1_f:
+                case Konst._K.enActDm.ead_dam2_f:
                     if (stateEnmActDm == Konst._K.enActDm.ead_groggy) {
                         refObj.DestroyGroggyNo(ref groggyNo);
                     }
