@@ -1471,7 +1471,7 @@ public class Base02Item : MonoBehaviour {
 			if (rev == 1) {
 				//左右反転
 							leftToCenter = GetItemSize(itemTypeNo) - leftToCenter;
-				if (inItemPerson.plyObj.transform.localScale.x > 0) {
+				if (revPerson > 0) {
 					flipDir = flipDir * -1;
 				}
 								if (revFoundPerson == revThis) {
