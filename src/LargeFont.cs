@@ -18,6 +18,7 @@ public class LargeFont : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (srTitleLargeFont == null || kDt == null) return;
 		srTitleLargeFont.sprite = selectLanguage [(int)kDt.usingLang];
 	}
 }
