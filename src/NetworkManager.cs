@@ -304,7 +304,6 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 					}else {
 						kp.SetPlayerType2P(enemyType);
 					}
-					kp.SetPlayerType2P(enemyType);//ストーリーモードは相手を2Pとして設定するのは変らず
 					return true;
 				} else {
 					kp.SetPlayerType2P(enemyType);
@@ -983,7 +982,7 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 			}
 			while (SteamNetworking.IsP2PPacketAvailable(out msgSize, 2)) {
 				//バッファの大きさでの buffのサイズを設定
-				byte[] packet = new byte[4];
+				byte[] packet = new byte[Math.Max(msgSize, 4u)];
 				//ここで受け取り
 				uint bytesRead = 0;
 				//ちゃんと受け取り
@@ -1003,7 +1002,7 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 			}
 			while (SteamNetworking.IsP2PPacketAvailable(out msgSize, 3)) {
 				//バッファの大きさでの buffのサイズを設定
-				byte[] packet = new byte[4];
+				byte[] packet = new byte[Math.Max(msgSize, 4u)];
 				//ここで受け取り
 				uint bytesRead = 0;
 				//ちゃんと受け取り
@@ -1054,7 +1053,7 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 
 			while (SteamNetworking.IsP2PPacketAvailable(out msgSize, 2)) {
 				//バッファの大きさでの buffのサイズを設定
-				byte[] packet = new byte[4];
+				byte[] packet = new byte[Math.Max(msgSize, 4u)];
 				//ここで受け取り
 				uint bytesRead = 0;
 				//ちゃんと受け取り
@@ -1068,7 +1067,7 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 			}
 			while (SteamNetworking.IsP2PPacketAvailable(out msgSize, 3)) {
 				//バッファの大きさでの buffのサイズを設定
-				byte[] packet = new byte[4];
+				byte[] packet = new byte[Math.Max(msgSize, 4u)];
 				//ここで受け取り
 				uint bytesRead = 0;
 				//ちゃんと受け取り
@@ -1137,7 +1136,7 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 			sendData[i * 2 + 1] = myInputs[i].frameCount;
 		}
 		if (lobbyHost) {
-			for (int j = 0; j < data.Length; j++) {
+			for (int j = myInputs.Length; j < data.Length; j++) {
 				sendData[j * 2] = CreateSendData(j);
 				sendData[j * 2 + 1] = data[j].frameCount;
 			}
@@ -1146,13 +1145,20 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 			} else {
 
 			}
-			sendData[1] = data[0].frameCount;
+			sendData[1] = myInputs.Length > 0 ? myInputs[0].frameCount : data[0].frameCount;
+			timeStamp++;
+			byte[] temp = System.BitConverter.GetBytes(timeStamp);
+			sendData[20] = temp[0];
+			sendData[21] = temp[1];
+			sendData[22] = temp[2];
+			sendData[23] = temp[3];
+			CreateConfirmInputData();
 			if (SteamNetworking.SendP2PPacket(receiverSteamID, sendData, (uint)sendData.Length, EP2PSend.k_EP2PSendUnreliable, 1)) {
 				nextSendInterval = 0;
 			}
 
 		} else {
-			for (int k = 0; k < data2.Length; k++) {
+			for (int k = myInputs.Length; k < data2.Length; k++) {
 				sendData[k * 2] = CreateSendData(k);
 				sendData[k * 2 + 1] = data2[k].frameCount;
 			}
@@ -1161,7 +1167,14 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 			} else {
 
 			}
-			sendData[1] = data2[0].frameCount;
+			sendData[1] = myInputs.Length > 0 ? myInputs[0].frameCount : data2[0].frameCount;
+			timeStamp++;
+			byte[] temp = System.BitConverter.GetBytes(timeStamp);
+			sendData[20] = temp[0];
+			sendData[21] = temp[1];
+			sendData[22] = temp[2];
+			sendData[23] = temp[3];
+			CreateConfirmInputData();
 			if (SteamNetworking.SendP2PPacket(receiverSteamID, sendData, (uint)sendData.Length, EP2PSend.k_EP2PSendUnreliable, 1)) {
 				nextSendInterval = 0;
 			}
@@ -1627,6 +1640,11 @@ public class NetworkManager : SingletonMonoBehaviour<NetworkManager> {
 				bitStr[6] = true;
 			}
 			if (data2[i].inputSV) {
+				bitStr[5] = true;
+				bitStr[6] = true;
+			}
+			if (data2[i].inputHB) {
+				bitStr[4] = true;
 				bitStr[5] = true;
 				bitStr[6] = true;
 			}
