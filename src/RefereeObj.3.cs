@@ -268,7 +268,7 @@ public partial class RefereeObj : MonoBehaviour {
             float atWidth = rect[i].width;
             float atHight = rect[i].height;
 
-			if(atWidth == 0 || rectDm[0].width == 0 || rectDm[0].height == 0){
+			if(atWidth == 0){
 				result[i,0] = false;
 				result[i,1] = false;
 			} else {
@@ -349,12 +349,14 @@ public partial class RefereeObj : MonoBehaviour {
 
 		for(int i=0;i<16;i++){
 			if(gmJudgeDt[i].posY != 0){
+				Rect[] gmRect = rect;
 				if(gmJudgeDt[i].gmType == enGmkType.ecw_saw){
-                    rect[0].y = personRefDt[personNo].posY + personRefDt[personNo].posZ;
-                    rect[1].y = personRefDt[personNo].posY + personRefDt[personNo].posZ;
+                    gmRect = new Rect[]{ rect[0], rect[1] };
+                    gmRect[0].y = personRefDt[personNo].posY + personRefDt[personNo].posZ;
+                    gmRect[1].y = personRefDt[personNo].posY + personRefDt[personNo].posZ;
 				}
 				if(hit_gmk_f == false){					
-					if(IsHitFromGimmickAttacks(personNo, i, rect, posZ)){
+					if(IsHitFromGimmickAttacks(personNo, i, gmRect, posZ)){
 						hit_gmk_f = true;
 						gmType = gmJudgeDt[i].gmType;
 					}
