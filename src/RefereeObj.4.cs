@@ -55,7 +55,7 @@ public partial class RefereeObj : MonoBehaviour
 			floorHeight = (liftBaseHeight - z_n * 8.0f) * 5.0f;
 
 		int forwardBlockMapNo = 0;
-		if(z_n - 1 >= 0 && (x_n >= 0 && x_n < stgMng.mapChipMax_X && (x_n < stgMng.mapChipMax_Z)))
+		if(z_n - 1 >= 0 && (x_n >= 0 && x_n < stgMng.mapChipMax_X && (z_n - 1 < stgMng.mapChipMax_Z)))
 			forwardBlockMapNo = stgMng.stageMapDt[z_n - 1, x_n].gimmickNo;
 
 		// 1ブロック下に消失床のフラグが立っているか判定
