@@ -920,7 +920,11 @@ public partial class StageMng : MonoBehaviour {
 		int rL = mapChipMax_Z - _arrZ;
 		bool _sameFlrF = false;
 		bool _difFlrF = false;
-		for (int loop = 1; loop < mapChipMax_Z; loop++)
+		if ((_arrX < 0) || (_arrX >= mapChipMax_X) || (_arrZ < 0) || (_arrZ >= mapChipMax_Z))
+		{
+			return 0;
+		}
+		for (int loop = 1; loop < rL; loop++)
 		{
 			// 今のマップと同じ高さだったら
 			if (stageMapDt[(_arrZ + loop), _arrX].height == stageMapDt[_arrZ, _arrX].height)
