@@ -107,7 +107,7 @@ public partial class StageMng : MonoBehaviour
         }
         if (localDuelCancel == true)
         {
-            if (SceneManager.GetActiveScene().name.Equals("Scene00 - Title"))
+            if (SceneManager.GetActiveScene().name.Equals("Scene00-Title"))
             {
                 localDuelCancel = false;
             }
