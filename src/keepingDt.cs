@@ -300,7 +300,9 @@ public class keepingDt : ScriptableObject {
 	T GetLgSpSet<T>() where T : new() {
 		T set = new T();
 		foreach (System.Reflection.FieldInfo fi in typeof(T).GetFields()) {
-			fi.SetValue(set, new Sprite(fi.Name + "_" + usingLang));
+			Sprite sp = Sprite.Create(Texture2D.whiteTexture, new Rect(0, 0, 1, 1), Vector2.zero);
+			sp.name = fi.Name + "_" + usingLang;
+			fi.SetValue(set, sp);
 		}
 		return set;
 	}

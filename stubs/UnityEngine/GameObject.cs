@@ -301,11 +301,16 @@ namespace UnityEngine
 		public Sprite() { }
 
 		public Sprite(string name) { this.name = name; }
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	public class Texture : Object { }
 
-	public class Texture2D : Texture { }
+	public class Texture2D : Texture
+	{
+		public static readonly Texture2D whiteTexture = new Texture2D();
+	}
 
 	public class Camera : Behaviour
 	{
