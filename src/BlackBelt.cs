@@ -56,7 +56,7 @@ public class BlackBelt : MonoBehaviour
 	public HelpKBDtT HelpKBDt = new HelpKBDtT();
 	public LgScFontDtT lgScFontDt = new LgScFontDtT();
 	public Transform tfKeyConfigModeSelect;		// コンフィグの種類選択
-	public Sprite[] howToHelp = new Sprite[3] { new Sprite( "howToHelp_Eng" ), new Sprite( "howToHelp_Other" ), new Sprite( "howToHelp_Jpn" ) };
+	public Sprite[] howToHelp = new Sprite[3] { NewSp( "howToHelp_Eng" ), NewSp( "howToHelp_Other" ), NewSp( "howToHelp_Jpn" ) };
 
 	public bool debugMissionSelect_f = false;	// デバッグ：ミッションセレクト
 	public int fadeTime_dc = -1;				// フェードの残り（0未満で終了）
@@ -74,10 +74,10 @@ public class BlackBelt : MonoBehaviour
 	SpriteRenderer[] srConfigMode;
 	SpriteRenderer srDuelResult, srPushAnyKey, srDisConnected;
 	Transform tfSvGameOver, tfCharRelease;
-	Sprite[] spFieldLang = new Sprite[4] { new Sprite( "fieldPad" ), new Sprite( "fieldPadFr" ), new Sprite( "fieldKB" ), new Sprite( "fieldKBFr" ) };
-	Sprite spHifun = new Sprite( "keyHifun" );
-	Sprite[] spDuelResult = new Sprite[3] { new Sprite( "duelWin1P" ), new Sprite( "duelWin2P" ), new Sprite( "duelDraw" ) };
-	Sprite[] spDisConnected = new Sprite[2] { new Sprite( "disConnectedRival" ), new Sprite( "disConnectedSelf" ) };
+	Sprite[] spFieldLang = new Sprite[4] { NewSp( "fieldPad" ), NewSp( "fieldPadFr" ), NewSp( "fieldKB" ), NewSp( "fieldKBFr" ) };
+	Sprite spHifun = NewSp( "keyHifun" );
+	Sprite[] spDuelResult = new Sprite[3] { NewSp( "duelWin1P" ), NewSp( "duelWin2P" ), NewSp( "duelDraw" ) };
+	Sprite[] spDisConnected = new Sprite[2] { NewSp( "disConnectedRival" ), NewSp( "disConnectedSelf" ) };
 
 	StageMng stgMng;
 	RefereeObj refObj;
@@ -449,10 +449,17 @@ public class BlackBelt : MonoBehaviour
 		return tf;
 	}
 
+	static Sprite NewSp ( string spName )
+	{
+		Sprite sp = Sprite.Create( Texture2D.whiteTexture, new Rect( 0, 0, 1, 1 ), Vector2.zero );
+		sp.name = spName;
+		return sp;
+	}
+
 	SpriteRenderer NewSr ( Transform parent, string objName, int order = 300 )
 	{
 		SpriteRenderer sr = NewTf( parent, objName ).gameObject.AddComponent<SpriteRenderer>();
-		sr.sprite = new Sprite( objName );
+		sr.sprite = NewSp( objName );
 		sr.sortingOrder = order;
 		return sr;
 	}
