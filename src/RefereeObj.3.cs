@@ -161,12 +161,12 @@ public partial class RefereeObj : MonoBehaviour {
             float atWidth = personRefDt[personAtNo].rectSet[rectKindNo + i].width * 5f;
             float atHight = personRefDt[personAtNo].rectSet[rectKindNo + i].height * 5f;
 			
-			if(atWidth == 0 || rectDm[0].width == 0 || rectDm[0].height == 0){
+			if(atWidth == 0){
 				result[i,0] = false;
 				result[i,1] = false;
 			} else {
-				result[i,0] = CheckRects(atPosX, atPosY, atPosZ, atWidth, atHight, rectDm[0].x, rectDm[0].y, dmPosZ, rectDm[0].width, rectDm[0].height, false);
-				result[i,1] = CheckRects(atPosX, atPosY, atPosZ, atWidth, atHight, rectDm[1].x, rectDm[1].y, dmPosZ, rectDm[1].width, rectDm[1].height, false);
+				result[i,0] = rectDm[0].width != 0 && rectDm[0].height != 0 && CheckRects(atPosX, atPosY, atPosZ, atWidth, atHight, rectDm[0].x, rectDm[0].y, dmPosZ, rectDm[0].width, rectDm[0].height, false);
+				result[i,1] = rectDm[1].width != 0 && rectDm[1].height != 0 && CheckRects(atPosX, atPosY, atPosZ, atWidth, atHight, rectDm[1].x, rectDm[1].y, dmPosZ, rectDm[1].width, rectDm[1].height, false);
 			}
 			
 			if(result[i,0] == true || result[i,1] == true){
