@@ -1,5 +1,4 @@
-// The scenes of the game as the start builds them: only the objects that the scripts look up (JOBS.md
-// section 2), with the values a Unity scene would have set in their Inspector, created in the order of
+// The scenes of the game as the start builds them: only the objects that the scripts look up, with the values a Unity scene would have set in their Inspector, created in the order of
 // the editor's scenes (the common objects, the stage, then players before enemies, then items).
 using System;
 using System.Collections.Generic;

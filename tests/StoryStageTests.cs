@@ -72,7 +72,7 @@ public class StagePlay
 	}
 }
 
-// The jobs of a story stage (JOBS.md 5.4-5.10).
+// The jobs of a story stage.
 public class StoryStageTests : StagePlay
 {
 	[Fact]
