@@ -102,7 +102,7 @@ public static partial class Scenes
 	}
 
 	// Missions 2 and 8 end with a helicopter (StageMng.SetSceneScreenHeriM2/M8, its Inspector timings in frames and dots a
-	// second) on the last screen of their stage data (StageMng.12.cs), and have waves beyond wave 2: Stage02-1 one enemy
+	// second) on the last screen of their stage data (StageMng.HeriStages.cs), and have waves beyond wave 2: Stage02-1 one enemy
 	// in each of waves 3-5 (areas 3-5 move on their waves), Stage08-4 in wave 6 (area 5) and in wave 10 after the helicopter.
 	static void HeriStage()
 	{
@@ -192,7 +192,7 @@ public static partial class Scenes
 		"Wil", "Row", "Ldn", "Ldm", "Abo", "Jff", "Brn", "Chn", "Msn", "Cdy", "Jak", "Csy", "Snn", "Asd", "Ymz", "Sen", "Aym", "Kdn",
 		"Ex01", "Ex02", "Ex03", "Ex04", "Ex05", "Ex06", "Ex07", "Ex08", "Ex09", "Ex10", "Ex11", "Ex12" };
 
-	// Base01Enemy's sprite arrays and the action or damage state each shows (Base01Enemy.7.cs).
+	// Base01Enemy's sprite arrays and the action or damage state each shows (Base01Enemy.AnimeHit.cs).
 	static readonly Dictionary<string, string> EnemySprites = new Dictionary<string, string> {
 		{ "eam_normal", "idle" }, { "eam_walk", "run" }, { "eam_jump", "jump" }, { "eam_crouch", "crouch" }, { "eam_punchA", "punchA" },
 		{ "eam_punchB", "punchB" }, { "eam_kick", "kick" }, { "eam_ladder", "ladder" }, { "eam_jkick", "jkick" }, { "eam_headbutt", "headbutt" },

@@ -1,5 +1,5 @@
 // The scenes of the other modes: the survival tower's floor, the duel's character select and its battle
-// (StageMng.4.cs InitSceneDuel, StageMng.11.cs SetDuelStage, InitSurvivalDt.cs).
+// (StageMng.SceneInit.cs InitSceneDuel, StageMng.AchievementsDuelStage.cs SetDuelStage, InitSurvivalDt.cs).
 using System.Text;
 using Konst;
 using UnityEngine;

@@ -1,6 +1,6 @@
 // The screens without a fight: logo, title, prologue, the cut-scene screens before and between the missions,
-// the villa of mission 11 and the ending. Only the objects StageMng looks up (StageMng.4.cs SetSceneScreenObjects,
-// InitSceneTitle; StageMng.6.cs SetSceneScreen).
+// the villa of mission 11 and the ending. Only the objects StageMng looks up (StageMng.SceneInit.cs SetSceneScreenObjects,
+// InitSceneTitle; StageMng.PauseSceneScreen.cs SetSceneScreen).
 using Konst;
 using UnityEngine;
 

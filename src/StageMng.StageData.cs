@@ -913,7 +913,7 @@ public partial class StageMng : MonoBehaviour
 
 	// Stage data: one plain layout for every stage. A flat floor between a front and a back wall, walls at both ends,
 	// and one area a screen wide per wave that the scene's enemies name (EnemyStatus.areaNo 1..n), plus the last area
-	// after the last wave; the areas lie side by side from left to right (Stage08-4's overlap, StageMng.12.cs).
+	// after the last wave; the areas lie side by side from left to right (Stage08-4's overlap, StageMng.HeriStages.cs).
 	private const int STG_SCREEN_CHIP_X = 48;	// 384 dots / 8
 	private const int STG_MARGIN_CHIP_X = 4;	// off-screen floor left of the first and right of the last area (far positions)
 	private const int STG_CHIP_Z = 10;			// depth 0 and 9 are walls, 1..8 floor

@@ -51,7 +51,7 @@ public partial class StageMng : MonoBehaviour
 	}
 
 	// Tiles of gimmick gmNo on the rows z0..z1 (0: the back wall, then the floor), wid chips at the right end of area's screen
-	// before the 2 chips that a player does not reach (16 dots inside the camera's edge, Base00Player.3.cs); their first chip.
+	// before the 2 chips that a player does not reach (16 dots inside the camera's edge, Base00Player.MoveFloor.cs); their first chip.
 	private int SetHeriStageTiles(Konst._K.enStageSeq stgNo, int gmNo, int area, int z0, int z1, int wid)
 	{
 		int arrX = this.GetStageAreaChipX(stgNo, area) + STG_SCREEN_CHIP_X - 2 - wid;
