@@ -39,10 +39,10 @@ public partial class Base00Player : MonoBehaviour
 				}
 				int brunoffGrpA = 0;
 				int brunoffGrpC = 0;
-				int test2 = 0; 
+				int brunoffPow = 0; 
 				if (refObj.personRefDt [personNo].charTypeNo == Konst._K.enEnemyTypeNo.eet_Bru) {
 						if (stateActMv == Konst._K.enActMv.eam_grpAtkA) {
-								refObj.GetBrunoffThrowDt (refObj.personRefDt [personNo].enemyLv, ref brunoffGrpA, ref test2, ref test2, ref brunoffGrpC);
+								refObj.GetBrunoffThrowDt (refObj.personRefDt [personNo].enemyLv, ref brunoffGrpA, ref brunoffPow, ref brunoffPow, ref brunoffGrpC);
 						} else if (stateActDm == Konst._K.enActDm.ead_death) {
 								if (animIndex == 2 && animeFr_c == 1) {
 										sndObj.SetAndPlayEtcSE ("SE34");

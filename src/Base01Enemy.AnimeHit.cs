@@ -661,9 +661,9 @@ public partial class Base01Enemy : MonoBehaviour
         //ブルーノの掴みパンチ回数と短縮フレーム
         int brunoffTimes = 0;
         int brunoffDecFr = 0;
-        int dummy = 0;
+        int brunoffPow = 0;
         if (enemyTypeNo == Konst._K.enEnemyTypeNo.eet_Bru && stateEnmActMv == Konst._K.enActMv.eam_grpAtkA) {
-            refObj.GetBrunoffThrowDt(enmLv, ref brunoffTimes, ref dummy, ref dummy, ref brunoffDecFr);
+            refObj.GetBrunoffThrowDt(enmLv, ref brunoffTimes, ref brunoffPow, ref brunoffPow, ref brunoffDecFr);
         }
         //のけぞり延長、攻撃矩形が出た後のフレーム（Start時は登録前）
         RefereeObj.PersonRefDt myDt = null;

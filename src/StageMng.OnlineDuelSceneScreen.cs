@@ -222,12 +222,12 @@ public partial class StageMng : MonoBehaviour {
 				if(tfKeepingSprite.localPosition.y <= -64){
 					timeDuelSelect_dc = MOVE_AFTER_WAIT_TIME;
 				}else{
-					Vector3 temp1 = tfKeepingSprite.localPosition;
-					temp1.y = temp1.y + moveDownSpeedDuelSelectObject * refObj.IsUpdateTimingFloat();
-					tfKeepingSprite.localPosition = temp1;
-					temp1 = tfHiddenSprite.localPosition;
-					temp1.y = temp1.y - moveUpSpeedDuelSelectObject * refObj.IsUpdateTimingFloat();
-					tfHiddenSprite.localPosition = temp1;
+					Vector3 pos = tfKeepingSprite.localPosition;
+					pos.y = pos.y + moveDownSpeedDuelSelectObject * refObj.IsUpdateTimingFloat();
+					tfKeepingSprite.localPosition = pos;
+					pos = tfHiddenSprite.localPosition;
+					pos.y = pos.y - moveUpSpeedDuelSelectObject * refObj.IsUpdateTimingFloat();
+					tfHiddenSprite.localPosition = pos;
 				}
 			}
 		}
