@@ -1,4 +1,5 @@
 using UnityEngine;
+using Funk;
 
 // ---------------------------------------------------------------
 // 黒帯クラス（残像付きブラック）
@@ -56,7 +57,7 @@ public class BlackBelt : MonoBehaviour
 	public HelpKBDtT HelpKBDt = new HelpKBDtT();
 	public LgScFontDtT lgScFontDt = new LgScFontDtT();
 	public Transform tfKeyConfigModeSelect;		// コンフィグの種類選択
-	public Sprite[] howToHelp = new Sprite[3] { NewSp( "howToHelp_Eng" ), NewSp( "howToHelp_Other" ), NewSp( "howToHelp_Jpn" ) };
+	public Sprite[] howToHelp = new Sprite[3] { _F.NewSprite( "howToHelp_Eng" ), _F.NewSprite( "howToHelp_Other" ), _F.NewSprite( "howToHelp_Jpn" ) };
 
 	public bool debugMissionSelect_f = false;	// デバッグ：ミッションセレクト
 	public int fadeTime_dc = -1;				// フェードの残り（0未満で終了）
@@ -74,10 +75,10 @@ public class BlackBelt : MonoBehaviour
 	SpriteRenderer[] srConfigMode;
 	SpriteRenderer srDuelResult, srPushAnyKey, srDisConnected;
 	Transform tfSvGameOver, tfCharRelease;
-	Sprite[] spFieldLang = new Sprite[4] { NewSp( "fieldPad" ), NewSp( "fieldPadFr" ), NewSp( "fieldKB" ), NewSp( "fieldKBFr" ) };
-	Sprite spHifun = NewSp( "keyHifun" );
-	Sprite[] spDuelResult = new Sprite[3] { NewSp( "duelWin1P" ), NewSp( "duelWin2P" ), NewSp( "duelDraw" ) };
-	Sprite[] spDisConnected = new Sprite[2] { NewSp( "disConnectedRival" ), NewSp( "disConnectedSelf" ) };
+	Sprite[] spFieldLang = new Sprite[4] { _F.NewSprite( "fieldPad" ), _F.NewSprite( "fieldPadFr" ), _F.NewSprite( "fieldKB" ), _F.NewSprite( "fieldKBFr" ) };
+	Sprite spHifun = _F.NewSprite( "keyHifun" );
+	Sprite[] spDuelResult = new Sprite[3] { _F.NewSprite( "duelWin1P" ), _F.NewSprite( "duelWin2P" ), _F.NewSprite( "duelDraw" ) };
+	Sprite[] spDisConnected = new Sprite[2] { _F.NewSprite( "disConnectedRival" ), _F.NewSprite( "disConnectedSelf" ) };
 
 	StageMng stgMng;
 	RefereeObj refObj;
@@ -449,17 +450,10 @@ public class BlackBelt : MonoBehaviour
 		return tf;
 	}
 
-	static Sprite NewSp ( string spName )
-	{
-		Sprite sp = Sprite.Create( Texture2D.whiteTexture, new Rect( 0, 0, 1, 1 ), Vector2.zero );
-		sp.name = spName;
-		return sp;
-	}
-
 	SpriteRenderer NewSr ( Transform parent, string objName, int order = 300 )
 	{
 		SpriteRenderer sr = NewTf( parent, objName ).gameObject.AddComponent<SpriteRenderer>();
-		sr.sprite = NewSp( objName );
+		sr.sprite = _F.NewSprite( objName );
 		sr.sortingOrder = order;
 		return sr;
 	}

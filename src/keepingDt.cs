@@ -300,9 +300,7 @@ public class keepingDt : ScriptableObject {
 	T GetLgSpSet<T>() where T : new() {
 		T set = new T();
 		foreach (System.Reflection.FieldInfo fi in typeof(T).GetFields()) {
-			Sprite sp = Sprite.Create(Texture2D.whiteTexture, new Rect(0, 0, 1, 1), Vector2.zero);
-			sp.name = fi.Name + "_" + usingLang;
-			fi.SetValue(set, sp);
+			fi.SetValue(set, Funk._F.NewSprite(fi.Name + "_" + usingLang));
 		}
 		return set;
 	}

@@ -63,6 +63,13 @@ namespace Funk {
 			return vec = work;
 		}
 
+		//名前付きの空のSprite（絵の代わり）
+		public	static	Sprite	NewSprite(string name){
+			Sprite sp = Sprite.Create(Texture2D.whiteTexture, new Rect(0, 0, 1, 1), Vector2.zero);
+			sp.name = name;
+			return sp;
+		}
+
 		// 同じデータを添字ぶん並べる（データ表の初期化用）
 		public static T[,,,] Rep<T>( int n0 , int n1 , T[,] dt )
 		{
