@@ -738,7 +738,7 @@ public partial class RefereeObj : MonoBehaviour
 		// リフト上昇下降中
 		if(liftBaseHeight > 0.0f && jumpVy != 0.0f && stateActMv != Konst._K.enActMv.eam_crouch)
 		{
-			floorHeight = ((liftBaseHeight / 5.0f) - z_n * 8) * 5.0f;		//誤差対応
+			floorHeight = liftBaseHeight;		//誤差対応
 			height = ChangeDotScale(height);	//dot変換
 			if(height <= floorHeight)
 			{

@@ -54,6 +54,18 @@ public class StageFeaturesTests : StagePlay
 	[Fact]
 	public void ALiftAndAnElevatorCarryAPileHurtsAndAGearThrows()
 	{
+		// an enemy that walks onto the lift rides it and never sinks under the stage's floor (before: its row's depth lower)
+		PlayIn("Stage08-3");
+		start.Run(10);
+		Put(1, 560f, 210f);
+		float lowest = 999f;
+		for (int i = 0; i < 60; i++)
+		{
+			start.Step();
+			lowest = Math.Min(lowest, P(1).posY);
+		}
+		Assert.Equal(120f, lowest);
+
 		foreach (string stage in new[] { "Stage12-1", "Stage08-3" })	// the elevator, then the lift
 		{
 			PlayIn(stage, KeysFile("lift.keys"));
